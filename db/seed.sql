@@ -1,0 +1,17 @@
+-- Reference rows, so that each look-up and pricing call answers on a fresh start.
+INSERT INTO TBL_USER (USERNAME, PASSWORD, FULLNAME, EMAIL) VALUES ('broker1', 'secret1', 'First Broker', 'broker1@company.example'),
+  ('broker2', 'secret2', 'Second Broker', 'broker2@company.example');
+INSERT INTO TBL_GARAGE (USERNAME, PASSWORD, GARAGE_NAME, EMAIL) VALUES ('garage1', 'secret1', 'First Garage', 'garage1@company.example');
+INSERT INTO TBL_REGION (REGION_NAME) VALUES ('Middle East'), ('Europe'), ('Asia');
+INSERT INTO TBL_COUNTRy (COUNTRY_NAME, REGIONS_ID) VALUES ('Lebanon', 1), ('France', 2), ('China', 3);
+INSERT INTO TBL_GOODSTYPE (GOODSTYPE_NAME) VALUES ('General cargo'), ('Foodstuff');
+INSERT INTO TBL_COVER (COVER_NAME) VALUES ('Institute Cargo Clauses A'), ('Institute Cargo Clauses C');
+INSERT INTO TBL_COVERS_USERS_MINPREMIUM (COVERS_ID, USER_ID, MINPREMIUM) VALUES (1, 1, 50), (2, 1, 35);
+-- Rates by route: Europe to Middle East both ways for cover 1, Asia to Middle East only one way.
+INSERT INTO TBL_MPLAN (PCODE, MPLANS_NAME, SOURCE_REGIONS_ID, DEST_REGIONS_ID, GOODSTYPE_ID, COVERS_ID, MPLANS_RATE, ENTRY_USER_ID, ENTRY_DATE, OWNER_ID, FTS) VALUES
+  ('MC', 'Europe - Middle East A', 2, 1, 1, 1, 0.25, 1, now(), 1, ''),
+  ('MC', 'Middle East - Europe A', 1, 2, 1, 1, 0.30, 1, now(), 1, ''),
+  ('MC', 'Asia - Middle East A', 3, 1, 1, 1, 0.40, 1, now(), 1, ''),
+  ('MC', 'Asia - Middle East C', 3, 1, 1, 2, 0.20, 1, now(), 1, '');
+-- Broker 2 has his own rate for cover 2.
+INSERT INTO TBL_BROKERSCOEF (USER_ID, COVERS_ID, COEF_RATE) VALUES (2, 2, 0.15);
