@@ -46,7 +46,7 @@ CONF
     a2dismod -q mod_mono_auto >/dev/null 2>&1 || true
     a2enmod -q mod_mono >/dev/null && a2ensite -q backend >/dev/null
     apache2ctl stop >/dev/null 2>&1 || true
-    sleep 1
+    while pgrep -x apache2 >/dev/null || pgrep -f mod-mono-server >/dev/null; do sleep 0.5; done
     apache2ctl start
     echo "Service: http://127.0.0.1:8080/Service.svc"
     ;;
