@@ -14,8 +14,7 @@ setup() {
   su postgres -c "psql -q -o /dev/null" <<'SQL'
 SELECT pg_terminate_backend(pid) FROM pg_stat_activity WHERE datname = 'backend';
 DROP DATABASE IF EXISTS backend;
-DROP ROLE IF EXISTS backend;
-CREATE ROLE backend LOGIN PASSWORD 'backend';
+SELECT 'CREATE ROLE backend LOGIN PASSWORD ''backend''' WHERE NOT EXISTS (SELECT FROM pg_roles WHERE rolname = 'backend')\gexec
 CREATE DATABASE backend OWNER backend;
 SQL
   PGPASSWORD=backend psql -q -v ON_ERROR_STOP=1 -h 127.0.0.1 -U backend -d backend -f db/schema.sql -f db/seed.sql
