@@ -15,3 +15,13 @@ INSERT INTO TBL_MPLAN (PCODE, MPLANS_NAME, SOURCE_REGIONS_ID, DEST_REGIONS_ID, G
   ('MC', 'Asia - Middle East C', 3, 1, 1, 2, 0.20, 1, now(), 1, '');
 -- Broker 2 has his own rate for cover 2.
 INSERT INTO TBL_BROKERSCOEF (USER_ID, COVERS_ID, COEF_RATE) VALUES (2, 2, 0.15);
+INSERT INTO TBL_NATIONALITy (NATIONALITY_NAME) VALUES ('Lebanese'), ('French'), ('Chinese');
+INSERT INTO TBL_PRODUCT (POLICY_CODE, PRODUCT_NAME) VALUES ('TR', 'Travel'), ('MC', 'Marine cargo'), ('MD', 'Medical');
+-- Travel plans of code TR for plan 1 (MINAGEALLOWED holds the plan): Silver (SCH), Silver sport (SCHD), Gold (W65), Gold sport (W65D),
+-- for one person alone or with members (TRAVELPERSON_NO 1 or 2); Silver is dearer from 65 on.
+INSERT INTO TBL_PLANSH (POLICY_CODE, BODYTYPECODE, FROMTRAVELAGE, MAXAGEALLOWED, MINAGEALLOWED, TRAVELPERSON_NO, TOTALPREMIUM) VALUES
+  ('TR', 'SCH', 1, 64, 1, 1, 40), ('TR', 'SCH', 65, 120, 1, 1, 80), ('TR', 'SCH', 1, 64, 1, 2, 35), ('TR', 'SCH', 65, 120, 1, 2, 70),
+  ('TR', 'SCHD', 1, 120, 1, 1, 60), ('TR', 'SCHD', 1, 120, 1, 2, 50),
+  ('TR', 'W65', 1, 120, 1, 1, 100), ('TR', 'W65', 1, 120, 1, 2, 90),
+  ('TR', 'W65D', 1, 120, 1, 1, 120), ('TR', 'W65D', 1, 120, 1, 2, 110);
+INSERT INTO TBL_MECHANICALFEE (HORSEPOWER_ID, YEAROFMAKE_ID, MECHANICAL_FEE) VALUES (1, 1, 150), (1, 2, 120), (2, 1, 300);

@@ -25,4 +25,28 @@ public interface IService
     ContainerClassObj<MarineOffer> Edit_MarineOffer(MarineOffer c);
     [OperationContract, WebInvoke(ResponseFormat = WebMessageFormat.Json)]
     ContainerClassObj<MarineOffer> Edit_MarineOfferSharing(MarineOffer c);
+    [OperationContract, WebInvoke(ResponseFormat = WebMessageFormat.Json)]
+    ContainerClass<TQuotation> Update_LifeEquilibriumQuotationData(TQuotation c);
+    [OperationContract, WebInvoke(ResponseFormat = WebMessageFormat.Json)]
+    ContainerClassObj<TravelPolicy> Edit_Travel(TravelPolicy c);
+    [OperationContract, WebInvoke(ResponseFormat = WebMessageFormat.Json)]
+    ContainerClassObj<OFFER_MEDICALOFFER> Edit_Medical(OFFER_MEDICALOFFER c);
+    [OperationContract, WebInvoke(ResponseFormat = WebMessageFormat.Json)]
+    ContainerClassObj<OFFER_MEDICALOFFER> Edit_MedicalSharing(OFFER_MEDICALOFFER c);
+    [OperationContract, WebInvoke(ResponseFormat = WebMessageFormat.Json)]
+    ContainerClassObj<Params_VerifyPolicy> Edit_PayPoliciesToBriretix(Params_VerifyPolicy c);
+    [OperationContract, WebInvoke(ResponseFormat = WebMessageFormat.Json)]
+    ContainerClassObj<TravelContainerClass> Get_Travel_Startup_Data(TravelOffer t);
+    [OperationContract, WebInvoke(ResponseFormat = WebMessageFormat.Json)]
+    ContainerClassObj<PayToBriretixContainerClass> Get_PayToBriretix_Startup_Data(PayToBriretixContainerClass t);
+    [OperationContract, WebInvoke(ResponseFormat = WebMessageFormat.Json)]
+    ContainerClassObj<PayToBriretixContainerClass> Get_PayPoliciesToBriretix_Startup_Data(PayToBriretixContainerClass t);
+    [OperationContract, WebInvoke(ResponseFormat = WebMessageFormat.Json)]
+    ContainerClass<TMechanicalCalculator> GetMechanicalCalculator(TMechanicalCalculator t);
+    [OperationContract, WebInvoke(ResponseFormat = WebMessageFormat.Json)]
+    ContainerClass<TQuotation> Update_LifeProtegeQuotationData(TQuotation t);
+    [OperationContract, WebInvoke(ResponseFormat = WebMessageFormat.Json)]
+    ContainerClass<Params_Get_RegistrationInfo> Update_RegistrationData(Params_Get_RegistrationInfo t);
+    [OperationContract, WebInvoke(ResponseFormat = WebMessageFormat.Json)]
+    ContainerClass<TQuotation> Update_LifeExpansionQuotationData(TQuotation t);
 }

@@ -377,7 +377,7 @@ public partial class Service : IService
                 ITM.MEMBER_PASSPORT = MTM.MEMBER_PASSPORT;
                 ITM.MEMBER_PREMIUM = decimal.Parse(MTM.MEMBER_PREMIUM.ToString());
                 
-                ITM.INSUREDTRAVEL_ID = MTM.INSUREDTRAVEL_MEMBERS_ID;
+                ITM.INSUREDTRAVEL_ID = MTM.INSUREDTRAVEL_ID;
                 ITM.POLICIES_ID = int.Parse(MTM.POLICIES_ID.ToString());
                 
                 c.My_Members.Add(ITM);

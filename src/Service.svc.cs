@@ -24,7 +24,7 @@ public partial class Service : IService
         TravelContainerClass My_TravelContainer = new TravelContainerClass();
         My_TravelContainer.TravelPlansH = MobileDataAccess.MobileDbmlDataAccess.RetrieveAllTravelPlans(t.ENTRY_USER_ID, t.POLICY_CODE, out ErrorMessage);
         My_TravelContainer.My_Nationalities = MobileDataAccess.MobileDbmlDataAccess.RetrieveAllNationalities(out ErrorMessage);
-        My_TravelContainer.My_Countries = MobileDataAccess.MobileDbmlDataAccess.RetrieveAllCountries(out ErrorMessage);
+        My_TravelContainer.My_Countries = MobileDataAccess.MobileDbmlDataAccess.RetrieveAllCountries(ref ErrorMessage);
 
         //Calculate Members Premium
 
@@ -73,8 +73,7 @@ public partial class Service : IService
                     where oItem.FROMTRAVELAGE <= age && oItem.MAXAGEALLOWED >= age && oItem.BODYTYPECODE == "SCH" && oItem.MINAGEALLOWED == t.MPLANS_ID && oItem.TRAVELPERSON_NO == TravelMembers
                     select oItem);
 
-            Row = rows.First();
-            TravelMembersSchengenPrem += Row.TOTALPREMIUM;
+            TravelMembersSchengenPrem += rows.First().TOTALPREMIUM;
         }
 
 
@@ -105,8 +104,7 @@ public partial class Service : IService
                     where oItem.FROMTRAVELAGE <= age && oItem.MAXAGEALLOWED >= age && oItem.BODYTYPECODE == "SCHD" && oItem.MINAGEALLOWED == t.MPLANS_ID && oItem.TRAVELPERSON_NO == TravelMembers
                     select oItem;
 
-            Row2 = rows2.First();
-            TravelMembersSportPrem += Row2.TOTALPREMIUM;
+            TravelMembersSportPrem += rows2.First().TOTALPREMIUM;
 
         }
 
@@ -157,8 +155,7 @@ public partial class Service : IService
                     where oItem.FROMTRAVELAGE <= age && oItem.MAXAGEALLOWED >= age && oItem.BODYTYPECODE == "W65" && oItem.MINAGEALLOWED == t.MPLANS_ID && oItem.TRAVELPERSON_NO == TravelMembers
                     select oItem;
 
-            Row3 = rows3.First();
-            TravelMembersW65Prem += Row3.TOTALPREMIUM;
+            TravelMembersW65Prem += rows3.First().TOTALPREMIUM;
 
         }
 
@@ -188,8 +185,7 @@ public partial class Service : IService
                     where oItem.FROMTRAVELAGE <= age && oItem.MAXAGEALLOWED >= age && oItem.BODYTYPECODE == "W65D" && oItem.MINAGEALLOWED == t.MPLANS_ID && oItem.TRAVELPERSON_NO == TravelMembers
                     select oItem;
 
-            Row4 = rows4.First();
-            TravelMembersW65SportPrem += Row4.TOTALPREMIUM;
+            TravelMembersW65SportPrem += rows4.First().TOTALPREMIUM;
 
         }
 
@@ -256,7 +252,7 @@ public partial class Service : IService
 
         PayToBriretixContainerClass PayToBriretixcontainer = new PayToBriretixContainerClass();
         PayToBriretixcontainer.AllProduct = MobileDataAccess.MobileDbmlDataAccess.RetrieveAllProducts(out ErrorMessage);
-        PayToBriretixcontainer.Countries = MobileDataAccess.MobileDbmlDataAccess.RetrieveAllCountries(out ErrorMessage);
+        PayToBriretixcontainer.Countries = MobileDataAccess.MobileDbmlDataAccess.RetrieveAllCountries(ref ErrorMessage);
 
         #region TICKET Service C# 
 
@@ -299,7 +295,7 @@ public partial class Service : IService
 
         PayToBriretixContainerClass PayToBriretixcontainer = new PayToBriretixContainerClass();
         PayToBriretixcontainer.AllProduct = MobileDataAccess.MobileDbmlDataAccess.RetrieveAllProducts(out ErrorMessage);
-        PayToBriretixcontainer.Countries = MobileDataAccess.MobileDbmlDataAccess.RetrieveAllCountries(out ErrorMessage);
+        PayToBriretixcontainer.Countries = MobileDataAccess.MobileDbmlDataAccess.RetrieveAllCountries(ref ErrorMessage);
         #region TICKET Service C# 
         ContainerClassObj<PayToBriretixContainerClass> MyReturn = new ContainerClassObj<PayToBriretixContainerClass>();
         var _exceptionMessage = string.Empty;

@@ -75,4 +75,124 @@ namespace MobileDataAccess.ContainerClass
     {
         public decimal? DEDUCTIBLE_RATE { get; set; }
     }
+
+    // A life quotation request: stored, then mailed To and CC the two addresses of OtherInfo ("to~cc").
+    public class TQuotation
+    {
+        public string QuotationSubject { get; set; }
+        public string FullName { get; set; }
+        public string Email { get; set; }
+        public string Phone { get; set; }
+        public string SumInsured { get; set; }
+        public string BirthDate { get; set; }
+        public string Details { get; set; }
+        public string OtherInfo { get; set; }
+    }
+
+    public class Params_Get_RegistrationInfo
+    {
+        public string FirstName { get; set; }
+        public string FamilyName { get; set; }
+        public string BrokerAccountCode { get; set; }
+        public string MOETRegistrationCode { get; set; }
+        public string MobileNUmber { get; set; }
+        public string EmailAddress { get; set; }
+        public string Floor { get; set; }
+        public string Building { get; set; }
+        public string Street { get; set; }
+        public string Region { get; set; }
+        public string CountryDesc { get; set; }
+    }
+
+    // A plan's row: its premium for an age band, a number of persons and a plan code (BODYTYPECODE).
+    public class TPlansH
+    {
+        public long PLANSH_ID { get; set; }
+        public string BODYTYPECODE { get; set; }
+        public int FROMTRAVELAGE { get; set; }
+        public int MAXAGEALLOWED { get; set; }
+        public int? MINAGEALLOWED { get; set; }
+        public int TRAVELPERSON_NO { get; set; }
+        public decimal TOTALPREMIUM { get; set; }
+    }
+
+    public class INSUREDTRAVELMEMBERS : TBL_INSUREDTRAVEL_MEMBER
+    {
+    }
+
+    // What Get_Travel_Startup_Data is asked to price (the insured, his members and the plan) and answers.
+    public class TravelOffer
+    {
+        public long? ENTRY_USER_ID { get; set; }
+        public string POLICY_CODE { get; set; }
+        public int? MPLANS_ID { get; set; }
+        public TBL_INSUREDTRAVEL Travel_INSURED { get; set; }
+        public List<INSUREDTRAVELMEMBERS> My_Members { get; set; }
+        public decimal SylverPrem_Old { get; set; }
+        public decimal SylverPrem { get; set; }
+        public decimal SylverSportPrem_Old { get; set; }
+        public decimal SylverSportPrem { get; set; }
+        public decimal GoldPrem_Old { get; set; }
+        public decimal GoldPrem { get; set; }
+        public decimal GoldSportPrem_Old { get; set; }
+        public decimal GoldSportPrem { get; set; }
+        public long SylverPlanshID { get; set; }
+        public long SylverSportPlanshID { get; set; }
+        public long GoldPlanshID { get; set; }
+        public long GoldSportPlanshID { get; set; }
+    }
+
+    public class TravelContainerClass
+    {
+        public List<TPlansH> TravelPlansH { get; set; }
+        public List<TBL_NATIONALITy> My_Nationalities { get; set; }
+        public List<TBL_COUNTRy> My_Countries { get; set; }
+        public TravelOffer My_TravelOffer { get; set; }
+    }
+
+    public class TravelPolicy : TBL_POLICy
+    {
+        public TBL_INSUREDTRAVEL Travel_INSURED { get; set; }
+        public List<INSUREDTRAVELMEMBERS> My_Members { get; set; }
+    }
+
+    public class OFFER_MEDICALOFFER : TBL_OFFER_MEDICALOFFER
+    {
+        public string Class { get; set; }
+        public List<OFFER_MEDICALOFFER_DETAILS> My_Members { get; set; }
+    }
+
+    public class OFFER_MEDICALOFFER_DETAILS : TBL_OFFER_MEDICALOFFER_DETAIL
+    {
+    }
+
+    public class PayToBriretixContainerClass
+    {
+        public List<TBL_PRODUCT> AllProduct { get; set; }
+        public List<TBL_COUNTRy> Countries { get; set; }
+    }
+
+    // A payment of policies: the receipt to store, with the amount, its currency and the policies it pays.
+    public class Params_VerifyPolicy : TBL_RECEIPT
+    {
+        public int CURRID { get; set; }
+        public List<My_PoliciesDetails> My_Policies { get; set; }
+    }
+
+    public class My_PoliciesDetails
+    {
+        public string POILCYDESC { get; set; }
+        public string INSUREDNAME { get; set; }
+        public decimal? TOTALPREMIUMUSD { get; set; }
+    }
+
+    // The mechanical (yearly circulation) fee of a car, by its horse power and year of make.
+    public class TMechanicalCalculator
+    {
+        public string PLateNo { get; set; }
+        public string PlateSuffixDesc { get; set; }
+        public int HorsePowerID { get; set; }
+        public int YearOfMakeID { get; set; }
+        public decimal? MECHANICAL_FEE { get; set; }
+    }
 }

@@ -167,4 +167,163 @@ namespace MobileDataAccess
         public decimal? DEDUCTIBLE_AMOUNT { get; set; }
         public decimal? DECUCTIBLE_RATE { get; set; }
     }
+
+    public class TBL_NATIONALITy
+    {
+        public long NATIONALITIES_ID { get; set; }
+        public string NATIONALITY_NAME { get; set; }
+    }
+
+    public class TBL_PRODUCT
+    {
+        public long PRODUCTS_ID { get; set; }
+        public string POLICY_CODE { get; set; }
+        public string PRODUCT_NAME { get; set; }
+    }
+
+    public class TBL_POLICy
+    {
+        public long POLICIES_ID { get; set; }
+        public string POLICY_CODE { get; set; }
+        public long? POLICY_NO { get; set; }
+        public int? ENDORSEMENT { get; set; }
+        public string POLICY_DESC { get; set; }
+        public long? SHEET_NO { get; set; }
+        public int? MPLANS_ID { get; set; }
+        public string PLANSTYPE { get; set; }
+        public long? ENTRY_USER_ID { get; set; }
+        public int? INSURED_ID { get; set; }
+        public long? SUBJECTASSURED_ID { get; set; }
+        public DateTime? OPRDATE { get; set; }
+        public DateTime? STARTDATE { get; set; }
+        public DateTime? EXPIRYDATE { get; set; }
+        public int? CURRENCY_ID { get; set; }
+        public decimal? RATE { get; set; }
+        public decimal? SUMINSURED { get; set; }
+        public decimal? NETPREMIUM { get; set; }
+        public decimal? RECEIVEDPREMIUM { get; set; }
+        public decimal? ACCESSORIES { get; set; }
+        public decimal? POLICY_COST { get; set; }
+        public decimal? FIXEDSTAMPS { get; set; }
+        public decimal? PROPSTAMPS { get; set; }
+        public decimal? MUNITAX { get; set; }
+        public decimal? TOTALPREMIUM { get; set; }
+        public int? PRINTCOUNT { get; set; }
+        public DateTime? CREATIONDATE { get; set; }
+        public DateTime? MODIFICATIONDATE { get; set; }
+        public bool? SYNCED { get; set; }
+        public long? SUBUSERS_ID { get; set; }
+        public DateTime? CANCELLATIONDATE { get; set; }
+        public string CANCELLATIONREASON { get; set; }
+        public int? OWNER_ID { get; set; }
+        public bool? ISCANCELLED { get; set; }
+    }
+
+    // The insured of a travel policy; BIRTHDATE as the apps write it, dd/MM/yyyy.
+    public class TBL_INSUREDTRAVEL
+    {
+        public int INSUREDTRAVEL_ID { get; set; }
+        public long? ENTRY_USER_ID { get; set; }
+        public string INSURED_NAME { get; set; }
+        public string INSURED_ADDRESS { get; set; }
+        public int? COUNTRIES_ID { get; set; }
+        public int? WORKERSNATIONALITY_ID { get; set; }
+        public string TELEPHONE { get; set; }
+        public string POBOX { get; set; }
+        public string EMAIL { get; set; }
+        public string GENDER { get; set; }
+        public string PASSPORT { get; set; }
+        public string BIRTHDATE { get; set; }
+        public string TITLE { get; set; }
+        public long? OWNER_ID { get; set; }
+        public decimal? INSURED_NETPREMIUM { get; set; }
+        public decimal? INSURED_ACCESSORIES { get; set; }
+        public decimal? INSURED_POLICY_COST { get; set; }
+        public decimal? INSURED_FIXEDSTAMPS { get; set; }
+        public decimal? INSURED_PROPSTAMPS { get; set; }
+        public decimal? INSURED_MUNITAX { get; set; }
+        public decimal? INSURED_TOTALPREMIUM { get; set; }
+    }
+
+    public class TBL_INSUREDTRAVEL_MEMBER
+    {
+        public long INSUREDTRAVEL_MEMBERS_ID { get; set; }
+        public string MEMBER_NAME { get; set; }
+        public string MEMBER_BIRTHDATE { get; set; }
+        public string MEMBER_GENDER { get; set; }
+        public string MEMBER_PASSPORT { get; set; }
+        public decimal? MEMBER_PREMIUM { get; set; }
+        public long? INSUREDTRAVEL_ID { get; set; }
+        public long? POLICIES_ID { get; set; }
+        public decimal? MEMBER_NETPREMIUM { get; set; }
+        public decimal? MEMBER_ACCESSORIES { get; set; }
+        public decimal? MEMBER_POLICY_COST { get; set; }
+        public decimal? MEMBER_FIXEDSTAMPS { get; set; }
+        public decimal? MEMBER_PROPSTAMPS { get; set; }
+        public decimal? MEMBER_MUNITAX { get; set; }
+    }
+
+    public class TBL_OFFER_MEDICALOFFER
+    {
+        public int OFFER_MEDICALOFFER_ID { get; set; }
+        public string OfferCode { get; set; }
+        public int? OfferSerial { get; set; }
+        public string ProposerName { get; set; }
+        public int? OFFER_MEDICALPROGCODE_ID { get; set; }
+        public string classDesc { get; set; }
+        public int? NbPersons { get; set; }
+        public string Cnss { get; set; }
+        public string BrokerCode { get; set; }
+        public string AgentCode { get; set; }
+        public DateTime? OfferDate { get; set; }
+        public string Address { get; set; }
+        public string Phone { get; set; }
+        public string Email { get; set; }
+        public long? ENTRY_USER_ID { get; set; }
+        public int? SUBUSERS_ID { get; set; }
+        public int? OFFER_MEDICALPROGCLASS_ID { get; set; }
+    }
+
+    // A member of a medical offer; MEMBER_BIRTHDATE is his year of birth.
+    public class TBL_OFFER_MEDICALOFFER_DETAIL
+    {
+        public long OFFER_MEDICALOFFER_DETAILS_ID { get; set; }
+        public string MEMBER_NAME { get; set; }
+        public int? MEMBER_BIRTHDATE { get; set; }
+        public string MEMBER_GENDER { get; set; }
+        public string MEMBER_RELATION { get; set; }
+        public int? OFFER_MEDICALOFFER_ID { get; set; }
+        public decimal? Premium { get; set; }
+        public decimal? Deduct300 { get; set; }
+        public decimal? Deduct500 { get; set; }
+        public decimal? Deduct1000 { get; set; }
+        public decimal? Ambulatory { get; set; }
+        public decimal? Medecine { get; set; }
+        public decimal? DoctorVisit { get; set; }
+        public decimal? AmbulatoryLimited { get; set; }
+    }
+
+    public class TBL_RECEIPT
+    {
+        public long RECEIPTS_ID { get; set; }
+        public long? POLICY_NO { get; set; }
+        public string POLICY_CODE { get; set; }
+        public int? ENDORSEMENT { get; set; }
+        public int? POLICIES_ID { get; set; }
+        public string INSUREDNAME { get; set; }
+        public string PAYER_NAME { get; set; }
+        public string PAYER_ADDRESS { get; set; }
+        public string PAYER_EMAIL { get; set; }
+        public string PAYER_MOBILE { get; set; }
+        public string PAYER_COUNTRY { get; set; }
+        public string PAYER_CITY { get; set; }
+        public string PAYMENT_TYPE { get; set; }
+        public string CURRENCY_CODE { get; set; }
+        public string DESIGNATION { get; set; }
+        public string REFERENCE { get; set; }
+        public bool? ISPAID { get; set; }
+        public long? ACCOUNTNUMBER { get; set; }
+        public decimal? AMOUNT { get; set; }
+        public string POLICYDETAILS { get; set; }
+    }
 }

@@ -25,11 +25,11 @@ namespace MobileDataAccess
         }
 
         // A look-up whose failure is handed back in msg, as its callers expect.
-        internal static List<T> Query<T>(string sql, ref string msg)
+        internal static List<T> Query<T>(string sql, ref string msg, object args = null)
         {
             try
             {
-                return Query<T>(sql);
+                return Query<T>(sql, args);
             }
             catch (Exception ex)
             {
@@ -44,7 +44,7 @@ namespace MobileDataAccess
             var columns = typeof(T).GetProperties().Where(p => p.Name != key && (p.PropertyType.IsValueType || p.PropertyType == typeof(string))).Select(p => p.Name).ToList();
             var id = typeof(T).GetProperty(key);
             if (Convert.ToInt64(id.GetValue(row)) == 0)
-                id.SetValue(row, conn.ExecuteScalar<long>($"INSERT INTO {typeof(T).Name} ({string.Join(",", columns)}) VALUES ({string.Join(",", columns.Select(c => "@" + c))}) RETURNING {key}", row));
+                id.SetValue(row, Convert.ChangeType(conn.ExecuteScalar($"INSERT INTO {typeof(T).Name} ({string.Join(",", columns)}) VALUES ({string.Join(",", columns.Select(c => "@" + c))}) RETURNING {key}", row), id.PropertyType));
             else
                 conn.Execute($"UPDATE {typeof(T).Name} SET {string.Join(",", columns.Select(c => c + "=@" + c))} WHERE {key}=@{key}", row);
         }
@@ -131,13 +131,98 @@ namespace MobileDataAccess
         public static void Edit_MarineOfferSharing(TBL_OFFER offer, TBL_INSURED insured, TBL_OFFERS_MARINE marine)
         {
             Edit_MarineOffer(offer, insured, marine);
-            MarkShared(offer.OFFERS_ID);
+            MarkShared("TBL_OFFER", "OFFERS_ID", offer.OFFERS_ID);
         }
 
-        internal static void MarkShared(long offersId)
+        // Records that the stored row was shared.
+        internal static void MarkShared(string table, string key, long id)
         {
             using (var conn = Open())
-                conn.Execute("UPDATE TBL_OFFER SET SHARED=TRUE WHERE OFFERS_ID=@offersId", new { offersId });
+                conn.Execute($"UPDATE {table} SET SHARED=TRUE WHERE {key}=@id", new { id });
+        }
+
+        public static void Update_QuotationData(TQuotation c)
+        {
+            using (var conn = Open())
+                conn.Execute("INSERT INTO TBL_QUOTATION (QUOTATIONSUBJECT, FULLNAME, EMAIL, PHONE, SUMINSURED, BIRTHDATE, DETAILS, OTHERINFO) VALUES (@QuotationSubject, @FullName, @Email, @Phone, @SumInsured, @BirthDate, @Details, @OtherInfo)", c);
+        }
+
+        // The plans of the policy code, one row a plan code, age band and number of persons.
+        public static List<TPlansH> RetrieveAllTravelPlans(long? entryUserId, string policyCode, out string msg)
+        {
+            msg = "";
+            return Query<TPlansH>("SELECT * FROM TBL_PLANSH WHERE POLICY_CODE=@policyCode ORDER BY PLANSH_ID", ref msg, new { policyCode });
+        }
+
+        public static List<TBL_NATIONALITy> RetrieveAllNationalities(out string msg)
+        {
+            msg = "";
+            return Query<TBL_NATIONALITy>("SELECT * FROM TBL_NATIONALITy ORDER BY NATIONALITY_NAME", ref msg);
+        }
+
+        public static List<TBL_PRODUCT> RetrieveAllProducts(out string msg)
+        {
+            msg = "";
+            return Query<TBL_PRODUCT>("SELECT * FROM TBL_PRODUCT ORDER BY PRODUCTS_ID", ref msg);
+        }
+
+        // Stores the insured, then the policy (a new one gets the next number of its code, and its description
+        // 02/code/year/number/endorsement), then the members against both.
+        public static void Edit_Travel(TBL_POLICy policy, TBL_INSUREDTRAVEL insured, List<TBL_INSUREDTRAVEL_MEMBER> members)
+        {
+            using (var conn = Open())
+            using (var tx = conn.BeginTransaction())
+            {
+                Save(conn, insured, "INSUREDTRAVEL_ID");
+                policy.INSURED_ID = insured.INSUREDTRAVEL_ID;
+                if (policy.POLICIES_ID == 0)
+                {
+                    policy.POLICY_NO = conn.ExecuteScalar<long>("SELECT COALESCE(MAX(POLICY_NO), 0) + 1 FROM TBL_POLICy WHERE POLICY_CODE=@POLICY_CODE", policy);
+                    policy.POLICY_DESC = $"02/{policy.POLICY_CODE}/{DateTime.Now.Year}/{policy.POLICY_NO}/{policy.ENDORSEMENT ?? 0}";
+                }
+                Save(conn, policy, "POLICIES_ID");
+                foreach (var member in members)
+                {
+                    member.INSUREDTRAVEL_ID = insured.INSUREDTRAVEL_ID;
+                    member.POLICIES_ID = policy.POLICIES_ID;
+                    Save(conn, member, "INSUREDTRAVEL_MEMBERS_ID");
+                }
+                tx.Commit();
+            }
+        }
+
+        public static void Edit_MedicalOffer(TBL_OFFER_MEDICALOFFER offer, List<TBL_OFFER_MEDICALOFFER_DETAIL> members)
+        {
+            using (var conn = Open())
+            using (var tx = conn.BeginTransaction())
+            {
+                Save(conn, offer, "OFFER_MEDICALOFFER_ID");
+                foreach (var member in members)
+                {
+                    member.OFFER_MEDICALOFFER_ID = offer.OFFER_MEDICALOFFER_ID;
+                    Save(conn, member, "OFFER_MEDICALOFFER_DETAILS_ID");
+                }
+                tx.Commit();
+            }
+        }
+
+        public static void Edit_MedicalSharing(TBL_OFFER_MEDICALOFFER offer, List<TBL_OFFER_MEDICALOFFER_DETAIL> members)
+        {
+            Edit_MedicalOffer(offer, members);
+            MarkShared("TBL_OFFER_MEDICALOFFER", "OFFER_MEDICALOFFER_ID", offer.OFFER_MEDICALOFFER_ID);
+        }
+
+        public static void Edit_PayToBriretix(TBL_RECEIPT receipt)
+        {
+            using (var conn = Open())
+                Save(conn, receipt, "RECEIPTS_ID");
+        }
+
+        public static IEnumerable<TMechanicalCalculator> GetMechanicalCalculator(int plateNo, string plateSuffix, int horsePowerId, int yearOfMakeId, out string msg)
+        {
+            msg = "";
+            return Query<TMechanicalCalculator>("SELECT CAST(@plateNo AS text) AS PLateNo, @plateSuffix AS PlateSuffixDesc, HORSEPOWER_ID AS HorsePowerID, YEAROFMAKE_ID AS YearOfMakeID, MECHANICAL_FEE FROM TBL_MECHANICALFEE WHERE HORSEPOWER_ID=@horsePowerId AND YEAROFMAKE_ID=@yearOfMakeId",
+                new { plateNo, plateSuffix, horsePowerId, yearOfMakeId });
         }
     }
 }
