@@ -28,7 +28,7 @@ CREATE TABLE TBL_PRODUCT (PRODUCTS_ID bigserial PRIMARY KEY, POLICY_CODE text, P
 CREATE TABLE TBL_QUOTATION (QUOTATION_ID bigserial PRIMARY KEY, QUOTATIONSUBJECT text, FULLNAME text, EMAIL text, PHONE text, SUMINSURED text,
   BIRTHDATE text, DETAILS text, OTHERINFO text, ENTRY_DATE timestamp DEFAULT now());
 CREATE TABLE TBL_PLANSH (PLANSH_ID bigserial PRIMARY KEY, POLICY_CODE text, BODYTYPECODE text, FROMTRAVELAGE integer, MAXAGEALLOWED integer,
-  MINAGEALLOWED integer, TRAVELPERSON_NO integer, TOTALPREMIUM numeric NOT NULL);
+  MINAGEALLOWED integer, TRAVELPERSON_NO integer, TOTALPREMIUM numeric NOT NULL, GENDER_ID integer);
 CREATE TABLE TBL_INSUREDTRAVEL (INSUREDTRAVEL_ID serial PRIMARY KEY, ENTRY_USER_ID bigint, INSURED_NAME text, INSURED_ADDRESS text, COUNTRIES_ID integer,
   WORKERSNATIONALITY_ID integer, TELEPHONE text, POBOX text, EMAIL text, GENDER text, PASSPORT text, BIRTHDATE text, TITLE text, OWNER_ID bigint,
   INSURED_NETPREMIUM numeric, INSURED_ACCESSORIES numeric, INSURED_POLICY_COST numeric, INSURED_FIXEDSTAMPS numeric, INSURED_PROPSTAMPS numeric,
@@ -52,3 +52,23 @@ CREATE TABLE TBL_RECEIPT (RECEIPTS_ID bigserial PRIMARY KEY, POLICY_NO bigint, P
   INSUREDNAME text, PAYER_NAME text, PAYER_ADDRESS text, PAYER_EMAIL text, PAYER_MOBILE text, PAYER_COUNTRY text, PAYER_CITY text, PAYMENT_TYPE text,
   CURRENCY_CODE text, DESIGNATION text, REFERENCE text, ISPAID boolean, ACCOUNTNUMBER bigint, AMOUNT numeric, POLICYDETAILS text);
 CREATE TABLE TBL_MECHANICALFEE (MECHANICALFEE_ID bigserial PRIMARY KEY, HORSEPOWER_ID integer, YEAROFMAKE_ID integer, MECHANICAL_FEE numeric);
+CREATE TABLE TBL_BODYTYPE (Code text PRIMARY KEY, Description text);
+CREATE TABLE TBL_CARSMAKE (pkCarsMakeID bigserial PRIMARY KEY, Description text);
+CREATE TABLE TBL_ALLRISKSRATE (AllRisksRateID bigserial PRIMARY KEY, pkCarsMakeID bigint REFERENCES TBL_CARSMAKE, YearID integer, PlanName text,
+  RATE numeric NOT NULL, Franchise100Rate numeric NOT NULL, Franchise150Rate numeric NOT NULL, ReparationRate numeric NOT NULL,
+  HoldUpPremium numeric NOT NULL, ReplacementPremium numeric NOT NULL);
+CREATE TABLE TBL_BRANCH (BranchID bigserial PRIMARY KEY, BranchName text, Address text, Phone text);
+CREATE TABLE TBL_OFFICE (OfficeID bigserial PRIMARY KEY, OfficeName text, Address text, Phone text, Latitude numeric, Longitude numeric);
+CREATE TABLE TBL_HOSPITAL (HospitalID bigserial PRIMARY KEY, RegionName text, HospitalName text, Address text, Phone text);
+CREATE TABLE TBL_EXPERTREGION (RegionID bigserial PRIMARY KEY, RegionName text);
+CREATE TABLE TBL_EXPERTREGIONDETAILS (ExpertRegionDetailsID bigserial PRIMARY KEY, RegionID bigint REFERENCES TBL_EXPERTREGION, ExpertName text, Phone text);
+CREATE TABLE TBL_OFFER_MEDICALPROGCODE (OFFER_MEDICALPROGCODE_ID serial PRIMARY KEY, ProgCode text, ProgDesc text);
+CREATE TABLE TBL_OFFER_MEDICALPROGCLASS (OFFER_MEDICALPROGCLASS_ID serial PRIMARY KEY, OFFER_MEDICALPROGCODE_ID integer REFERENCES TBL_OFFER_MEDICALPROGCODE, ClassDesc text);
+-- A member's medical premiums by programme, class, CNSS code (Y or N) and age band.
+CREATE TABLE TBL_MEDICALTARIF (MEDICALTARIF_ID bigserial PRIMARY KEY, OFFER_MEDICALPROGCODE_ID integer REFERENCES TBL_OFFER_MEDICALPROGCODE, ClassDesc text,
+  Cnss text, FromAge integer, ToAge integer, Premium numeric, Deduct300 numeric, Deduct500 numeric, Deduct1000 numeric, Ambulatory numeric,
+  Medecine numeric, DoctorVisit numeric, AmbulatoryLimited numeric);
+CREATE TABLE TBL_MOBILEVERSION (MOBILEVERSION_ID bigserial PRIMARY KEY, VERSION_NO text);
+CREATE TABLE TClaim (ClaimID bigserial PRIMARY KEY, ClaimDate timestamp, ClaimPlace text, RegionID bigint REFERENCES TBL_EXPERTREGION,
+  ExpertRegionDetailsID bigint REFERENCES TBL_EXPERTREGIONDETAILS, ClaimOther text, ClaimThirdParty text, ClaimDetails text, ClaimImages text,
+  ClaimImagesNo integer, PolicyDesc text);

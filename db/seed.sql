@@ -25,3 +25,23 @@ INSERT INTO TBL_PLANSH (POLICY_CODE, BODYTYPECODE, FROMTRAVELAGE, MAXAGEALLOWED,
   ('TR', 'W65', 1, 120, 1, 1, 100), ('TR', 'W65', 1, 120, 1, 2, 90),
   ('TR', 'W65D', 1, 120, 1, 1, 120), ('TR', 'W65D', 1, 120, 1, 2, 110);
 INSERT INTO TBL_MECHANICALFEE (HORSEPOWER_ID, YEAROFMAKE_ID, MECHANICAL_FEE) VALUES (1, 1, 150), (1, 2, 120), (2, 1, 300);
+-- Motor: plan 5's premium by body type (MINAGEALLOWED holds the plan), the makes and their all-risk rates by year of make.
+INSERT INTO TBL_BODYTYPE (Code, Description) VALUES ('PC', 'Private car'), ('TK', 'Truck');
+INSERT INTO TBL_PLANSH (POLICY_CODE, BODYTYPECODE, MINAGEALLOWED, TOTALPREMIUM) VALUES ('MT', 'PC', 5, 120), ('MT', 'TK', 5, 250);
+INSERT INTO TBL_CARSMAKE (Description) VALUES ('Toyota'), ('Mercedes');
+INSERT INTO TBL_ALLRISKSRATE (pkCarsMakeID, YearID, PlanName, RATE, Franchise100Rate, Franchise150Rate, ReparationRate, HoldUpPremium, ReplacementPremium) VALUES
+  (1, 1, 'All Risks', 0.03, 0.002, 0.004, 0.006, 50, 75), (1, 2, 'All Risks', 0.035, 0.002, 0.004, 0.005, 50, 75), (2, 1, 'All Risks', 0.04, 0.003, 0.005, 0.006, 60, 100);
+-- Expatriate plans (code XP) by gender (GENDER_ID) and age band.
+INSERT INTO TBL_PLANSH (POLICY_CODE, BODYTYPECODE, FROMTRAVELAGE, MAXAGEALLOWED, TOTALPREMIUM, GENDER_ID) VALUES
+  ('XP', 'XPA', 18, 40, 500, 1), ('XP', 'XPA', 41, 64, 700, 1), ('XP', 'XPA', 18, 40, 550, 2), ('XP', 'XPA', 41, 64, 800, 2);
+INSERT INTO TBL_BRANCH (BranchName, Address, Phone) VALUES ('Head office', 'Beirut', '01 000000'), ('North', 'Tripoli', '06 000000');
+INSERT INTO TBL_OFFICE (OfficeName, Address, Phone, Latitude, Longitude) VALUES ('Beirut office', 'Beirut', '01 000000', 33.8938, 35.5018);
+INSERT INTO TBL_HOSPITAL (RegionName, HospitalName, Address, Phone) VALUES ('Beirut', 'City Hospital', 'Beirut', '01 111111'), ('North', 'North Hospital', 'Tripoli', '06 111111');
+INSERT INTO TBL_EXPERTREGION (RegionName) VALUES ('Beirut'), ('North');
+INSERT INTO TBL_EXPERTREGIONDETAILS (RegionID, ExpertName, Phone) VALUES (1, 'Beirut Expert', '03 000001'), (2, 'North Expert', '03 000002');
+-- Medical programmes and classes; the tariff of class A of the medical programme with CNSS, by age band.
+INSERT INTO TBL_OFFER_MEDICALPROGCODE (ProgCode, ProgDesc) VALUES ('MED', 'Medical'), ('AJIAL', 'Ajial');
+INSERT INTO TBL_OFFER_MEDICALPROGCLASS (OFFER_MEDICALPROGCODE_ID, ClassDesc) VALUES (1, 'A'), (1, 'B'), (2, 'A');
+INSERT INTO TBL_MEDICALTARIF (OFFER_MEDICALPROGCODE_ID, ClassDesc, Cnss, FromAge, ToAge, Premium, Deduct300, Deduct500, Deduct1000, Ambulatory, Medecine, DoctorVisit, AmbulatoryLimited) VALUES
+  (1, 'A', 'Y', 0, 17, 400, 380, 360, 330, 150, 60, 40, 90), (1, 'A', 'Y', 18, 49, 700, 660, 630, 580, 250, 100, 70, 150), (1, 'A', 'Y', 50, 120, 1200, 1130, 1080, 990, 400, 160, 110, 240);
+INSERT INTO TBL_MOBILEVERSION (VERSION_NO) VALUES ('1.0.0');

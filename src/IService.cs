@@ -2,6 +2,9 @@ using System.ServiceModel;
 using System.ServiceModel.Web;
 using MobileDataAccess;
 using MobileDataAccess.ContainerClass;
+using MobileDataAccess.ExpertDetails;
+using MobileDataAccess.HospitalDetails;
+using MobileDataAccess.ProductsDetails;
 
 // The contract the apps call: every operation is a POST with a JSON body, and answers JSON.
 [ServiceContract]
@@ -49,4 +52,36 @@ public interface IService
     ContainerClass<Params_Get_RegistrationInfo> Update_RegistrationData(Params_Get_RegistrationInfo t);
     [OperationContract, WebInvoke(ResponseFormat = WebMessageFormat.Json)]
     ContainerClass<TQuotation> Update_LifeExpansionQuotationData(TQuotation t);
+    [OperationContract, WebInvoke(ResponseFormat = WebMessageFormat.Json)]
+    ContainerClass<TPlansH> GetPlansHFromBodyType(TBodyType t);
+    [OperationContract, WebInvoke(ResponseFormat = WebMessageFormat.Json)]
+    ContainerClass<TPlansH> GetXPLATPlansHUserCriteria(TXpatPLansH t);
+    [OperationContract, WebInvoke(ResponseFormat = WebMessageFormat.Json)]
+    ContainerClass<TExpertRegion> GetExpertListCriteria();
+    [OperationContract, WebInvoke(ResponseFormat = WebMessageFormat.Json)]
+    ContainerClass<THospitalRegion> GetHospitalListCriteria();
+    [OperationContract, WebInvoke(ResponseFormat = WebMessageFormat.Json)]
+    ContainerClass<TProduct> GetProdutsListCriteria();
+    [OperationContract, WebInvoke(ResponseFormat = WebMessageFormat.Json)]
+    ContainerClass<TBodyType> RetrieveAllBodyType();
+    [OperationContract, WebInvoke(ResponseFormat = WebMessageFormat.Json)]
+    ContainerClass<TCarsMake> RetrieveAllCarMarks();
+    [OperationContract, WebInvoke(ResponseFormat = WebMessageFormat.Json)]
+    ContainerClass<TBranch> GetBranchesListCriteria();
+    [OperationContract, WebInvoke(ResponseFormat = WebMessageFormat.Json)]
+    ContainerClass<TAllRisksRate> GetPlansHToAllRisk(AllRiskContainerClass t);
+    [OperationContract, WebInvoke(ResponseFormat = WebMessageFormat.Json)]
+    ContainerClassObj<MedicalContainerClassData> Get_Medical_Startup_Data();
+    [OperationContract, WebInvoke(ResponseFormat = WebMessageFormat.Json)]
+    ContainerClassObj<MedicalContainerClassData> Get_Ajial_Startup_Data();
+    [OperationContract, WebInvoke(ResponseFormat = WebMessageFormat.Json)]
+    ContainerClass<TBL_OFFER_MEDICALPROGCLASS> GetMedicalClassesByProgCode(MedicalContainerClass t);
+    [OperationContract, WebInvoke(ResponseFormat = WebMessageFormat.Json)]
+    ContainerClass<TMedicalTarif> GetMedicalTarifByUserCriteria(MedicalContainerClass t);
+    [OperationContract, WebInvoke(ResponseFormat = WebMessageFormat.Json)]
+    ContainerClass<TMapLocation> Get_Ac_By_Map();
+    [OperationContract, WebInvoke(ResponseFormat = WebMessageFormat.Json)]
+    ContainerClassObj<StartUPContainerClass> GetVersionNo();
+    [OperationContract, WebInvoke(ResponseFormat = WebMessageFormat.Json)]
+    ContainerClass<ClaimFormClass> Update_ClaimData(ClaimFormClass c);
 }

@@ -195,4 +195,113 @@ namespace MobileDataAccess.ContainerClass
         public int YearOfMakeID { get; set; }
         public decimal? MECHANICAL_FEE { get; set; }
     }
+
+    public class TBodyType
+    {
+        public string Code { get; set; }
+        public string Description { get; set; }
+    }
+
+    public class TCarsMake
+    {
+        public long pkCarsMakeID { get; set; }
+        public string Description { get; set; }
+    }
+
+    // The expatriate plans are asked for by gender and year of birth.
+    public class TXpatPLansH
+    {
+        public int GenderID { get; set; }
+        public int YearDOBID { get; set; }
+    }
+
+    public class TBranch
+    {
+        public long BranchID { get; set; }
+        public string BranchName { get; set; }
+        public string Address { get; set; }
+        public string Phone { get; set; }
+    }
+
+    // What the all-risk premium of a car is asked for: its make, year of make and value, the franchise
+    // ("", "100" or "150", which sets the two Franchise flags) and the options.
+    public class AllRiskContainerClass
+    {
+        public int YearID { get; set; }
+        public long pkCarsMakeID { get; set; }
+        public decimal CarValue { get; set; }
+        public string AllRiskFranchise { get; set; }
+        public bool Franchise100_AllRisk { get; set; }
+        public bool Franchise150_AllRisk { get; set; }
+        public bool HoldUp_AllRisk { get; set; }
+        public bool Replacement_AllRisk { get; set; }
+        public bool Reparation_AllRisk { get; set; }
+    }
+
+    // An all-risk plan of the car: its rate and the premium with the franchise and options asked for.
+    public class TAllRisksRate
+    {
+        public long AllRisksRateID { get; set; }
+        public string PlanName { get; set; }
+        public decimal RATE { get; set; }
+        public decimal TOTALPREMIUM { get; set; }
+    }
+
+    public class MedicalContainerClassData
+    {
+        public List<TBL_OFFER_MEDICALPROGCODE> My_MEDICALPROGCODE { get; set; }
+        public List<TBL_OFFER_MEDICALPROGCLASS> My_MEDICALPROGCLASS { get; set; }
+    }
+
+    // What the medical classes and tariff are asked for: the programme, class and CNSS code, and the year of birth
+    // of each of the InsNo members.
+    public class MedicalContainerClass
+    {
+        public int? OFFER_MEDICALPROGCODE_ID { get; set; }
+        public string ProgClassDesc { get; set; }
+        public string CNSSCode { get; set; }
+        public string InsNo { get; set; }
+        public int? DOB1 { get; set; }
+        public int? DOB2 { get; set; }
+        public int? DOB3 { get; set; }
+        public int? DOB4 { get; set; }
+        public int? DOB5 { get; set; }
+        public int? DOB6 { get; set; }
+        public int? DOB7 { get; set; }
+    }
+
+    // A member's tariff: his year of birth and his premiums, as a medical offer's member carries them.
+    public class TMedicalTarif : TBL_OFFER_MEDICALOFFER_DETAIL
+    {
+    }
+
+    // An office of the insurer and where it stands on the map.
+    public class TMapLocation
+    {
+        public string OfficeName { get; set; }
+        public string Address { get; set; }
+        public string Phone { get; set; }
+        public decimal? Latitude { get; set; }
+        public decimal? Longitude { get; set; }
+    }
+
+    public class StartUPContainerClass
+    {
+        public string My_MobileVersion { get; set; }
+        public UserInfo My_UserInfo { get; set; }
+    }
+
+    public class UserInfo
+    {
+        public string Ticket { get; set; }
+        public long UserID { get; set; }
+        public long OwnerID { get; set; }
+        public string BROKERCODE { get; set; }
+        public string AGENTS_NAME { get; set; }
+        public string EMAIL { get; set; }
+    }
+
+    public class ClaimFormClass : TClaim
+    {
+    }
 }

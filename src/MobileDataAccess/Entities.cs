@@ -326,4 +326,34 @@ namespace MobileDataAccess
         public decimal? AMOUNT { get; set; }
         public string POLICYDETAILS { get; set; }
     }
+
+    public class TBL_OFFER_MEDICALPROGCODE
+    {
+        public int OFFER_MEDICALPROGCODE_ID { get; set; }
+        public string ProgCode { get; set; }
+        public string ProgDesc { get; set; }
+    }
+
+    public class TBL_OFFER_MEDICALPROGCLASS
+    {
+        public int OFFER_MEDICALPROGCLASS_ID { get; set; }
+        public int? OFFER_MEDICALPROGCODE_ID { get; set; }
+        public string ClassDesc { get; set; }
+    }
+
+    // A claim filed from the app: where and when, the expert of the region chosen, and the pictures it sends.
+    public class TClaim
+    {
+        public long ClaimID { get; set; }
+        public DateTime? ClaimDate { get; set; }
+        public string ClaimPlace { get; set; }
+        public long? RegionID { get; set; }
+        public long? ExpertRegionDetailsID { get; set; }
+        public string ClaimOther { get; set; }
+        public string ClaimThirdParty { get; set; }
+        public string ClaimDetails { get; set; }
+        public string ClaimImages { get; set; }
+        public int? ClaimImagesNo { get; set; }
+        public string PolicyDesc { get; set; }
+    }
 }

@@ -224,5 +224,79 @@ namespace MobileDataAccess
             return Query<TMechanicalCalculator>("SELECT CAST(@plateNo AS text) AS PLateNo, @plateSuffix AS PlateSuffixDesc, HORSEPOWER_ID AS HorsePowerID, YEAROFMAKE_ID AS YearOfMakeID, MECHANICAL_FEE FROM TBL_MECHANICALFEE WHERE HORSEPOWER_ID=@horsePowerId AND YEAROFMAKE_ID=@yearOfMakeId",
                 new { plateNo, plateSuffix, horsePowerId, yearOfMakeId });
         }
+
+        public static List<TBodyType> RetrieveAllBodyType(ref string msg)
+        {
+            return Query<TBodyType>("SELECT * FROM TBL_BODYTYPE ORDER BY Code", ref msg);
+        }
+
+        public static List<TCarsMake> RetrieveAllCarMarks(ref string msg)
+        {
+            return Query<TCarsMake>("SELECT * FROM TBL_CARSMAKE ORDER BY Description", ref msg);
+        }
+
+        public static List<TBranch> GetBranchesListCriteria(ref string msg)
+        {
+            return Query<TBranch>("SELECT * FROM TBL_BRANCH ORDER BY BranchName", ref msg);
+        }
+
+        // The all-risk plans of the car's make and year of make: its value at the plan's rate, less the franchise's
+        // part of the rate, plus the reparation's rate, then the hold-up and replacement car premiums when chosen.
+        public static List<TAllRisksRate> GetPlansHToAllRisk(int yearId, long carsMakeId, decimal carValue, bool franchise100, bool franchise150, bool holdUp, bool replacement, bool reparation, ref string msg)
+        {
+            return Query<TAllRisksRate>("SELECT AllRisksRateID, PlanName, RATE, @carValue * (RATE - CASE WHEN @franchise100 THEN Franchise100Rate WHEN @franchise150 THEN Franchise150Rate ELSE 0 END"
+                + " + CASE WHEN @reparation THEN ReparationRate ELSE 0 END) + CASE WHEN @holdUp THEN HoldUpPremium ELSE 0 END + CASE WHEN @replacement THEN ReplacementPremium ELSE 0 END AS TOTALPREMIUM"
+                + " FROM TBL_ALLRISKSRATE WHERE pkCarsMakeID=@carsMakeId AND YearID=@yearId ORDER BY AllRisksRateID",
+                new { yearId, carsMakeId, carValue, franchise100, franchise150, holdUp, replacement, reparation });
+        }
+
+        public static List<TBL_OFFER_MEDICALPROGCODE> Get_AllMEDICALPROGCODE(ref string msg)
+        {
+            return Query<TBL_OFFER_MEDICALPROGCODE>("SELECT * FROM TBL_OFFER_MEDICALPROGCODE ORDER BY OFFER_MEDICALPROGCODE_ID", ref msg);
+        }
+
+        public static List<TBL_OFFER_MEDICALPROGCLASS> Get_AllMEDICALPROGCLASS(ref string msg)
+        {
+            return Query<TBL_OFFER_MEDICALPROGCLASS>("SELECT * FROM TBL_OFFER_MEDICALPROGCLASS ORDER BY OFFER_MEDICALPROGCLASS_ID", ref msg);
+        }
+
+        // The classes of the Ajial programme (code AJIAL).
+        public static List<TBL_OFFER_MEDICALPROGCLASS> Get_AllAjialPROGCLASS(ref string msg)
+        {
+            return Query<TBL_OFFER_MEDICALPROGCLASS>("SELECT c.* FROM TBL_OFFER_MEDICALPROGCLASS c JOIN TBL_OFFER_MEDICALPROGCODE USING (OFFER_MEDICALPROGCODE_ID) WHERE ProgCode='AJIAL' ORDER BY OFFER_MEDICALPROGCLASS_ID", ref msg);
+        }
+
+        public static List<TBL_OFFER_MEDICALPROGCLASS> GetMedicalClassesByProgCode(int? progCodeId, ref string msg)
+        {
+            return Query<TBL_OFFER_MEDICALPROGCLASS>("SELECT * FROM TBL_OFFER_MEDICALPROGCLASS WHERE OFFER_MEDICALPROGCODE_ID=@progCodeId ORDER BY OFFER_MEDICALPROGCLASS_ID", ref msg, new { progCodeId });
+        }
+
+        // The tariff of each of the first insNo members, by the age he reaches this year, in the programme, class and CNSS code.
+        public static List<TMedicalTarif> GetMedicalTarifByUserCriteria(int? progCodeId, string classDesc, string cnss, int insNo, int? dob1, int? dob2, int? dob3, int? dob4, int? dob5, int? dob6, int? dob7, ref string msg)
+        {
+            var tarif = new List<TMedicalTarif>();
+            foreach (var dob in new[] { dob1, dob2, dob3, dob4, dob5, dob6, dob7 }.Take(insNo))
+                tarif.AddRange(Query<TMedicalTarif>("SELECT *, @dob AS MEMBER_BIRTHDATE FROM TBL_MEDICALTARIF WHERE OFFER_MEDICALPROGCODE_ID=@progCodeId AND ClassDesc=@classDesc AND Cnss=@cnss AND @age BETWEEN FromAge AND ToAge",
+                    new { dob, age = DateTime.Now.Year - dob, progCodeId, classDesc, cnss }));
+            return tarif;
+        }
+
+        public static List<TMapLocation> RetrieveAllOfficesDetails(ref string msg)
+        {
+            return Query<TMapLocation>("SELECT * FROM TBL_OFFICE ORDER BY OfficeName", ref msg);
+        }
+
+        // The app's latest version.
+        public static string GetVersionNo(ref string msg)
+        {
+            using (var conn = Open())
+                return conn.ExecuteScalar<string>("SELECT VERSION_NO FROM TBL_MOBILEVERSION ORDER BY MOBILEVERSION_ID DESC LIMIT 1");
+        }
+
+        public static void Update_ClaimData(TClaim claim)
+        {
+            using (var conn = Open())
+                Save(conn, claim, "ClaimID");
+        }
     }
 }

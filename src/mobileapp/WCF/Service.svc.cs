@@ -523,7 +523,7 @@ public partial class Service : IService
         string ClassfunctionName = "";
         Crypto.Crypto cr = new Crypto.Crypto();
         string EncryptedTicket = string.Empty;
-        string KeyTicket = "<RSAKeyValue>RSA_KEY_PLACEHOLDER</RSAKeyValue>";
+        string KeyTicket = "<RSAKeyValue><Modulus>0PE6HLPJlIVvooImhzW2DRTCfg43ImHBtc1JlfxhbONYJ2T8mEqGs/v3uhiRV4uEw64aZ0J4BduuEAnJaiXudFPlFNQb9BQBpmxL8WFMcEJ6rhmKtsr3mohd8zf3jdygXrU44Qkga4vxmxPyTETaIW/0JMeXm6EOSAQwbXdkwzYlBPG5Z8HYUlX4Kvfhfx/DOzZPWBdEbeuPBPOyaGZtQTHPL56vriDKH1D3FYpCqK+tNuiiN9ym8Hx77NzfdpxluLOVzaINL79AAh4E2qBImFSetI4f0zJlqwtOeQc+M/l/R6GFAnUbqFp1NyCtZ1UOF2Krh79ZC+QRqPDQuA31wQ==</Modulus><Exponent>AQAB</Exponent></RSAKeyValue>";
         int? SessionPeriod = 240;
         long? TodayAsMinuts = 0;
         Tools.Tools m_Tools = new Tools.Tools();
