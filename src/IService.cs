@@ -25,4 +25,18 @@ public interface IService
     ContainerClassObj<MarineOffer> Edit_MarineOffer(MarineOffer c);
     [OperationContract, WebInvoke(ResponseFormat = WebMessageFormat.Json)]
     ContainerClassObj<MarineOffer> Edit_MarineOfferSharing(MarineOffer c);
+    [OperationContract, WebInvoke(ResponseFormat = WebMessageFormat.Json)]
+    ContainerClassObj<Get_FireOffer_Startup_Data> Get_FireOffer_Startup_Data(Marine_Startup_Data t);
+    [OperationContract, WebInvoke(ResponseFormat = WebMessageFormat.Json)]
+    ContainerClassObj<Get_FireOffer_Data_By_ClassID> Get_FireOffer_Data_By_ClassID(Get_FireOffer_Data_By_ClassID t);
+    [OperationContract, WebInvoke(ResponseFormat = WebMessageFormat.Json)]
+    ContainerClassObj<TLM7OfferData> Edit_FireOffer(TLM7OfferData aTLM7OfferData);
+    [OperationContract, WebInvoke(ResponseFormat = WebMessageFormat.Json)]
+    ContainerClassObj<TLM7OfferData> Edit_FireOfferShare(TLM7OfferData c);
+    [OperationContract, WebInvoke(ResponseFormat = WebMessageFormat.Json)]
+    ContainerClassObj<Get_PAOffer_Startup_Data> Get_PAOffer_Startup_Data(Get_PAOffer_Startup_Data t);
+    [OperationContract, WebInvoke(ResponseFormat = WebMessageFormat.Json)]
+    ContainerClassObj<OFFER_PAOFFERS> Edit_PAOffer(OFFER_PAOFFERS c);
+    [OperationContract, WebInvoke(ResponseFormat = WebMessageFormat.Json)]
+    ContainerClassObj<OFFER_PAOFFERS> Edit_PAOfferSharing(OFFER_PAOFFERS c);
 }

@@ -9,7 +9,7 @@ using MobileDataAccess.ContainerClass;
 using MobileDataAccess.OfferFire;
 
 [AspNetCompatibilityRequirements(RequirementsMode = AspNetCompatibilityRequirementsMode.Allowed)]
-public class Service : IService {
+public partial class Service : IService {
     public ContainerClassObj<Get_FireOffer_Startup_Data> Get_FireOffer_Startup_Data(Marine_Startup_Data t)
     {
         string ExceptionStr = "";

@@ -14,6 +14,9 @@ using System.ServiceModel.Activation;
 using System.Security.Cryptography;
 
 using MobileDataAccess;
+using ContainerClass = MobileDataAccess.ContainerClass;
+using OfferFire = MobileDataAccess.OfferFire;
+using OfferPA = MobileDataAccess.OfferPA;
 
 
 
