@@ -49,4 +49,28 @@ public interface IService
     ContainerClass<Params_Get_RegistrationInfo> Update_RegistrationData(Params_Get_RegistrationInfo t);
     [OperationContract, WebInvoke(ResponseFormat = WebMessageFormat.Json)]
     ContainerClass<TQuotation> Update_LifeExpansionQuotationData(TQuotation t);
+    [OperationContract, WebInvoke(ResponseFormat = WebMessageFormat.Json)]
+    ContainerClassObj<SaveDueDatesPolicies> SaveDueDatesPolicies(SaveDueDatesPolicies c);
+    [OperationContract, WebInvoke(ResponseFormat = WebMessageFormat.Json)]
+    ContainerClassObj<GetScoreCardResult> GetScoreCardResult(GetScoreCardResult t);
+    [OperationContract, WebInvoke(ResponseFormat = WebMessageFormat.Json)]
+    ContainerClass<ValidatePayment> ValidatePayment(Params_VerifyPolicy p);
+    [OperationContract, WebInvoke(ResponseFormat = WebMessageFormat.Json)]
+    ContainerClassObj<GetStatementOfAccount> GetStatementOfAccount(GetStatementOfAccount t);
+    [OperationContract, WebInvoke(ResponseFormat = WebMessageFormat.Json)]
+    ContainerClassObj<GetStatementOfAccountForPrinting> GetStatementOfAccountForPrinting(GetStatementOfAccountForPrinting t);
+    [OperationContract, WebInvoke(ResponseFormat = WebMessageFormat.Json)]
+    ContainerClassObj<GetStatementOfAccountForPrinting> GetStatementOfAccountForShowing(GetStatementOfAccountForPrinting t);
+    [OperationContract, WebInvoke(ResponseFormat = WebMessageFormat.Json)]
+    ContainerClassObj<GetStatementOfAccountForPrinting> GetStatementOfAccountForSharing(GetStatementOfAccountForPrinting t);
+    [OperationContract, WebInvoke(ResponseFormat = WebMessageFormat.Json)]
+    ContainerClassObj<GetProduction> GetProduction(GetProduction t);
+    [OperationContract, WebInvoke(ResponseFormat = WebMessageFormat.Json)]
+    ContainerClassObj<GetProductionForPrinting> GetProductionForPrinting(GetProductionForPrinting t);
+    [OperationContract, WebInvoke(ResponseFormat = WebMessageFormat.Json)]
+    ContainerClassObj<GetProductionForPrinting> GetProductionForShowing(GetProductionForPrinting t);
+    [OperationContract, WebInvoke(ResponseFormat = WebMessageFormat.Json)]
+    ContainerClassObj<GetProductionForPrinting> GetProductionForSharing(GetProductionForPrinting t);
+    [OperationContract, WebInvoke(ResponseFormat = WebMessageFormat.Json)]
+    ContainerClassObj<GetDueDatesPolicies> GetDueDatesPolicies(GetDueDatesPolicies t);
 }

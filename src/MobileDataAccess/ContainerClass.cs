@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using MobileDataAccess.CobolData;
 
 // What the operations take and answer: the apps' JSON shapes.
 namespace MobileDataAccess.ContainerClass
@@ -177,6 +178,8 @@ namespace MobileDataAccess.ContainerClass
     {
         public int CURRID { get; set; }
         public List<My_PoliciesDetails> My_Policies { get; set; }
+        public string POILCYDESC { get; set; }
+        public string INSNAME { get; set; }
     }
 
     public class My_PoliciesDetails
@@ -194,5 +197,113 @@ namespace MobileDataAccess.ContainerClass
         public int HorsePowerID { get; set; }
         public int YearOfMakeID { get; set; }
         public decimal? MECHANICAL_FEE { get; set; }
+    }
+
+    // A policy (or a broker's account) found to be payable: what a payment of policies then carries.
+    public class ValidatePayment : My_PoliciesDetails
+    {
+    }
+
+    // The statement of a broker's account between two dates (dd/MM/yyyy or dd-MM-yyyy): its movements,
+    // their totals by currency and the balance brought forward.
+    public class GetStatementOfAccount
+    {
+        public string FromDate { get; set; }
+        public string ToDate { get; set; }
+        public long? ACCOUNTNUMBER { get; set; }
+        public long? BROKERCODE { get; set; }
+        public string ACCOUNTNAME { get; set; }
+        public List<TBL_COBOL_ACCOUNTMOVEMENT> My_StatementOfAccount { get; set; }
+        public List<StatementSummary> My_SummaryStatementOfAccount { get; set; }
+        public List<StatementSummary> My_PreviousSummaryStatementOfAccount { get; set; }
+    }
+
+    // The same statement as an HTML report; when printed, it is mailed to Email too.
+    public class GetStatementOfAccountForPrinting
+    {
+        public string FromDate { get; set; }
+        public string ToDate { get; set; }
+        public long? ACCOUNTNUMBER { get; set; }
+        public long? BROKERCODE { get; set; }
+        public string ACCOUNTNAME { get; set; }
+        public string Email { get; set; }
+        public string My_StatementOfAccount { get; set; }
+    }
+
+    public class StatementSummary
+    {
+        public string CURRENCY { get; set; }
+        public decimal? DEBIT { get; set; }
+        public decimal? CREDIT { get; set; }
+        public decimal? BALANCE { get; set; }
+    }
+
+    // The policies written through a broker's account between two dates, and their totals by product.
+    public class GetProduction
+    {
+        public string FromDate { get; set; }
+        public string ToDate { get; set; }
+        public long? ACCOUNTNUMBER { get; set; }
+        public long? BROKERCODE { get; set; }
+        public string ACCOUNTNAME { get; set; }
+        public List<TBL_COBOL_POLICy> My_Production { get; set; }
+        public List<ProductSummary> My_SummaryProduction { get; set; }
+    }
+
+    // The same production as an HTML report; when printed, it is mailed to Email too.
+    public class GetProductionForPrinting
+    {
+        public string FromDate { get; set; }
+        public string ToDate { get; set; }
+        public long? ACCOUNTNUMBER { get; set; }
+        public long? BROKERCODE { get; set; }
+        public string ACCOUNTNAME { get; set; }
+        public string Email { get; set; }
+        public string My_Production { get; set; }
+    }
+
+    // Policies counted and summed up, by product (or all together when PRODUCT is empty).
+    public class ProductSummary
+    {
+        public string PRODUCT { get; set; }
+        public long NBPOLICIES { get; set; }
+        public decimal? PREMIUM { get; set; }
+        public decimal? COMMISSION { get; set; }
+    }
+
+    // The broker's policies falling due in the month.
+    public class GetDueDatesPolicies
+    {
+        public string FromMonth { get; set; }
+        public string FromYear { get; set; }
+        public long? ACCOUNTNUMBER { get; set; }
+        public long? BROKERCODE { get; set; }
+        public string ACCOUNTNAME { get; set; }
+        public List<PoliciesRenewed> My_DueDates { get; set; }
+    }
+
+    // A policy falling due, with the broker's decision on it: renew it, cancel it (and why), and a note.
+    public class PoliciesRenewed : TBL_COBOL_DUEDATESPOLICy
+    {
+    }
+
+    public class SaveDueDatesPolicies
+    {
+        public List<PoliciesRenewed> MySelectedPolicies { get; set; }
+    }
+
+    // The broker's new and renewed business of the month by product, their summaries and the total of both.
+    public class GetScoreCardResult
+    {
+        public string FromMonth { get; set; }
+        public string FromYear { get; set; }
+        public long? ACCOUNTNUMBER { get; set; }
+        public long? BROKERCODE { get; set; }
+        public string ACCOUNTNAME { get; set; }
+        public List<ProductSummary> My_ScoreCardProductNew { get; set; }
+        public List<ProductSummary> My_ScoreCardProductReNew { get; set; }
+        public List<ProductSummary> My_SummaryScoreCardProductNew { get; set; }
+        public List<ProductSummary> My_SummaryScoreCardProductReNew { get; set; }
+        public ProductSummary My_ScoreCardTotal { get; set; }
     }
 }

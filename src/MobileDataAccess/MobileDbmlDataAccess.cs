@@ -224,5 +224,21 @@ namespace MobileDataAccess
             return Query<TMechanicalCalculator>("SELECT CAST(@plateNo AS text) AS PLateNo, @plateSuffix AS PlateSuffixDesc, HORSEPOWER_ID AS HorsePowerID, YEAROFMAKE_ID AS YearOfMakeID, MECHANICAL_FEE FROM TBL_MECHANICALFEE WHERE HORSEPOWER_ID=@horsePowerId AND YEAROFMAKE_ID=@yearOfMakeId",
                 new { plateNo, plateSuffix, horsePowerId, yearOfMakeId });
         }
+
+        // The policy of that code, number and endorsement, with its insured and its premium, when it exists.
+        public static List<ValidatePayment> ValidatePaymentOnPolicy(string policyCode, long? policyNo, int? endorsement, long? accountNumber, string insuredName, string insName, out string msg)
+        {
+            msg = "";
+            return Query<ValidatePayment>("SELECT p.POLICY_DESC AS POILCYDESC, i.INSURED_NAME AS INSUREDNAME, p.TOTALPREMIUM AS TOTALPREMIUMUSD FROM TBL_POLICy p LEFT JOIN TBL_INSUREDTRAVEL i ON i.INSUREDTRAVEL_ID=p.INSURED_ID "
+                + "WHERE p.POLICY_CODE=@policyCode AND p.POLICY_NO=@policyNo AND COALESCE(p.ENDORSEMENT, 0)=@endorsement", ref msg, new { policyCode, policyNo, endorsement });
+        }
+
+        // What the broker's account owes in USD (its debits less its credits), under the name given, when the account has movements.
+        public static List<ValidatePayment> ValidatePaymentOnAccount(string policyCode, long? policyNo, int? endorsement, long? accountNumber, string insuredName, out string msg)
+        {
+            msg = "";
+            return Query<ValidatePayment>("SELECT CAST(@insuredName AS text) AS INSUREDNAME, sum(DEBIT - CREDIT) AS TOTALPREMIUMUSD FROM TBL_COBOL_ACCOUNTMOVEMENT WHERE ACCOUNTNUMBER=@accountNumber AND CURRENCY='USD' HAVING count(*) > 0",
+                ref msg, new { insuredName, accountNumber });
+        }
     }
 }
