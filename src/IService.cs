@@ -97,4 +97,27 @@ public interface IService
     ContainerClassObj<OFFER_PAOFFERS> Edit_PAOffer(OFFER_PAOFFERS c);
     [OperationContract, WebInvoke(ResponseFormat = WebMessageFormat.Json)]
     ContainerClassObj<OFFER_PAOFFERS> Edit_PAOfferSharing(OFFER_PAOFFERS c);
+    ContainerClassObj<SaveDueDatesPolicies> SaveDueDatesPolicies(SaveDueDatesPolicies c);
+    [OperationContract, WebInvoke(ResponseFormat = WebMessageFormat.Json)]
+    ContainerClassObj<GetScoreCardResult> GetScoreCardResult(GetScoreCardResult t);
+    [OperationContract, WebInvoke(ResponseFormat = WebMessageFormat.Json)]
+    ContainerClass<ValidatePayment> ValidatePayment(Params_VerifyPolicy p);
+    [OperationContract, WebInvoke(ResponseFormat = WebMessageFormat.Json)]
+    ContainerClassObj<GetStatementOfAccount> GetStatementOfAccount(GetStatementOfAccount t);
+    [OperationContract, WebInvoke(ResponseFormat = WebMessageFormat.Json)]
+    ContainerClassObj<GetStatementOfAccountForPrinting> GetStatementOfAccountForPrinting(GetStatementOfAccountForPrinting t);
+    [OperationContract, WebInvoke(ResponseFormat = WebMessageFormat.Json)]
+    ContainerClassObj<GetStatementOfAccountForPrinting> GetStatementOfAccountForShowing(GetStatementOfAccountForPrinting t);
+    [OperationContract, WebInvoke(ResponseFormat = WebMessageFormat.Json)]
+    ContainerClassObj<GetStatementOfAccountForPrinting> GetStatementOfAccountForSharing(GetStatementOfAccountForPrinting t);
+    [OperationContract, WebInvoke(ResponseFormat = WebMessageFormat.Json)]
+    ContainerClassObj<GetProduction> GetProduction(GetProduction t);
+    [OperationContract, WebInvoke(ResponseFormat = WebMessageFormat.Json)]
+    ContainerClassObj<GetProductionForPrinting> GetProductionForPrinting(GetProductionForPrinting t);
+    [OperationContract, WebInvoke(ResponseFormat = WebMessageFormat.Json)]
+    ContainerClassObj<GetProductionForPrinting> GetProductionForShowing(GetProductionForPrinting t);
+    [OperationContract, WebInvoke(ResponseFormat = WebMessageFormat.Json)]
+    ContainerClassObj<GetProductionForPrinting> GetProductionForSharing(GetProductionForPrinting t);
+    [OperationContract, WebInvoke(ResponseFormat = WebMessageFormat.Json)]
+    ContainerClassObj<GetDueDatesPolicies> GetDueDatesPolicies(GetDueDatesPolicies t);
 }

@@ -8,7 +8,6 @@ using System.Web;
 using MobileDataAccess.ContainerClass;
 using MobileDataAccess.OfferFire;
 
-[AspNetCompatibilityRequirements(RequirementsMode = AspNetCompatibilityRequirementsMode.Allowed)]
 public partial class Service : IService {
     public ContainerClassObj<Get_FireOffer_Startup_Data> Get_FireOffer_Startup_Data(Marine_Startup_Data t)
     {
