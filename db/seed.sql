@@ -15,7 +15,6 @@ INSERT INTO TBL_MPLAN (PCODE, MPLANS_NAME, SOURCE_REGIONS_ID, DEST_REGIONS_ID, G
   ('MC', 'Asia - Middle East C', 3, 1, 1, 2, 0.20, 1, now(), 1, '');
 -- Broker 2 has his own rate for cover 2.
 INSERT INTO TBL_BROKERSCOEF (USER_ID, COVERS_ID, COEF_RATE) VALUES (2, 2, 0.15);
-INSERT INTO TBL_NATIONALITy (NATIONALITY_NAME) VALUES ('Lebanese'), ('French'), ('Chinese');
 INSERT INTO TBL_PRODUCT (POLICY_CODE, PRODUCT_NAME) VALUES ('TR', 'Travel'), ('MC', 'Marine cargo'), ('MD', 'Medical');
 -- Travel plans of code TR for plan 1 (MINAGEALLOWED holds the plan): Silver (SCH), Silver sport (SCHD), Gold (W65), Gold sport (W65D),
 -- for one person alone or with members (TRAVELPERSON_NO 1 or 2); Silver is dearer from 65 on.

@@ -148,7 +148,7 @@ namespace MobileDataAccess.ContainerClass
     public class TravelContainerClass
     {
         public List<TPlansH> TravelPlansH { get; set; }
-        public List<TBL_NATIONALITy> My_Nationalities { get; set; }
+        public List<TBL_WORKERSNATIONALITy> My_Nationalities { get; set; }
         public List<TBL_COUNTRy> My_Countries { get; set; }
         public TravelOffer My_TravelOffer { get; set; }
     }

@@ -168,12 +168,6 @@ namespace MobileDataAccess
         public decimal? DECUCTIBLE_RATE { get; set; }
     }
 
-    public class TBL_NATIONALITy
-    {
-        public long NATIONALITIES_ID { get; set; }
-        public string NATIONALITY_NAME { get; set; }
-    }
-
     public class TBL_PRODUCT
     {
         public long PRODUCTS_ID { get; set; }

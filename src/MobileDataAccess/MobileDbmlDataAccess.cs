@@ -4,6 +4,7 @@ using System.Configuration;
 using System.Linq;
 using Dapper;
 using MobileDataAccess.ContainerClass;
+using MobileDataAccess.OfferPA;
 using Npgsql;
 
 // The data layer of the service, on PostgreSQL (connection string "MobileDb" of Web.config).
@@ -154,10 +155,10 @@ namespace MobileDataAccess
             return Query<TPlansH>("SELECT * FROM TBL_PLANSH WHERE POLICY_CODE=@policyCode ORDER BY PLANSH_ID", ref msg, new { policyCode });
         }
 
-        public static List<TBL_NATIONALITy> RetrieveAllNationalities(out string msg)
+        public static List<TBL_WORKERSNATIONALITy> RetrieveAllNationalities(out string msg)
         {
             msg = "";
-            return Query<TBL_NATIONALITy>("SELECT * FROM TBL_NATIONALITy ORDER BY NATIONALITY_NAME", ref msg);
+            return OfferPADataAccess.Get_WorkersNationalities(ref msg);
         }
 
         public static List<TBL_PRODUCT> RetrieveAllProducts(out string msg)

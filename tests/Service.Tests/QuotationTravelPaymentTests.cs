@@ -49,7 +49,7 @@ public class QuotationTravelPaymentTests
     public void TravelPlansArePricedForTheInsuredAloneLessTheDiscount()
     {
         var data = service.Get_Travel_Startup_Data(TravelRequest()).My_Result;
-        Assert.Equal(3, data.My_Nationalities.Count);
+        Assert.Equal(2, data.My_Nationalities.Count);
         var offer = data.My_TravelOffer;
         Assert.Equal(new decimal[] { 40, 36, 60, 54, 100, 90, 120, 108 }, new[] { offer.SylverPrem_Old, offer.SylverPrem, offer.SylverSportPrem_Old, offer.SylverSportPrem, offer.GoldPrem_Old, offer.GoldPrem, offer.GoldSportPrem_Old, offer.GoldSportPrem });
     }
