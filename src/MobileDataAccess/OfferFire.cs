@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Dapper;
 
 // Fire offers (LM7, with their TPL and WC covers): the look-ups that price them, and the offers stored with
 // their covers, clauses, premiums and cover sub-categories.
@@ -317,8 +316,7 @@ namespace MobileDataAccess.OfferFire
             List<TBL_OFFER_DATACLAUSE> clauses, List<TBL_OFFER_LM7COVERPREMIUM> premiums, List<TBL_FIRECOVERS_SUB_CATEGORIES_DATA> subCategories)
         {
             Edit_FireOffer(offer, lm7Covers, tplCovers, wcCovers, clauses, premiums, subCategories);
-            using (var conn = MobileDbmlDataAccess.Open())
-                conn.Execute("UPDATE TBL_OFFER_LM7OFFERDATA SET SHARED=TRUE WHERE OFFER_LM7OFFERDATA_ID=@OFFER_LM7OFFERDATA_ID", offer);
+            MobileDbmlDataAccess.MarkShared("TBL_OFFER_LM7OFFERDATA", "OFFER_LM7OFFERDATA_ID", offer.OFFER_LM7OFFERDATA_ID);
         }
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Dapper;
 
 // Personal accident offers: the look-ups that price them (a profession's class and the covers' tariff by class),
 // and the offers stored with their covers.
@@ -148,8 +147,7 @@ namespace MobileDataAccess.OfferPA
         public static void Edit_PAOfferSharing(TBL_OFFER_PAOFFER offer, List<TBL_OFFER_PACOVERAGEDATA> covers)
         {
             Edit_PAOffer(offer, covers);
-            using (var conn = MobileDbmlDataAccess.Open())
-                conn.Execute("UPDATE TBL_OFFER_PAOFFER SET SHARED=TRUE WHERE OFFER_PAOFFERS_ID=@OFFER_PAOFFERS_ID", offer);
+            MobileDbmlDataAccess.MarkShared("TBL_OFFER_PAOFFER", "OFFER_PAOFFERS_ID", offer.OFFER_PAOFFERS_ID);
         }
     }
 }
