@@ -84,6 +84,7 @@ public interface IService
     ContainerClassObj<StartUPContainerClass> GetVersionNo();
     [OperationContract, WebInvoke(ResponseFormat = WebMessageFormat.Json)]
     ContainerClass<ClaimFormClass> Update_ClaimData(ClaimFormClass c);
+    [OperationContract, WebInvoke(ResponseFormat = WebMessageFormat.Json)]
     ContainerClassObj<Get_FireOffer_Startup_Data> Get_FireOffer_Startup_Data(Marine_Startup_Data t);
     [OperationContract, WebInvoke(ResponseFormat = WebMessageFormat.Json)]
     ContainerClassObj<Get_FireOffer_Data_By_ClassID> Get_FireOffer_Data_By_ClassID(Get_FireOffer_Data_By_ClassID t);
@@ -97,6 +98,7 @@ public interface IService
     ContainerClassObj<OFFER_PAOFFERS> Edit_PAOffer(OFFER_PAOFFERS c);
     [OperationContract, WebInvoke(ResponseFormat = WebMessageFormat.Json)]
     ContainerClassObj<OFFER_PAOFFERS> Edit_PAOfferSharing(OFFER_PAOFFERS c);
+    [OperationContract, WebInvoke(ResponseFormat = WebMessageFormat.Json)]
     ContainerClassObj<SaveDueDatesPolicies> SaveDueDatesPolicies(SaveDueDatesPolicies c);
     [OperationContract, WebInvoke(ResponseFormat = WebMessageFormat.Json)]
     ContainerClassObj<GetScoreCardResult> GetScoreCardResult(GetScoreCardResult t);
