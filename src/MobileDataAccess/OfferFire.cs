@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Dapper;
 
 // Fire offers (LM7, with their TPL and WC covers): the look-ups that price them, and the offers stored with
 // their covers, clauses, premiums and cover sub-categories.
@@ -280,7 +281,7 @@ namespace MobileDataAccess.OfferFire
             return MobileDbmlDataAccess.Query<TBL_OFFER_LM7PREMIUMDESC>("SELECT * FROM TBL_OFFER_LM7PREMIUMDESC WHERE OFFER_INSURANCECLASSES_ID=@classId ORDER BY OFFER_LM7PREMIUMDESC_ID", new { classId });
         }
 
-        // Stores the offer, then its covers of the three kinds, clauses, premiums and cover sub-categories against it.
+        // Stores the offer, then its covers of the three kinds, clauses, premiums and cover sub-categories against it: those stored before and not sent again are removed.
         public static void Edit_FireOffer(TBL_OFFER_LM7OFFERDATA offer, List<TBL_OFFER_LM7COVERDATA> lm7Covers, List<TBL_OFFER_LM7COVERDATA> tplCovers, List<TBL_OFFER_LM7COVERDATA> wcCovers,
             List<TBL_OFFER_DATACLAUSE> clauses, List<TBL_OFFER_LM7COVERPREMIUM> premiums, List<TBL_FIRECOVERS_SUB_CATEGORIES_DATA> subCategories)
         {
@@ -288,6 +289,11 @@ namespace MobileDataAccess.OfferFire
             using (var tx = conn.BeginTransaction())
             {
                 MobileDbmlDataAccess.Save(conn, offer, "OFFER_LM7OFFERDATA_ID");
+                var id = offer.OFFER_LM7OFFERDATA_ID;
+                conn.Execute("DELETE FROM TBL_OFFER_LM7COVERDATA WHERE OFFER_LM7OFFERDATA_ID=@id AND OFFER_LM7COVERDATA_ID <> ALL(@kept)", new { id, kept = lm7Covers.Concat(tplCovers).Concat(wcCovers).Select(c => c.OFFER_LM7COVERDATA_ID).ToArray() });
+                conn.Execute("DELETE FROM TBL_OFFER_DATACLAUSE WHERE OFFER_LM7OFFERDATA_ID=@id AND OFFER_DATACLAUSES_ID <> ALL(@kept)", new { id, kept = clauses.Select(c => c.OFFER_DATACLAUSES_ID).ToArray() });
+                conn.Execute("DELETE FROM TBL_OFFER_LM7COVERPREMIUM WHERE OFFER_LM7OFFERDATA_ID=@id AND OFFER_LM7COVERPREMIUM_ID <> ALL(@kept)", new { id, kept = premiums.Select(p => p.OFFER_LM7COVERPREMIUM_ID).ToArray() });
+                conn.Execute("DELETE FROM TBL_FIRECOVERS_SUB_CATEGORIES_DATA WHERE OFFER_LM7OFFERDATA_ID=@id AND FIRECOVERS_SUB_CATEGORIES_DATA_ID <> ALL(@kept)", new { id, kept = subCategories.Select(s => s.FIRECOVERS_SUB_CATEGORIES_DATA_ID).ToArray() });
                 foreach (var cover in lm7Covers.Concat(tplCovers).Concat(wcCovers))
                 {
                     cover.OFFER_LM7OFFERDATA_ID = offer.OFFER_LM7OFFERDATA_ID;

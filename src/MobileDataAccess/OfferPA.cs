@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using Dapper;
 
 // Personal accident offers: the look-ups that price them (a profession's class and the covers' tariff by class),
 // and the offers stored with their covers.
@@ -128,13 +130,14 @@ namespace MobileDataAccess.OfferPA
             return MobileDbmlDataAccess.Query<TBL_OFFER_PACLASS>("SELECT * FROM TBL_OFFER_PACLASS ORDER BY OFFER_PACLASSES_ID", ref msg);
         }
 
-        // Stores the offer, then its covers against it.
+        // Stores the offer, then its covers against it: those stored before and not sent again are removed.
         public static void Edit_PAOffer(TBL_OFFER_PAOFFER offer, List<TBL_OFFER_PACOVERAGEDATA> covers)
         {
             using (var conn = MobileDbmlDataAccess.Open())
             using (var tx = conn.BeginTransaction())
             {
                 MobileDbmlDataAccess.Save(conn, offer, "OFFER_PAOFFERS_ID");
+                conn.Execute("DELETE FROM TBL_OFFER_PACOVERAGEDATA WHERE OFFER_PAOFFERS_ID=@id AND OFFER_PACOVERAGEDATA_ID <> ALL(@kept)", new { id = offer.OFFER_PAOFFERS_ID, kept = covers.Select(c => c.OFFER_PACOVERAGEDATA_ID).ToArray() });
                 foreach (var cover in covers)
                 {
                     cover.OFFER_PAOFFERS_ID = offer.OFFER_PAOFFERS_ID;

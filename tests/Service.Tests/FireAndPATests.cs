@@ -12,7 +12,7 @@ public class FireAndPATests
     readonly Service service = new Service();
 
     [Fact]
-    public void FireOfferIsStoredWithCoversOfTheThreeKindsClausesAndPremiums()
+    public void FireOfferStoredThenSentAgainHoldsCoversOfTheThreeKindsClausesAndPremiumsOnce()
     {
         var startup = service.Get_FireOffer_Startup_Data(new Marine_Startup_Data()).My_Result;
         Assert.All(new IList[] { startup.My_WCClASSESRATE, startup.My_ARCHITECTDEBRIS, startup.My_WCClASSESSUMINSURED, startup.My_ELEVATORPREM, startup.My_PARKINGPREM,
@@ -31,8 +31,11 @@ public class FireAndPATests
             MyFIRECOVERS_SUB_CATEGORIES_DATA = startup.My_FIRECOVERS_SUB_CATEGORIES
                 .Select(s => new MyFIRECOVERS_SUB_CATEGORIES_DATA { OFFER_LM7COVERS_ID = s.OFFER_LM7COVERS_ID, DEFAULT_AMOUNT = s.DEFAULT_AMOUNT }).ToList(),
         };
-        var stored = service.Edit_FireOffer(offer);
+        var reply = service.Edit_FireOffer(offer).My_Result;
+        var id = reply.OFFER_LM7OFFERDATA_ID;
+        var stored = service.Edit_FireOffer(reply); // sent again from its reply: the children stay as sent
         Assert.Equal("", stored.ExceptionMsg);
+        Assert.Equal(id, stored.My_Result.OFFER_LM7OFFERDATA_ID);
         var where = " WHERE OFFER_LM7OFFERDATA_ID=" + stored.My_Result.OFFER_LM7OFFERDATA_ID;
         Assert.Equal("Acme", Db.Scalar<string>("SELECT InsuredName FROM TBL_OFFER_LM7OFFERDATA" + where));
         Assert.Equal("Fire and lightning,Third party liability,Workmen compensation",
@@ -43,7 +46,7 @@ public class FireAndPATests
     }
 
     [Fact]
-    public void PAOfferStoredThenUpdatedKeepsItsId()
+    public void PAOfferStoredThenUpdatedKeepsItsIdHolderAndCovers()
     {
         var startup = service.Get_PAOffer_Startup_Data(new Get_PAOffer_Startup_Data()).My_Result;
         var carpenter = startup.My_Professions.Find(p => p.OCCUPATION_DESC == "Carpenter");
@@ -51,7 +54,7 @@ public class FireAndPATests
         var rate = startup.My_PATARIF.Find(t => t.OFFER_PACOVERS_ID == cover.OFFER_PACOVERS_ID && t.OFFER_PACLASSES_ID == carpenter.OFFER_PACLASSES_ID).RATE;
         var offer = new OFFER_PAOFFERS
         {
-            INSURED_NAME = "John Smith", PAOCCUPATIONS_ID = carpenter.PAOCCUPATIONS_ID, WORKERSNATIONALITY_ID = startup.My_Nationalities[0].WORKERSNATIONALITY_ID,
+            POLICY_HOLDER_NAME = "Holder Co", INSURED_NAME = "John Smith", PAOCCUPATIONS_ID = carpenter.PAOCCUPATIONS_ID, WORKERSNATIONALITY_ID = startup.My_Nationalities[0].WORKERSNATIONALITY_ID,
             TOTALPREMIUM = 50000 * rate,
             PACovers = new List<PACovers> { new PACovers { OFFER_PACOVERS_ID = cover.OFFER_PACOVERS_ID, CalculatedSumInsured = 50000, Rate = rate } },
         };
@@ -63,5 +66,7 @@ public class FireAndPATests
         Assert.Equal("", updated.ExceptionMsg);
         Assert.Equal(stored.OFFER_PAOFFERS_ID, updated.My_Result.OFFER_PAOFFERS_ID);
         Assert.Equal(150m, Db.Scalar<decimal>("SELECT TOTALPREMIUM FROM TBL_OFFER_PAOFFER WHERE SHARED AND OFFER_PAOFFERS_ID=" + stored.OFFER_PAOFFERS_ID));
+        Assert.Equal("Holder Co", Db.Scalar<string>("SELECT POLICY_HOLDER_NAME FROM TBL_OFFER_PAOFFER WHERE OFFER_PAOFFERS_ID=" + stored.OFFER_PAOFFERS_ID));
+        Assert.Equal(1L, Db.Scalar<long>("SELECT count(*) FROM TBL_OFFER_PACOVERAGEDATA WHERE OFFER_PAOFFERS_ID=" + stored.OFFER_PAOFFERS_ID));
     }
 }
