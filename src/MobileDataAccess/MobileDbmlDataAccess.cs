@@ -50,6 +50,13 @@ namespace MobileDataAccess
                 conn.Execute($"UPDATE {typeof(T).Name} SET {string.Join(",", columns.Select(c => c + "=@" + c))} WHERE {key}=@{key}", row);
         }
 
+        // Removes the rows stored against the parent that are not among the rows sent, so that those saved next are exactly its children.
+        internal static void RemoveOthers<T>(NpgsqlConnection conn, IEnumerable<T> rows, string key, string parentKey, long parentId)
+        {
+            var id = typeof(T).GetProperty(key);
+            conn.Execute($"DELETE FROM {typeof(T).Name} WHERE {parentKey}=@parentId AND {key} <> ALL(@kept)", new { parentId, kept = rows.Select(r => Convert.ToInt64(id.GetValue(r))).ToArray() });
+        }
+
         public static TBL_USER VerifyUser(string userName, string password, ref string userId)
         {
             var user = Query<TBL_USER>("SELECT * FROM TBL_USER WHERE USERNAME=@userName AND PASSWORD=@password", new { userName, password }).FirstOrDefault();

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Dapper;
 
 // Fire offers (LM7, with their TPL and WC covers): the look-ups that price them, and the offers stored with
 // their covers, clauses, premiums and cover sub-categories.
@@ -289,11 +288,10 @@ namespace MobileDataAccess.OfferFire
             using (var tx = conn.BeginTransaction())
             {
                 MobileDbmlDataAccess.Save(conn, offer, "OFFER_LM7OFFERDATA_ID");
-                var id = offer.OFFER_LM7OFFERDATA_ID;
-                conn.Execute("DELETE FROM TBL_OFFER_LM7COVERDATA WHERE OFFER_LM7OFFERDATA_ID=@id AND OFFER_LM7COVERDATA_ID <> ALL(@kept)", new { id, kept = lm7Covers.Concat(tplCovers).Concat(wcCovers).Select(c => c.OFFER_LM7COVERDATA_ID).ToArray() });
-                conn.Execute("DELETE FROM TBL_OFFER_DATACLAUSE WHERE OFFER_LM7OFFERDATA_ID=@id AND OFFER_DATACLAUSES_ID <> ALL(@kept)", new { id, kept = clauses.Select(c => c.OFFER_DATACLAUSES_ID).ToArray() });
-                conn.Execute("DELETE FROM TBL_OFFER_LM7COVERPREMIUM WHERE OFFER_LM7OFFERDATA_ID=@id AND OFFER_LM7COVERPREMIUM_ID <> ALL(@kept)", new { id, kept = premiums.Select(p => p.OFFER_LM7COVERPREMIUM_ID).ToArray() });
-                conn.Execute("DELETE FROM TBL_FIRECOVERS_SUB_CATEGORIES_DATA WHERE OFFER_LM7OFFERDATA_ID=@id AND FIRECOVERS_SUB_CATEGORIES_DATA_ID <> ALL(@kept)", new { id, kept = subCategories.Select(s => s.FIRECOVERS_SUB_CATEGORIES_DATA_ID).ToArray() });
+                MobileDbmlDataAccess.RemoveOthers(conn, lm7Covers.Concat(tplCovers).Concat(wcCovers), "OFFER_LM7COVERDATA_ID", "OFFER_LM7OFFERDATA_ID", offer.OFFER_LM7OFFERDATA_ID);
+                MobileDbmlDataAccess.RemoveOthers(conn, clauses, "OFFER_DATACLAUSES_ID", "OFFER_LM7OFFERDATA_ID", offer.OFFER_LM7OFFERDATA_ID);
+                MobileDbmlDataAccess.RemoveOthers(conn, premiums, "OFFER_LM7COVERPREMIUM_ID", "OFFER_LM7OFFERDATA_ID", offer.OFFER_LM7OFFERDATA_ID);
+                MobileDbmlDataAccess.RemoveOthers(conn, subCategories, "FIRECOVERS_SUB_CATEGORIES_DATA_ID", "OFFER_LM7OFFERDATA_ID", offer.OFFER_LM7OFFERDATA_ID);
                 foreach (var cover in lm7Covers.Concat(tplCovers).Concat(wcCovers))
                 {
                     cover.OFFER_LM7OFFERDATA_ID = offer.OFFER_LM7OFFERDATA_ID;

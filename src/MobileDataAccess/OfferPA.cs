@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
-using Dapper;
 
 // Personal accident offers: the look-ups that price them (a profession's class and the covers' tariff by class),
 // and the offers stored with their covers.
@@ -137,7 +135,7 @@ namespace MobileDataAccess.OfferPA
             using (var tx = conn.BeginTransaction())
             {
                 MobileDbmlDataAccess.Save(conn, offer, "OFFER_PAOFFERS_ID");
-                conn.Execute("DELETE FROM TBL_OFFER_PACOVERAGEDATA WHERE OFFER_PAOFFERS_ID=@id AND OFFER_PACOVERAGEDATA_ID <> ALL(@kept)", new { id = offer.OFFER_PAOFFERS_ID, kept = covers.Select(c => c.OFFER_PACOVERAGEDATA_ID).ToArray() });
+                MobileDbmlDataAccess.RemoveOthers(conn, covers, "OFFER_PACOVERAGEDATA_ID", "OFFER_PAOFFERS_ID", offer.OFFER_PAOFFERS_ID);
                 foreach (var cover in covers)
                 {
                     cover.OFFER_PAOFFERS_ID = offer.OFFER_PAOFFERS_ID;
