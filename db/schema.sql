@@ -68,6 +68,8 @@ CREATE TABLE TBL_MEDICALTARIF (MEDICALTARIF_ID bigserial PRIMARY KEY, OFFER_MEDI
   Cnss text, FromAge integer, ToAge integer, Premium numeric, Deduct300 numeric, Deduct500 numeric, Deduct1000 numeric, Ambulatory numeric,
   Medecine numeric, DoctorVisit numeric, AmbulatoryLimited numeric);
 CREATE TABLE TBL_MOBILEVERSION (MOBILEVERSION_ID bigserial PRIMARY KEY, VERSION_NO text);
+-- The tickets that GetVersionNo issued, each until the end of its session period.
+CREATE TABLE TBL_TICKET (TICKET text PRIMARY KEY, EXPIRES timestamp NOT NULL);
 CREATE TABLE TClaim (ClaimID bigserial PRIMARY KEY, ClaimDate timestamp, ClaimPlace text, RegionID bigint REFERENCES TBL_EXPERTREGION,
   ExpertRegionDetailsID bigint REFERENCES TBL_EXPERTREGIONDETAILS, ClaimOther text, ClaimThirdParty text, ClaimDetails text, ClaimImages text,
   ClaimImagesNo integer, PolicyDesc text);

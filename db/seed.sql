@@ -1,7 +1,8 @@
 -- Reference rows, so that each look-up and pricing call answers on a fresh start.
-INSERT INTO TBL_USER (USERNAME, PASSWORD, FULLNAME, EMAIL) VALUES ('broker1', 'secret1', 'First Broker', 'broker1@company.example'),
-  ('broker2', 'secret2', 'Second Broker', 'broker2@company.example');
-INSERT INTO TBL_GARAGE (USERNAME, PASSWORD, GARAGE_NAME, EMAIL) VALUES ('garage1', 'secret1', 'First Garage', 'garage1@company.example');
+-- The users' passwords (secret1, secret2) are stored hashed, as salt:hash in Base64 (PBKDF2, HMAC-SHA1, 10000 rounds).
+INSERT INTO TBL_USER (USERNAME, PASSWORD, FULLNAME, EMAIL) VALUES ('broker1', 'mCw9vZW23mNw9v8zR/z0Hw==:/2hciwrV4HwvPLTJVtpE+L4/gYc=', 'First Broker', 'broker1@company.example'),
+  ('broker2', 'pIl5yphJG/CLvpj6kAuf/A==:GYXcHPYFM/G4FeHh6nFNlGkmndM=', 'Second Broker', 'broker2@company.example');
+INSERT INTO TBL_GARAGE (USERNAME, PASSWORD, GARAGE_NAME, EMAIL) VALUES ('garage1', 'Vn4jdgxGBkNW6VvlvkYlvA==:vh/tHTVJifix8Nsef/qUE9e2GRo=', 'First Garage', 'garage1@company.example');
 INSERT INTO TBL_REGION (REGION_NAME) VALUES ('Middle East'), ('Europe'), ('Asia');
 INSERT INTO TBL_COUNTRy (COUNTRY_NAME, REGIONS_ID) VALUES ('Lebanon', 1), ('France', 2), ('China', 3);
 INSERT INTO TBL_GOODSTYPE (GOODSTYPE_NAME) VALUES ('General cargo'), ('Foodstuff');

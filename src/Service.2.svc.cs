@@ -13,15 +13,6 @@ public partial class Service : IService {
     {
         string ExceptionStr = "";
         Get_FireOffer_Startup_Data aNew_Get_FireOffer_StartupData = new Get_FireOffer_Startup_Data();
-        aNew_Get_FireOffer_StartupData.My_WCClASSESRATE = OfferFireDataAccess.Get_AllWCClasseRate(ref ExceptionStr).ToList();
-        aNew_Get_FireOffer_StartupData.My_ARCHITECTDEBRIS = OfferFireDataAccess.Get_AllArchitectDebris(ref ExceptionStr).ToList();
-        aNew_Get_FireOffer_StartupData.My_WCClASSESSUMINSURED = OfferFireDataAccess.Get_AllWCClassSumInsured(ref ExceptionStr).ToList();
-        aNew_Get_FireOffer_StartupData.My_ELEVATORPREM = OfferFireDataAccess.Get_AllElevatorPrem(ref ExceptionStr).ToList();
-        aNew_Get_FireOffer_StartupData.My_PARKINGPREM = OfferFireDataAccess.Get_AllParkingPrem(ref ExceptionStr).ToList();
-        aNew_Get_FireOffer_StartupData.My_INSURANCECLASSES = OfferFireDataAccess.Get_AllInsuranceClasses(ref ExceptionStr).ToList();
-        aNew_Get_FireOffer_StartupData.My_FIRE_BUILDING_TYPE = OfferFireDataAccess.Get_AllFIREBUILDINGTYPE(ref ExceptionStr).ToList();
-        aNew_Get_FireOffer_StartupData.My_FIRECOVERS_SUB_CATEGORIES = OfferFireDataAccess.Get_AllFIRECOVERSSUBCATEGORIES(ref ExceptionStr).ToList();
-        aNew_Get_FireOffer_StartupData.My_WORKMENMINPREM = OfferFireDataAccess.Get_AllWorkerMinPremium().ToList();    
         ContainerClassObj<Get_FireOffer_Startup_Data> aContainerClassObj = new ContainerClassObj<Get_FireOffer_Startup_Data>();
         string RData = string.Empty;
         try
@@ -30,11 +21,21 @@ public partial class Service : IService {
             {
                 if (HttpContext.Current.Request.QueryString["Ticket"] != null && HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string zTicket = HttpContext.Current.Request.QueryString["Ticket"].ToString();
+                    string zTicket = CheckTicket(HttpContext.Current.Request.QueryString["Ticket"].ToString());
                 }
                 else
                     throw new Exception("Invalid Ticket");
             }
+            aNew_Get_FireOffer_StartupData.My_WCClASSESRATE = OfferFireDataAccess.Get_AllWCClasseRate(ref ExceptionStr).ToList();
+            aNew_Get_FireOffer_StartupData.My_ARCHITECTDEBRIS = OfferFireDataAccess.Get_AllArchitectDebris(ref ExceptionStr).ToList();
+            aNew_Get_FireOffer_StartupData.My_WCClASSESSUMINSURED = OfferFireDataAccess.Get_AllWCClassSumInsured(ref ExceptionStr).ToList();
+            aNew_Get_FireOffer_StartupData.My_ELEVATORPREM = OfferFireDataAccess.Get_AllElevatorPrem(ref ExceptionStr).ToList();
+            aNew_Get_FireOffer_StartupData.My_PARKINGPREM = OfferFireDataAccess.Get_AllParkingPrem(ref ExceptionStr).ToList();
+            aNew_Get_FireOffer_StartupData.My_INSURANCECLASSES = OfferFireDataAccess.Get_AllInsuranceClasses(ref ExceptionStr).ToList();
+            aNew_Get_FireOffer_StartupData.My_FIRE_BUILDING_TYPE = OfferFireDataAccess.Get_AllFIREBUILDINGTYPE(ref ExceptionStr).ToList();
+            aNew_Get_FireOffer_StartupData.My_FIRECOVERS_SUB_CATEGORIES = OfferFireDataAccess.Get_AllFIRECOVERSSUBCATEGORIES(ref ExceptionStr).ToList();
+            aNew_Get_FireOffer_StartupData.My_WORKMENMINPREM = OfferFireDataAccess.Get_AllWorkerMinPremium().ToList();    
+            if (ExceptionStr != "") throw new Exception(ExceptionStr);
             aContainerClassObj.My_Result = aNew_Get_FireOffer_StartupData;
             aContainerClassObj.ExceptionMsg = "";
         }
@@ -48,10 +49,6 @@ public partial class Service : IService {
     public ContainerClassObj<Get_FireOffer_Data_By_ClassID> Get_FireOffer_Data_By_ClassID(Get_FireOffer_Data_By_ClassID t)
     {
         Get_FireOffer_Data_By_ClassID aNew_Get_FireOffer_Data_By_ClassID = new Get_FireOffer_Data_By_ClassID();
-        aNew_Get_FireOffer_Data_By_ClassID.My_FIRECLAUSES = OfferFireDataAccess.Get_AllClausesByClasseID(t.OFFER_INSURANCECLASSES_ID).ToList();
-        aNew_Get_FireOffer_Data_By_ClassID.My_INSCLASSESCOND = OfferFireDataAccess.Get_AllParticularConditionsByClasseID(t.OFFER_INSURANCECLASSES_ID);
-        aNew_Get_FireOffer_Data_By_ClassID.My_FireCovers = OfferFireDataAccess.Get_AllCoverDataByClasseID(t.OFFER_INSURANCECLASSES_ID).ToList();
-        aNew_Get_FireOffer_Data_By_ClassID.My_TLM7PremiumDesc = OfferFireDataAccess.Get_AllPremiumDesc(t.OFFER_INSURANCECLASSES_ID).ToList();
         ContainerClassObj<Get_FireOffer_Data_By_ClassID> aContainerClassObj = new ContainerClassObj<Get_FireOffer_Data_By_ClassID>();
         string RData = string.Empty;
         try
@@ -60,11 +57,15 @@ public partial class Service : IService {
             {
                 if (HttpContext.Current.Request.QueryString["Ticket"] != null && HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string zTicket = HttpContext.Current.Request.QueryString["Ticket"].ToString();
+                    string zTicket = CheckTicket(HttpContext.Current.Request.QueryString["Ticket"].ToString());
                 }
                 else
                     throw new Exception("Invalid Ticket");
             }
+            aNew_Get_FireOffer_Data_By_ClassID.My_FIRECLAUSES = OfferFireDataAccess.Get_AllClausesByClasseID(t.OFFER_INSURANCECLASSES_ID).ToList();
+            aNew_Get_FireOffer_Data_By_ClassID.My_INSCLASSESCOND = OfferFireDataAccess.Get_AllParticularConditionsByClasseID(t.OFFER_INSURANCECLASSES_ID);
+            aNew_Get_FireOffer_Data_By_ClassID.My_FireCovers = OfferFireDataAccess.Get_AllCoverDataByClasseID(t.OFFER_INSURANCECLASSES_ID).ToList();
+            aNew_Get_FireOffer_Data_By_ClassID.My_TLM7PremiumDesc = OfferFireDataAccess.Get_AllPremiumDesc(t.OFFER_INSURANCECLASSES_ID).ToList();
             aContainerClassObj.My_Result = aNew_Get_FireOffer_Data_By_ClassID;
             aContainerClassObj.ExceptionMsg = "";
         }
@@ -85,7 +86,7 @@ public partial class Service : IService {
             {
                 if (HttpContext.Current.Request.QueryString["Ticket"] != null && HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string zTicket = HttpContext.Current.Request.QueryString["Ticket"].ToString();
+                    string zTicket = CheckTicket(HttpContext.Current.Request.QueryString["Ticket"].ToString());
                 }
                 else
                     throw new Exception("Invalid Ticket");

@@ -30,7 +30,7 @@ public partial class Service : IService
             {
                 if (HttpContext.Current.Request.QueryString["Ticket"] != null && HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string ticketId = HttpContext.Current.Request.QueryString["Ticket"].ToString();
+                    string ticketId = CheckTicket(HttpContext.Current.Request.QueryString["Ticket"].ToString());
                 }
                 else
                 {
@@ -65,17 +65,17 @@ public partial class Service : IService
 
         string[] Recepients = null;
 
-        Recepients = c.OtherInfo.ToString().Split('~');
+        Recepients = new string[] { ConfigurationManager.AppSettings["ToQuotationEmail"], ConfigurationManager.AppSettings["CCQuotationEmail"] };
 
         Subject = "Quotation Request for: " + c.QuotationSubject.ToString();
 
         string Body = null;
 
-        Body = "<table style=\\\"width: 100%;font-family: Arial; font-size: 12px;text-align: justify;\\\">";
+        Body = "<table style=\"width: 100%;font-family: Arial; font-size: 12px;text-align: justify;\">";
 
 
         Body += "<tr>";
-        Body += "<td style=\\\"text-align: left\\\">";
+        Body += "<td style=\"text-align: left\">";
         Body += "<b>Dear All,</b>";
         Body += "</td>";
         Body += "</tr>";
@@ -89,8 +89,8 @@ public partial class Service : IService
 
 
         Body += "<tr>";
-        Body += "<td style=\\\"text-align: left\\\">";
-        Body += "<b>Full Name:&nbsp;</b>" + c.FullName.ToString();
+        Body += "<td style=\"text-align: left\">";
+        Body += "<b>Full Name:&nbsp;</b>" + WebUtility.HtmlEncode(c.FullName.ToString());
 
         Body += "</td>";
         Body += "</tr>";
@@ -110,8 +110,8 @@ public partial class Service : IService
 
 
         Body += "<tr>";
-        Body += "<td style=\\\"text-align: left\\\">";
-        Body += "<b>My Email:&nbsp;</b>" + c.Email.ToString();
+        Body += "<td style=\"text-align: left\">";
+        Body += "<b>My Email:&nbsp;</b>" + WebUtility.HtmlEncode(c.Email.ToString());
         Body += "</td>";
         Body += "</tr>";
 
@@ -124,8 +124,8 @@ public partial class Service : IService
 
 
         Body += "<tr>";
-        Body += "<td style=\\\"text-align: left\\\">";
-        Body += "<b>My Phone:&nbsp;</b>" + c.Phone.ToString();
+        Body += "<td style=\"text-align: left\">";
+        Body += "<b>My Phone:&nbsp;</b>" + WebUtility.HtmlEncode(c.Phone.ToString());
         Body += "</td>";
         Body += "</tr>";
 
@@ -138,8 +138,8 @@ public partial class Service : IService
 
 
         Body += "<tr>";
-        Body += "<td style=\\\"text-align: left\\\">";
-        Body += "<b>Sum Insured:&nbsp;</b>" + c.SumInsured.ToString();
+        Body += "<td style=\"text-align: left\">";
+        Body += "<b>Sum Insured:&nbsp;</b>" + WebUtility.HtmlEncode(c.SumInsured.ToString());
         Body += "</td>";
         Body += "</tr>";
 
@@ -152,8 +152,8 @@ public partial class Service : IService
 
 
         Body += "<tr>";
-        Body += "<td style=\\\"text-align: left\\\">";
-        Body += "<b>My Birthdate :&nbsp;</b>" + c.BirthDate.ToString();
+        Body += "<td style=\"text-align: left\">";
+        Body += "<b>My Birthdate :&nbsp;</b>" + WebUtility.HtmlEncode(c.BirthDate.ToString());
         Body += "</td>";
         Body += "</tr>";
 
@@ -165,8 +165,8 @@ public partial class Service : IService
 
 
         Body += "<tr>";
-        Body += "<td style=\\\"text-align: left\\\">";
-        Body += "<b>Message:&nbsp;</b>" + c.Details.ToString();
+        Body += "<td style=\"text-align: left\">";
+        Body += "<b>Message:&nbsp;</b>" + WebUtility.HtmlEncode(c.Details.ToString());
         Body += "</td>";
         Body += "</tr>";
 
@@ -177,7 +177,7 @@ public partial class Service : IService
 
 
 
-        Body += "<td style=\\\"text-align: left\\\">";
+        Body += "<td style=\"text-align: left\">";
         Body += "<b>Quotation Request  From Mobile App</b>";
         Body += "<br />";
         Body += "</td>";
@@ -222,21 +222,23 @@ public partial class Service : IService
             mm.Priority = MailPriority.Normal;
 
 
-            SmtpClient smtp = new SmtpClient("mail.insurer.example");
+            using (SmtpClient smtp = new SmtpClient("mail.insurer.example"))
+            {
 
 
-            NetworkCredential nc = new NetworkCredential(from, "<SMTP_PASSWORD>");
+                NetworkCredential nc = new NetworkCredential(from, "<SMTP_PASSWORD>");
 
 
-            smtp.Port = 25;
+                smtp.Port = 25;
 
 
-            smtp.EnableSsl = false;
+                smtp.EnableSsl = false;
 
 
-            smtp.Credentials = nc;
+                smtp.Credentials = nc;
 
-            smtp.Send(mm);
+                smtp.Send(mm);
+            }
 
 
 
@@ -259,7 +261,7 @@ public partial class Service : IService
             {
                 if (HttpContext.Current.Request.QueryString["Ticket"] != null && HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string ticketId = HttpContext.Current.Request.QueryString["Ticket"].ToString();
+                    string ticketId = CheckTicket(HttpContext.Current.Request.QueryString["Ticket"].ToString());
                 }
                 else
                 {
@@ -341,7 +343,7 @@ public partial class Service : IService
                 MITRAVELMEMBER.MEMBER_GENDER = AITRAVEL.MEMBER_GENDER;
                 MITRAVELMEMBER.MEMBER_PASSPORT = AITRAVEL.MEMBER_PASSPORT;
                 MITRAVELMEMBER.MEMBER_PREMIUM = (decimal?)AITRAVEL.MEMBER_PREMIUM;
-                MITRAVELMEMBER.INSUREDTRAVEL_ID = AITRAVEL.INSUREDTRAVEL_MEMBERS_ID;
+                MITRAVELMEMBER.INSUREDTRAVEL_ID = AITRAVEL.INSUREDTRAVEL_ID;
                 MITRAVELMEMBER.POLICIES_ID = AITRAVEL.POLICIES_ID;
                 MITRAVELMEMBER.MEMBER_PREMIUM = (decimal?)AITRAVEL.MEMBER_PREMIUM;
 
@@ -409,7 +411,7 @@ public partial class Service : IService
             {
                 if (HttpContext.Current.Request.QueryString["Ticket"] != null && HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string ticketId = HttpContext.Current.Request.QueryString["Ticket"].ToString();
+                    string ticketId = CheckTicket(HttpContext.Current.Request.QueryString["Ticket"].ToString());
                 }
                 else
                 {
@@ -512,7 +514,7 @@ public partial class Service : IService
             {
                 if (HttpContext.Current.Request.QueryString["Ticket"] != null && HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string ticketId = HttpContext.Current.Request.QueryString["Ticket"].ToString();
+                    string ticketId = CheckTicket(HttpContext.Current.Request.QueryString["Ticket"].ToString());
                 }
                 else
                 {
@@ -617,7 +619,7 @@ public partial class Service : IService
             {
                 if (HttpContext.Current.Request.QueryString["Ticket"] != null && HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string ticketId = HttpContext.Current.Request.QueryString["Ticket"].ToString();
+                    string ticketId = CheckTicket(HttpContext.Current.Request.QueryString["Ticket"].ToString());
                 }
                 else
                 {

@@ -1,4 +1,5 @@
 using System.Configuration;
+using System.Net;
 using MobileDataAccess.ContainerClass;
 
 // Mails a claim filed from the app to the claims department, as SubmitRegistration mails a registration to IT.
@@ -17,7 +18,7 @@ public partial class Service
         };
         for (int i = 0; i < fields.GetLength(0); i++)
         {
-            strMessage = strMessage + "<tr><td style=\"text-align: left\"><b>" + fields[i, 0] + ":&nbsp;</b>" + fields[i, 1] + "</td></tr><tr><td><br /></td></tr>";
+            strMessage = strMessage + "<tr><td style=\"text-align: left\"><b>" + fields[i, 0] + ":&nbsp;</b>" + WebUtility.HtmlEncode(fields[i, 1]) + "</td></tr><tr><td><br /></td></tr>";
         }
         strMessage = strMessage + "<tr><td style=\"text-align: left\"><b>Claim Request  From Mobile App</b><br /></td></tr></table>";
         SendMailMessage("no-reply@company.example", ConfigurationManager.AppSettings["ToClaimsEmail"].ToString(), "", ConfigurationManager.AppSettings["CCClaimsEmail"].ToString(), mailSubject, strMessage, "");

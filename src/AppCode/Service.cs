@@ -34,7 +34,7 @@ public partial class Service : IService
             {
                 if (System.Web.HttpContext.Current.Request.QueryString["Ticket"] != null && System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string TicketPlain = System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString();
+                    string TicketPlain = CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
                 }
                 else
                 {
@@ -245,13 +245,6 @@ public partial class Service : IService
         ContainerClass.Get_PAOffer_Startup_Data conFinal = new ContainerClass.Get_PAOffer_Startup_Data();
 
 
-        conFinal.My_Nationalities = MobileDataAccess.OfferPA.OfferPADataAccess.Get_WorkersNationalities(ref strGetDecryptResult).ToList();
-        conFinal.My_Professions = MobileDataAccess.OfferPA.OfferPADataAccess.Get_PAProfessions(ref strGetDecryptResult).ToList();
-        conFinal.My_PACovers = MobileDataAccess.OfferPA.OfferPADataAccess.Get_AllPACovers(ref strGetDecryptResult).ToList();
-        conFinal.My_PACOVERAGESUMINSURED = MobileDataAccess.OfferPA.OfferPADataAccess.Get_AllPACoverageSumInsured(ref strGetDecryptResult).ToList();
-        conFinal.My_PATARIF = MobileDataAccess.OfferPA.OfferPADataAccess.Get_AllPATarif(ref strGetDecryptResult).ToList();
-        conFinal.My_PACLASSES = MobileDataAccess.OfferPA.OfferPADataAccess.Get_AllPAClasses(ref strGetDecryptResult).ToList();
-
         ContainerClass.ContainerClassObj<ContainerClass.Get_PAOffer_Startup_Data> returnResponse = new ContainerClass.ContainerClassObj<ContainerClass.Get_PAOffer_Startup_Data>();
         string strGetDecryptResult2 = string.Empty;
         try
@@ -262,7 +255,7 @@ public partial class Service : IService
             {
                 if (System.Web.HttpContext.Current.Request.QueryString["Ticket"] != null && System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string TicketPlain = System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString();
+                    string TicketPlain = CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
                 }
                 else
                 {
@@ -271,6 +264,13 @@ public partial class Service : IService
 
             }
 
+            conFinal.My_Nationalities = MobileDataAccess.OfferPA.OfferPADataAccess.Get_WorkersNationalities(ref strGetDecryptResult).ToList();
+            conFinal.My_Professions = MobileDataAccess.OfferPA.OfferPADataAccess.Get_PAProfessions(ref strGetDecryptResult).ToList();
+            conFinal.My_PACovers = MobileDataAccess.OfferPA.OfferPADataAccess.Get_AllPACovers(ref strGetDecryptResult).ToList();
+            conFinal.My_PACOVERAGESUMINSURED = MobileDataAccess.OfferPA.OfferPADataAccess.Get_AllPACoverageSumInsured(ref strGetDecryptResult).ToList();
+            conFinal.My_PATARIF = MobileDataAccess.OfferPA.OfferPADataAccess.Get_AllPATarif(ref strGetDecryptResult).ToList();
+            conFinal.My_PACLASSES = MobileDataAccess.OfferPA.OfferPADataAccess.Get_AllPAClasses(ref strGetDecryptResult).ToList();
+            if (strGetDecryptResult != "") throw new Exception(strGetDecryptResult);
             returnResponse.My_Result = conFinal;
             returnResponse.ExceptionMsg = "";
 
@@ -293,7 +293,7 @@ public partial class Service : IService
             {
                 if (System.Web.HttpContext.Current.Request.QueryString["Ticket"] != null && System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string TicketPlain = System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString();
+                    string TicketPlain = CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
                 }
                 else
                 {
@@ -370,7 +370,7 @@ public partial class Service : IService
             {
                 if (System.Web.HttpContext.Current.Request.QueryString["Ticket"] != null && System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string TicketPlain = System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString();
+                    string TicketPlain = CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
                 }
                 else
                 {

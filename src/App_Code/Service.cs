@@ -28,7 +28,7 @@ public partial class Service : IService
             {
                 if (HttpContext.Current.Request.QueryString["Ticket"] != null && HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    ticket = HttpContext.Current.Request.QueryString["Ticket"].ToString();
+                    ticket = CheckTicket(HttpContext.Current.Request.QueryString["Ticket"].ToString());
                 }
                 else
                 {
@@ -69,11 +69,6 @@ public partial class Service : IService
     public ContainerClassObj<ContainerClass.GetScoreCardResult> GetScoreCardResult(ContainerClass.GetScoreCardResult t)
     {
         ContainerClass.GetScoreCardResult _ContainerClass_GetScoreCardResult1 = new ContainerClass.GetScoreCardResult();
-        _ContainerClass_GetScoreCardResult1.My_ScoreCardProductNew = CobolDataDataAccess.GetScoreCardProductNew(int.Parse(t.FromMonth), int.Parse(t.FromYear), t.ACCOUNTNUMBER, long.Parse(t.BROKERCODE.ToString()), t.ACCOUNTNAME);
-        _ContainerClass_GetScoreCardResult1.My_ScoreCardProductReNew = CobolDataDataAccess.GetScoreCardProductReNew(int.Parse(t.FromMonth), int.Parse(t.FromYear), t.ACCOUNTNUMBER, long.Parse(t.BROKERCODE.ToString()), t.ACCOUNTNAME);
-        _ContainerClass_GetScoreCardResult1.My_SummaryScoreCardProductReNew = CobolDataDataAccess.GetSummaryScoreCardReNew(int.Parse(t.FromMonth), int.Parse(t.FromYear), t.ACCOUNTNUMBER, long.Parse(t.BROKERCODE.ToString()), t.ACCOUNTNAME);
-        _ContainerClass_GetScoreCardResult1.My_SummaryScoreCardProductNew = CobolDataDataAccess.GetSummaryScoreCardNew(int.Parse(t.FromMonth), int.Parse(t.FromYear), t.ACCOUNTNUMBER, long.Parse(t.BROKERCODE.ToString()), t.ACCOUNTNAME);
-        _ContainerClass_GetScoreCardResult1.My_ScoreCardTotal = CobolDataDataAccess.GetScoreCardTotal(int.Parse(t.FromMonth), int.Parse(t.FromYear), t.ACCOUNTNUMBER, long.Parse(t.BROKERCODE.ToString()), t.ACCOUNTNAME);
         ContainerClassObj<ContainerClass.GetScoreCardResult> retObj = new ContainerClassObj<ContainerClass.GetScoreCardResult>();
         string ticket = string.Empty;
         try
@@ -82,7 +77,7 @@ public partial class Service : IService
             {
                 if (HttpContext.Current.Request.QueryString["Ticket"] != null && HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    ticket = HttpContext.Current.Request.QueryString["Ticket"].ToString();
+                    ticket = CheckTicket(HttpContext.Current.Request.QueryString["Ticket"].ToString());
                 }
                 else
                 {
@@ -90,6 +85,11 @@ public partial class Service : IService
                 }
             }
            
+            _ContainerClass_GetScoreCardResult1.My_ScoreCardProductNew = CobolDataDataAccess.GetScoreCardProductNew(int.Parse(t.FromMonth), int.Parse(t.FromYear), t.ACCOUNTNUMBER, long.Parse(t.BROKERCODE.ToString()), t.ACCOUNTNAME);
+            _ContainerClass_GetScoreCardResult1.My_ScoreCardProductReNew = CobolDataDataAccess.GetScoreCardProductReNew(int.Parse(t.FromMonth), int.Parse(t.FromYear), t.ACCOUNTNUMBER, long.Parse(t.BROKERCODE.ToString()), t.ACCOUNTNAME);
+            _ContainerClass_GetScoreCardResult1.My_SummaryScoreCardProductReNew = CobolDataDataAccess.GetSummaryScoreCardReNew(int.Parse(t.FromMonth), int.Parse(t.FromYear), t.ACCOUNTNUMBER, long.Parse(t.BROKERCODE.ToString()), t.ACCOUNTNAME);
+            _ContainerClass_GetScoreCardResult1.My_SummaryScoreCardProductNew = CobolDataDataAccess.GetSummaryScoreCardNew(int.Parse(t.FromMonth), int.Parse(t.FromYear), t.ACCOUNTNUMBER, long.Parse(t.BROKERCODE.ToString()), t.ACCOUNTNAME);
+            _ContainerClass_GetScoreCardResult1.My_ScoreCardTotal = CobolDataDataAccess.GetScoreCardTotal(int.Parse(t.FromMonth), int.Parse(t.FromYear), t.ACCOUNTNUMBER, long.Parse(t.BROKERCODE.ToString()), t.ACCOUNTNAME);
             retObj.My_Result = _ContainerClass_GetScoreCardResult1;
             retObj.ExceptionMsg = "";
         }
@@ -110,7 +110,7 @@ public partial class Service : IService
             {
                 if (HttpContext.Current.Request.QueryString["Ticket"] != null && HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    ticket = HttpContext.Current.Request.QueryString["Ticket"].ToString();
+                    ticket = CheckTicket(HttpContext.Current.Request.QueryString["Ticket"].ToString());
                 }
                 else
                 {
@@ -129,6 +129,7 @@ public partial class Service : IService
             {
                 retObj.My_Result = MobileDbmlDataAccess.ValidatePaymentOnAccount(p.POLICY_CODE, p.POLICY_NO, p.ENDORSEMENT, p.ACCOUNTNUMBER, p.INSUREDNAME, out msg);
             }
+            if (msg != "") throw new Exception(msg);
             retObj.ExceptionMsg = "";
         }
         catch (Exception e)

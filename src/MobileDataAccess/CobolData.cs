@@ -85,10 +85,12 @@ namespace MobileDataAccess.CobolData
         public static string GetStatementOfAccountForShowing(DateTime from, DateTime to, long? accountNumber, long? brokerCode, string accountName, string email)
         {
             string msg = "";
-            return Report($"Statement of account {accountNumber} {accountName} from {from:dd/MM/yyyy} to {to:dd/MM/yyyy}",
+            string report = Report($"Statement of account {accountNumber} {accountName} from {from:dd/MM/yyyy} to {to:dd/MM/yyyy}",
                 Table(GetStatementOfAccount(from, to, accountNumber, brokerCode, accountName, ref msg)),
                 "<p>Brought forward</p>" + Table(GetPreviousSummaryStatementOfAccount(from, to, accountNumber, brokerCode, accountName, ref msg)),
                 "<p>Totals</p>" + Table(GetSummaryStatementByAccountNo(from, to, accountNumber, brokerCode, accountName, ref msg)));
+            if (msg != "") throw new Exception(msg);
+            return report;
         }
 
         public static string GetStatementOfAccountForPrinting(DateTime from, DateTime to, long? accountNumber, long? brokerCode, string accountName, string email)
@@ -109,9 +111,11 @@ namespace MobileDataAccess.CobolData
         public static string GetProductionForShowing(DateTime from, DateTime to, long? accountNumber, long? brokerCode, string accountName, string email)
         {
             string msg = "";
-            return Report($"Production {accountNumber} {accountName} from {from:dd/MM/yyyy} to {to:dd/MM/yyyy}",
+            string report = Report($"Production {accountNumber} {accountName} from {from:dd/MM/yyyy} to {to:dd/MM/yyyy}",
                 Table(GetProduction(from, to, accountNumber, brokerCode, accountName, ref msg)),
                 "<p>Totals</p>" + Table(GetSummaryProduction(from, to, accountNumber, brokerCode, accountName, ref msg)));
+            if (msg != "") throw new Exception(msg);
+            return report;
         }
 
         public static string GetProductionForPrinting(DateTime from, DateTime to, long? accountNumber, long? brokerCode, string accountName, string email)

@@ -79,7 +79,7 @@ namespace MobileDataAccess.ContainerClass
         public decimal? DEDUCTIBLE_RATE { get; set; }
     }
 
-    // A life quotation request: stored, then mailed To and CC the two addresses of OtherInfo ("to~cc").
+    // A life quotation request: stored, then mailed to the life department (settings ToQuotationEmail and CCQuotationEmail).
     public class TQuotation
     {
         public string QuotationSubject { get; set; }

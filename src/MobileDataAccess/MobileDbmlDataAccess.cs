@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.Linq;
+using System.Security.Cryptography;
 using Dapper;
 using MobileDataAccess.ContainerClass;
 using MobileDataAccess.OfferPA;
@@ -25,7 +26,7 @@ namespace MobileDataAccess
                 return conn.Query<T>(sql, args).ToList();
         }
 
-        // A look-up whose failure is handed back in msg, as its callers expect.
+        // A look-up whose failure is handed back in msg, as its callers expect, with no rows.
         internal static List<T> Query<T>(string sql, ref string msg, object args = null)
         {
             try
@@ -35,7 +36,7 @@ namespace MobileDataAccess
             catch (Exception ex)
             {
                 msg = ex.Message;
-                return null;
+                return new List<T>();
             }
         }
 
@@ -57,9 +58,22 @@ namespace MobileDataAccess
             conn.Execute($"DELETE FROM {typeof(T).Name} WHERE {parentKey}=@parentId AND {key} <> ALL(@kept)", new { parentId, kept = rows.Select(r => Convert.ToInt64(id.GetValue(r))).ToArray() });
         }
 
+        // A password as stored: its PBKDF2 hash, with a new salt or with the salt of the stored password given, as "salt:hash" in Base64.
+        internal static string HashPassword(string password, string stored = null)
+        {
+            byte[] salt = new byte[16];
+            if (stored == null)
+                using (var random = RandomNumberGenerator.Create())
+                    random.GetBytes(salt);
+            else
+                salt = Convert.FromBase64String(stored.Split(':')[0]);
+            using (var kdf = new Rfc2898DeriveBytes(password ?? "", salt, 10000))
+                return Convert.ToBase64String(salt) + ":" + Convert.ToBase64String(kdf.GetBytes(20));
+        }
+
         public static TBL_USER VerifyUser(string userName, string password, ref string userId)
         {
-            var user = Query<TBL_USER>("SELECT * FROM TBL_USER WHERE USERNAME=@userName AND PASSWORD=@password", new { userName, password }).FirstOrDefault();
+            var user = Query<TBL_USER>("SELECT * FROM TBL_USER WHERE USERNAME=@userName", new { userName }).FirstOrDefault(u => u.PASSWORD != null && HashPassword(password, u.PASSWORD) == u.PASSWORD);
             if (user != null)
                 userId = user.USER_ID.ToString();
             return user;
@@ -67,7 +81,7 @@ namespace MobileDataAccess
 
         public static TBL_GARAGE VerifyGarage(string userName, string password, ref string userId)
         {
-            var garage = Query<TBL_GARAGE>("SELECT * FROM TBL_GARAGE WHERE USERNAME=@userName AND PASSWORD=@password", new { userName, password }).FirstOrDefault();
+            var garage = Query<TBL_GARAGE>("SELECT * FROM TBL_GARAGE WHERE USERNAME=@userName", new { userName }).FirstOrDefault(g => g.PASSWORD != null && HashPassword(password, g.PASSWORD) == g.PASSWORD);
             if (garage != null)
                 userId = garage.GARAGE_ID.ToString();
             return garage;
@@ -81,7 +95,7 @@ namespace MobileDataAccess
         public static void Update_ResetPassword(Params_Get_ForgetPasswordInfo c)
         {
             using (var conn = Open())
-                conn.Execute("UPDATE TBL_USER SET PASSWORD=@PASSWORD WHERE USER_ID=@USER_ID", c);
+                conn.Execute("UPDATE TBL_USER SET PASSWORD=@PASSWORD WHERE USER_ID=@USER_ID", new { PASSWORD = HashPassword(c.PASSWORD), c.USER_ID });
         }
 
         public static List<TBL_COUNTRy> RetrieveAllCountries(ref string msg)
@@ -174,8 +188,8 @@ namespace MobileDataAccess
             return Query<TBL_PRODUCT>("SELECT * FROM TBL_PRODUCT ORDER BY PRODUCTS_ID", ref msg);
         }
 
-        // Stores the insured, then the policy (a new one gets the next number of its code, and its description
-        // 02/code/year/number/endorsement), then the members against both.
+        // Stores the insured, then the policy (a new one gets the next number of its code, one policy of a code at a time, and
+        // its description 02/code/year/number/endorsement), then the members against both, in place of those stored before.
         public static void Edit_Travel(TBL_POLICy policy, TBL_INSUREDTRAVEL insured, List<TBL_INSUREDTRAVEL_MEMBER> members)
         {
             using (var conn = Open())
@@ -185,10 +199,12 @@ namespace MobileDataAccess
                 policy.INSURED_ID = insured.INSUREDTRAVEL_ID;
                 if (policy.POLICIES_ID == 0)
                 {
+                    conn.Execute("SELECT pg_advisory_xact_lock(hashtext(@POLICY_CODE))", policy);
                     policy.POLICY_NO = conn.ExecuteScalar<long>("SELECT COALESCE(MAX(POLICY_NO), 0) + 1 FROM TBL_POLICy WHERE POLICY_CODE=@POLICY_CODE", policy);
                     policy.POLICY_DESC = $"02/{policy.POLICY_CODE}/{DateTime.Now.Year}/{policy.POLICY_NO}/{policy.ENDORSEMENT ?? 0}";
                 }
                 Save(conn, policy, "POLICIES_ID");
+                RemoveOthers(conn, members, "INSUREDTRAVEL_MEMBERS_ID", "POLICIES_ID", policy.POLICIES_ID);
                 foreach (var member in members)
                 {
                     member.INSUREDTRAVEL_ID = insured.INSUREDTRAVEL_ID;
@@ -205,6 +221,7 @@ namespace MobileDataAccess
             using (var tx = conn.BeginTransaction())
             {
                 Save(conn, offer, "OFFER_MEDICALOFFER_ID");
+                RemoveOthers(conn, members, "OFFER_MEDICALOFFER_DETAILS_ID", "OFFER_MEDICALOFFER_ID", offer.OFFER_MEDICALOFFER_ID);
                 foreach (var member in members)
                 {
                     member.OFFER_MEDICALOFFER_ID = offer.OFFER_MEDICALOFFER_ID;
@@ -301,6 +318,20 @@ namespace MobileDataAccess
                 return conn.ExecuteScalar<string>("SELECT VERSION_NO FROM TBL_MOBILEVERSION ORDER BY MOBILEVERSION_ID DESC LIMIT 1");
         }
 
+        // Keeps the ticket issued, until it expires; those expired go.
+        public static void SaveTicket(string ticket, DateTime expires)
+        {
+            using (var conn = Open())
+                conn.Execute("DELETE FROM TBL_TICKET WHERE EXPIRES < @now; INSERT INTO TBL_TICKET (TICKET, EXPIRES) VALUES (@ticket, @expires)", new { ticket, expires, now = DateTime.Now });
+        }
+
+        // Whether the ticket was issued and has not expired.
+        public static bool IsTicketValid(string ticket)
+        {
+            using (var conn = Open())
+                return conn.ExecuteScalar<bool>("SELECT EXISTS (SELECT 1 FROM TBL_TICKET WHERE TICKET=@ticket AND EXPIRES > @now)", new { ticket, now = DateTime.Now });
+        }
+
         public static void Update_ClaimData(TClaim claim)
         {
             using (var conn = Open())
@@ -312,7 +343,7 @@ namespace MobileDataAccess
         {
             msg = "";
             return Query<ValidatePayment>("SELECT p.POLICY_DESC AS POILCYDESC, i.INSURED_NAME AS INSUREDNAME, p.TOTALPREMIUM AS TOTALPREMIUMUSD FROM TBL_POLICy p LEFT JOIN TBL_INSUREDTRAVEL i ON i.INSUREDTRAVEL_ID=p.INSURED_ID "
-                + "WHERE p.POLICY_CODE=@policyCode AND p.POLICY_NO=@policyNo AND COALESCE(p.ENDORSEMENT, 0)=@endorsement", ref msg, new { policyCode, policyNo, endorsement });
+                + "WHERE p.POLICY_CODE=@policyCode AND p.POLICY_NO=@policyNo AND COALESCE(p.ENDORSEMENT, 0)=COALESCE(@endorsement, 0)", ref msg, new { policyCode, policyNo, endorsement });
         }
 
         // What the broker's account owes in USD (its debits less its credits), under the name given, when the account has movements.

@@ -56,6 +56,8 @@ public class BrokerStatementTests
         Assert.Equal(1100m, card.My_SummaryScoreCardProductNew.Single().PREMIUM);
         Assert.Equal(300m, card.My_SummaryScoreCardProductReNew.Single().PREMIUM);
         Assert.Equal(3L, card.My_ScoreCardTotal.NBPOLICIES);
+        // A month that is not a number answers the error.
+        Assert.NotEqual("", service.GetScoreCardResult(new GetScoreCardResult { FromMonth = "Nov", FromYear = "2026", ACCOUNTNUMBER = 1001, BROKERCODE = 501 }).ExceptionMsg);
     }
 
     [Fact]

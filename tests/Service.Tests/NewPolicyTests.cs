@@ -31,6 +31,7 @@ public class NewPolicyTests
         Assert.Equal("broker2@company.example", user.EMAIL);
         user.PASSWORD = Guid.NewGuid().ToString();
         Assert.Equal("", service.Update_ResetPassword(user).ExceptionMsg);
+        Assert.NotEqual(user.PASSWORD, Db.Scalar<string>("SELECT PASSWORD FROM TBL_USER WHERE USER_ID=" + user.USER_ID));
         Assert.Equal(user.USER_ID, service.IsAuthenticated_JSON(new Params_IsAuthenticated { UserName = "broker2", Password = user.PASSWORD }).My_Result.USER_ID);
     }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using MobileDataAccess;
 using MobileDataAccess.ContainerClass;
 using Xunit;
@@ -12,17 +13,18 @@ public class QuotationTravelPaymentTests
     readonly Service service = new Service();
 
     [Fact]
-    public void LifeQuotationRequestsAreStoredAndMailedToAndCcOtherInfo()
+    public void LifeQuotationRequestsAreStoredAndMailedToTheLifeDepartmentWithWhatWasTypedEncoded()
     {
         var requests = new Func<TQuotation, ContainerClass<TQuotation>>[] { service.Update_LifeEquilibriumQuotationData, service.Update_LifeProtegeQuotationData, service.Update_LifeExpansionQuotationData };
         foreach (var request in requests)
         {
             var subject = Guid.NewGuid().ToString();
-            var quotation = new TQuotation { QuotationSubject = subject, FullName = "Jo Doe", Email = "jo@example.com", Phone = "01", SumInsured = "5000", BirthDate = "01/02/1980", Details = "-", OtherInfo = "life@insurer.example~life-cc@insurer.example" };
+            var quotation = new TQuotation { QuotationSubject = subject, FullName = "Jo & Al Doe", Email = "jo@example.com", Phone = "01", SumInsured = "5000", BirthDate = "01/02/1980", Details = "-", OtherInfo = "jo@example.com~jo@example.com" };
             Assert.Equal("", request(quotation).ExceptionMsg);
             var mail = Mailbox.Find("Subject: Quotation Request for: " + subject);
             Assert.Contains("To: life@insurer.example", mail);
             Assert.Contains("Cc: life-cc@insurer.example", mail);
+            Assert.Contains("Jo &amp; Al Doe", mail);
             Assert.Equal(1L, Db.Scalar<long>($"SELECT count(*) FROM TBL_QUOTATION WHERE QUOTATIONSUBJECT='{subject}'"));
         }
     }
@@ -52,6 +54,10 @@ public class QuotationTravelPaymentTests
         Assert.Equal(2, data.My_Nationalities.Count);
         var offer = data.My_TravelOffer;
         Assert.Equal(new decimal[] { 40, 36, 60, 54, 100, 90, 120, 108 }, new[] { offer.SylverPrem_Old, offer.SylverPrem, offer.SylverSportPrem_Old, offer.SylverSportPrem, offer.GoldPrem_Old, offer.GoldPrem, offer.GoldSportPrem_Old, offer.GoldSportPrem });
+        // A plan with no rates answers the error.
+        var request = TravelRequest();
+        request.MPLANS_ID = 2;
+        Assert.NotEqual("", service.Get_Travel_Startup_Data(request).ExceptionMsg);
     }
 
     [Fact]
@@ -67,20 +73,32 @@ public class QuotationTravelPaymentTests
     [Fact]
     public void TravelPolicyIsStoredWithItsNumberDescriptionAndMembers()
     {
-        var policy = new TravelPolicy
-        {
-            POLICY_CODE = "TR", NETPREMIUM = 90, TOTALPREMIUM = 100,
-            Travel_INSURED = new TBL_INSUREDTRAVEL { INSURED_NAME = "Jo Doe", COUNTRIES_ID = 1, BIRTHDATE = "15/06/1986" },
-            My_Members = new List<INSUREDTRAVELMEMBERS> { new INSUREDTRAVELMEMBERS { MEMBER_NAME = "Al Doe", MEMBER_PREMIUM = 35 } },
-        };
-        var stored = service.Edit_Travel(policy);
+        var stored = service.Edit_Travel(TravelPolicy("Al Doe", "Lu Doe"));
         Assert.Equal("", stored.ExceptionMsg);
         var p = stored.My_Result;
         Assert.Equal($"02/TR/{DateTime.Now.Year}/{p.POLICY_NO}/0", p.POLICY_DESC);
         Assert.Equal(p.INSURED_ID, p.Travel_INSURED.INSUREDTRAVEL_ID);
         Assert.Equal(p.Travel_INSURED.INSUREDTRAVEL_ID, p.My_Members[0].INSUREDTRAVEL_ID);
         Assert.Equal(p.POLICY_NO, Db.Scalar<long>("SELECT POLICY_NO FROM TBL_POLICy WHERE POLICIES_ID=" + p.POLICIES_ID));
-        Assert.Equal("Al Doe", Db.Scalar<string>($"SELECT MEMBER_NAME FROM TBL_INSUREDTRAVEL_MEMBER WHERE POLICIES_ID={p.POLICIES_ID} AND INSUREDTRAVEL_ID={p.INSURED_ID}"));
+        Assert.Equal("Al Doe", Db.Scalar<string>($"SELECT MEMBER_NAME FROM TBL_INSUREDTRAVEL_MEMBER WHERE POLICIES_ID={p.POLICIES_ID} AND INSUREDTRAVEL_ID={p.INSURED_ID} ORDER BY 1 LIMIT 1"));
+        // Sent again with a member less, it keeps only the member sent.
+        p.My_Members.RemoveAt(1);
+        Assert.Equal("", service.Edit_Travel(p).ExceptionMsg);
+        Assert.Equal(1L, Db.Scalar<long>("SELECT count(*) FROM TBL_INSUREDTRAVEL_MEMBER WHERE POLICIES_ID=" + p.POLICIES_ID));
+    }
+
+    static TravelPolicy TravelPolicy(params string[] members) => new TravelPolicy
+    {
+        POLICY_CODE = "TR", NETPREMIUM = 90, TOTALPREMIUM = 100,
+        Travel_INSURED = new TBL_INSUREDTRAVEL { INSURED_NAME = "Jo Doe", COUNTRIES_ID = 1, BIRTHDATE = "15/06/1986" },
+        My_Members = members.Select(m => new INSUREDTRAVELMEMBERS { MEMBER_NAME = m, MEMBER_PREMIUM = 35 }).ToList(),
+    };
+
+    [Fact]
+    public void TravelPoliciesStoredAtOnceGetEachTheirOwnNumber()
+    {
+        var numbers = Task.WhenAll(Enumerable.Range(0, 8).Select(i => Task.Run(() => service.Edit_Travel(TravelPolicy()).My_Result.POLICY_NO))).Result;
+        Assert.Equal(8, numbers.Distinct().Count());
     }
 
     static OFFER_MEDICALOFFER MedicalOffer() => new OFFER_MEDICALOFFER
@@ -94,6 +112,10 @@ public class QuotationTravelPaymentTests
     {
         var offer = service.Edit_Medical(MedicalOffer()).My_Result;
         Assert.Equal(offer.OFFER_MEDICALOFFER_ID, offer.My_Members[0].OFFER_MEDICALOFFER_ID);
+        // Sent again with its member removed, it keeps none.
+        offer.My_Members.Clear();
+        Assert.Equal("", service.Edit_Medical(offer).ExceptionMsg);
+        Assert.Equal(0L, Db.Scalar<long>("SELECT count(*) FROM TBL_OFFER_MEDICALOFFER_DETAIL WHERE OFFER_MEDICALOFFER_ID=" + offer.OFFER_MEDICALOFFER_ID));
         Assert.Equal("A", Db.Scalar<string>("SELECT classDesc FROM TBL_OFFER_MEDICALOFFER WHERE OFFER_MEDICALOFFER_ID=" + offer.OFFER_MEDICALOFFER_ID));
         Assert.False(Db.Scalar<bool>("SELECT SHARED FROM TBL_OFFER_MEDICALOFFER WHERE OFFER_MEDICALOFFER_ID=" + offer.OFFER_MEDICALOFFER_ID));
         var shared = service.Edit_MedicalSharing(MedicalOffer()).My_Result;

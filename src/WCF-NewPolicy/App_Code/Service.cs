@@ -17,7 +17,7 @@ public partial class Service : IService
             {
                 if (System.Web.HttpContext.Current.Request.QueryString["Ticket"] != null && System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string ticket = System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString();
+                    string ticket = CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
                 }
                 else
                     throw new Exception("Invalid Ticket");
@@ -45,7 +45,7 @@ public partial class Service : IService
             {
                 if (System.Web.HttpContext.Current.Request.QueryString["Ticket"] != null && System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string ticket = System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString();
+                    string ticket = CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
                 }
                 else
                     throw new Exception("Invalid Ticket");
@@ -72,7 +72,7 @@ public partial class Service : IService
             {
                 if (System.Web.HttpContext.Current.Request.QueryString["Ticket"] != null && System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string ticket = System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString();
+                    string ticket = CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
                 }
                 else
                     throw new Exception("Invalid Ticket");
@@ -92,12 +92,6 @@ public partial class Service : IService
     {
         string myexceptionMsg = ""; 
         Marine_Startup_Data _resultsetMarine_Startup_Data = new Marine_Startup_Data();
-        _resultsetMarine_Startup_Data.My_Covers = MobileDbmlDataAccess.Get_MarineCovers(ref myexceptionMsg);
-        _resultsetMarine_Startup_Data.My_Dest_Country = MobileDbmlDataAccess.RetrieveAllCountries(ref myexceptionMsg);
-        _resultsetMarine_Startup_Data.My_Org_Country = MobileDbmlDataAccess.RetrieveAllCountries(ref myexceptionMsg);
-        _resultsetMarine_Startup_Data.My_COVERS_USERS_MINPREMIUM = MobileDbmlDataAccess.Get_COVERS_USERS_MINPREMIUM(ref myexceptionMsg);
-        _resultsetMarine_Startup_Data.My_GoodsType = MobileDbmlDataAccess.Get_GoodsType(ref myexceptionMsg);
-        _resultsetMarine_Startup_Data.My_Regions = MobileDbmlDataAccess.Get_Regions(ref myexceptionMsg);
 
         ContainerClassObj<Marine_Startup_Data> _Result = new ContainerClassObj<Marine_Startup_Data>();
         String exceptionMsg = String.Empty;
@@ -107,11 +101,18 @@ public partial class Service : IService
             {
                 if (System.Web.HttpContext.Current.Request.QueryString["Ticket"] != null && System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string ticket = System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString();
+                    string ticket = CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
                 }
                 else
                     throw new Exception("Invalid Ticket");
             }
+            _resultsetMarine_Startup_Data.My_Covers = MobileDbmlDataAccess.Get_MarineCovers(ref myexceptionMsg);
+            _resultsetMarine_Startup_Data.My_Dest_Country = MobileDbmlDataAccess.RetrieveAllCountries(ref myexceptionMsg);
+            _resultsetMarine_Startup_Data.My_Org_Country = MobileDbmlDataAccess.RetrieveAllCountries(ref myexceptionMsg);
+            _resultsetMarine_Startup_Data.My_COVERS_USERS_MINPREMIUM = MobileDbmlDataAccess.Get_COVERS_USERS_MINPREMIUM(ref myexceptionMsg);
+            _resultsetMarine_Startup_Data.My_GoodsType = MobileDbmlDataAccess.Get_GoodsType(ref myexceptionMsg);
+            _resultsetMarine_Startup_Data.My_Regions = MobileDbmlDataAccess.Get_Regions(ref myexceptionMsg);
+            if (myexceptionMsg != "") throw new Exception(myexceptionMsg);
             _Result.My_Result = _resultsetMarine_Startup_Data;
             _Result.ExceptionMsg = "";
         }
@@ -125,7 +126,6 @@ public partial class Service : IService
     {
         string myexceptionMsg = "";
         RegisterBriretix_Startup_Data _resultsetRegisterBriretix_Startup_Data = new RegisterBriretix_Startup_Data();
-        _resultsetRegisterBriretix_Startup_Data.My_Registration_Country = MobileDbmlDataAccess.RetrieveAllCountries(ref myexceptionMsg);
 
         ContainerClassObj<RegisterBriretix_Startup_Data> _Result = new ContainerClassObj<RegisterBriretix_Startup_Data>();
         String exceptionMsg = String.Empty;
@@ -135,11 +135,13 @@ public partial class Service : IService
             {
                 if (System.Web.HttpContext.Current.Request.QueryString["Ticket"] != null && System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string ticket = System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString();
+                    string ticket = CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
                 }
                 else
                     throw new Exception("Invalid Ticket");
             }
+            _resultsetRegisterBriretix_Startup_Data.My_Registration_Country = MobileDbmlDataAccess.RetrieveAllCountries(ref myexceptionMsg);
+            if (myexceptionMsg != "") throw new Exception(myexceptionMsg);
             _Result.My_Result = _resultsetRegisterBriretix_Startup_Data;
             _Result.ExceptionMsg = "";
         }
@@ -153,7 +155,6 @@ public partial class Service : IService
     {
        string myexceptionMsg = "";
         ForgetPassword_Startup_Data _resultsetForgetPassword_Startup_Data = new ForgetPassword_Startup_Data();
-        _resultsetForgetPassword_Startup_Data.My_ForgetPassword_Users = MobileDbmlDataAccess.GetAllUsers(ref myexceptionMsg);
         
         ContainerClassObj<ForgetPassword_Startup_Data> _Result = new ContainerClassObj<ForgetPassword_Startup_Data>();
         String exceptionMsg = String.Empty;
@@ -163,11 +164,13 @@ public partial class Service : IService
             {
                 if (System.Web.HttpContext.Current.Request.QueryString["Ticket"] != null && System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string ticket = System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString();
+                    string ticket = CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
                 }
                 else
                     throw new Exception("Invalid Ticket");
             }
+            _resultsetForgetPassword_Startup_Data.My_ForgetPassword_Users = MobileDbmlDataAccess.GetAllUsers(ref myexceptionMsg);
+            if (myexceptionMsg != "") throw new Exception(myexceptionMsg);
             _Result.My_Result = _resultsetForgetPassword_Startup_Data;
             _Result.ExceptionMsg = "";
         }
@@ -183,10 +186,6 @@ public partial class Service : IService
         TBL_BROKERSCOEF _TBL_BROKERSCOEF = null;
         TBL_MPLAN _TBL_MPLAN = null;
 
-        _TBL_BROKERSCOEF = MobileDbmlDataAccess.Get_CoverRateCoef_By_Cover_ID(i_Params_Get_CoverRate_By_Cover_ID);
-        _TBL_MPLAN = MobileDbmlDataAccess.Get_CoverRateAux_By_Cover_ID(i_Params_Get_CoverRate_By_Cover_ID);
- 
-
         String myexceptionMsg = String.Empty;
         try
         {
@@ -194,11 +193,13 @@ public partial class Service : IService
             {
                 if (System.Web.HttpContext.Current.Request.QueryString["Ticket"] != null && System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string ticket = System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString();
+                    string ticket = CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
                 }
                 else
                     throw new Exception("Invalid Ticket");
             }
+            _TBL_BROKERSCOEF = MobileDbmlDataAccess.Get_CoverRateCoef_By_Cover_ID(i_Params_Get_CoverRate_By_Cover_ID);
+            _TBL_MPLAN = MobileDbmlDataAccess.Get_CoverRateAux_By_Cover_ID(i_Params_Get_CoverRate_By_Cover_ID);
 
 
             if (_TBL_MPLAN == null)
@@ -260,7 +261,7 @@ public partial class Service : IService
             {
                 if (System.Web.HttpContext.Current.Request.QueryString["Ticket"] != null && System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string ticket = System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString();
+                    string ticket = CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
                 }
                 else
                     throw new Exception("Invalid Ticket");
@@ -325,7 +326,7 @@ public partial class Service : IService
 
             TBL_OFFERS_MARINE _TBL_OFFERS_MARINE = new TBL_OFFERS_MARINE();
             _TBL_OFFERS_MARINE.OFFERS_MARINE_ID = c.My_OFFERS_MARINE.OFFERS_MARINE_ID;
-            _TBL_OFFERS_MARINE.OFFERS_ID = c.My_OFFERS_MARINE.OWNER_ID;
+            _TBL_OFFERS_MARINE.OFFERS_ID = c.My_OFFERS_MARINE.OFFERS_ID;
             _TBL_OFFERS_MARINE.VESSELNAME = c.My_OFFERS_MARINE.VESSELNAME;
             _TBL_OFFERS_MARINE.CARRIERNAME = c.My_OFFERS_MARINE.CARRIERNAME;
             _TBL_OFFERS_MARINE.ORG_COUNTRIES_ID = c.My_OFFERS_MARINE.ORG_COUNTRIES_ID;
@@ -384,7 +385,7 @@ public partial class Service : IService
             {
                 if (System.Web.HttpContext.Current.Request.QueryString["Ticket"] != null && System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string ticket = System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString();
+                    string ticket = CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
                 }
                 else
                     throw new Exception("Invalid Ticket");
@@ -449,7 +450,7 @@ public partial class Service : IService
 
             TBL_OFFERS_MARINE _TBL_OFFERS_MARINE = new TBL_OFFERS_MARINE();
             _TBL_OFFERS_MARINE.OFFERS_MARINE_ID = c.My_OFFERS_MARINE.OFFERS_MARINE_ID;
-            _TBL_OFFERS_MARINE.OFFERS_ID = c.My_OFFERS_MARINE.OWNER_ID;
+            _TBL_OFFERS_MARINE.OFFERS_ID = c.My_OFFERS_MARINE.OFFERS_ID;
             _TBL_OFFERS_MARINE.VESSELNAME = c.My_OFFERS_MARINE.VESSELNAME;
             _TBL_OFFERS_MARINE.CARRIERNAME = c.My_OFFERS_MARINE.CARRIERNAME;
             _TBL_OFFERS_MARINE.ORG_COUNTRIES_ID = c.My_OFFERS_MARINE.ORG_COUNTRIES_ID;

@@ -28,7 +28,7 @@ public partial class Service : IService
             {
                 if (System.Web.HttpContext.Current.Request.QueryString["Ticket"] != null && System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string theTicket = System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString();
+                    string theTicket = CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
 
                 }
                 else
@@ -39,6 +39,7 @@ public partial class Service : IService
             }
 
             Result.My_Result = PLansHDetailsDataAccess.GetPlansHFromBodyType(5, t.Code, ref ClassfunctionName).ToList();
+            if (ClassfunctionName != "") throw new Exception(ClassfunctionName);
             Result.ExceptionMsg = "";
             return Result;
         }
@@ -61,7 +62,7 @@ public partial class Service : IService
             {
                 if (System.Web.HttpContext.Current.Request.QueryString["Ticket"] != null && System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string theTicket = System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString();
+                    string theTicket = CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
 
                 }
                 else
@@ -71,6 +72,7 @@ public partial class Service : IService
                 }
             }
             Result.My_Result = PLansHDetailsDataAccess.GetXPLATPlansHUserCriteria(t.GenderID, t.YearDOBID, ref ClassfunctionName);
+            if (ClassfunctionName != "") throw new Exception(ClassfunctionName);
 
             Result.ExceptionMsg = "";
             return Result;
@@ -94,7 +96,7 @@ public partial class Service : IService
             {
                 if (System.Web.HttpContext.Current.Request.QueryString["Ticket"] != null && System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string theTicket = System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString();
+                    string theTicket = CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
 
                 }
                 else
@@ -105,6 +107,7 @@ public partial class Service : IService
             }
 
             Result.My_Result = ExpertDetailsDataAccess.GetExpertListCriteria(ref ClassfunctionName);
+            if (ClassfunctionName != "") throw new Exception(ClassfunctionName);
 
             Result.ExceptionMsg = "";
             return Result;
@@ -129,7 +132,7 @@ public partial class Service : IService
             {
                 if (System.Web.HttpContext.Current.Request.QueryString["Ticket"] != null && System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string theTicket = System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString();
+                    string theTicket = CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
 
                 }
                 else
@@ -140,6 +143,7 @@ public partial class Service : IService
             }
 
             Result.My_Result = HospitalDetailsDataAccess.GetHospitalListCriteria(ref ClassfunctionName);
+            if (ClassfunctionName != "") throw new Exception(ClassfunctionName);
 
             Result.ExceptionMsg = "";
             return Result;
@@ -163,7 +167,7 @@ public partial class Service : IService
             {
                 if (System.Web.HttpContext.Current.Request.QueryString["Ticket"] != null && System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string theTicket = System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString();
+                    string theTicket = CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
 
                 }
                 else
@@ -174,6 +178,7 @@ public partial class Service : IService
             }
 
             Result.My_Result = ProductsDetailsDataAccess.GetProdutsListCriteria(ref ClassfunctionName);
+            if (ClassfunctionName != "") throw new Exception(ClassfunctionName);
 
             Result.ExceptionMsg = "";
             return Result;
@@ -198,7 +203,7 @@ public partial class Service : IService
             {
                 if (System.Web.HttpContext.Current.Request.QueryString["Ticket"] != null && System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string theTicket = System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString();
+                    string theTicket = CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
 
                 }
                 else
@@ -209,6 +214,7 @@ public partial class Service : IService
             }
 
             Result.My_Result = MobileDbmlDataAccess.RetrieveAllBodyType(ref ClassfunctionName).ToList();
+            if (ClassfunctionName != "") throw new Exception(ClassfunctionName);
             Result.ExceptionMsg = "";
             return Result;
         }
@@ -232,7 +238,7 @@ public partial class Service : IService
             {
                 if (System.Web.HttpContext.Current.Request.QueryString["Ticket"] != null && System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string theTicket = System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString();
+                    string theTicket = CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
 
                 }
                 else
@@ -243,6 +249,7 @@ public partial class Service : IService
             }
 
             Result.My_Result = MobileDbmlDataAccess.RetrieveAllCarMarks(ref ClassfunctionName).ToList();
+            if (ClassfunctionName != "") throw new Exception(ClassfunctionName);
             Result.ExceptionMsg = "";
             return Result;
         }
@@ -267,7 +274,7 @@ public partial class Service : IService
             {
                 if (System.Web.HttpContext.Current.Request.QueryString["Ticket"] != null && System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string theTicket = System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString();
+                    string theTicket = CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
 
                 }
                 else
@@ -278,6 +285,7 @@ public partial class Service : IService
             }
 
             Result.My_Result = MobileDbmlDataAccess.GetBranchesListCriteria(ref ClassfunctionName).ToList();
+            if (ClassfunctionName != "") throw new Exception(ClassfunctionName);
             Result.ExceptionMsg = "";
             return Result;
         }
@@ -308,7 +316,7 @@ public partial class Service : IService
             {
                 if (System.Web.HttpContext.Current.Request.QueryString["Ticket"] != null && System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string theTicket = System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString();
+                    string theTicket = CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
 
                 }
                 else
@@ -319,6 +327,7 @@ public partial class Service : IService
             }
 
             Result.My_Result = MobileDbmlDataAccess.GetPlansHToAllRisk(t.YearID, t.pkCarsMakeID, t.CarValue, t.Franchise100_AllRisk, t.Franchise150_AllRisk, t.HoldUp_AllRisk, t.Replacement_AllRisk, t.Reparation_AllRisk, ref ClassfunctionName);
+            if (ClassfunctionName != "") throw new Exception(ClassfunctionName);
             Result.ExceptionMsg = "";
             return Result;
         }
@@ -337,8 +346,6 @@ public partial class Service : IService
         string currentFunction = string.Empty;
         MedicalContainerClassData theData = new MedicalContainerClassData();
 
-        theData.My_MEDICALPROGCODE = MobileDbmlDataAccess.Get_AllMEDICALPROGCODE(ref ClassfunctionName);
-        theData.My_MEDICALPROGCLASS = MobileDbmlDataAccess.Get_AllMEDICALPROGCLASS(ref ClassfunctionName);
         ContainerClassObj<MedicalContainerClassData> Result = new ContainerClassObj<MedicalContainerClassData>();
 
         try
@@ -347,7 +354,7 @@ public partial class Service : IService
             {
                 if (System.Web.HttpContext.Current.Request.QueryString["Ticket"] != null && System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string theTicket = System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString();
+                    string theTicket = CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
 
                 }
                 else
@@ -357,6 +364,9 @@ public partial class Service : IService
                 }
             }
 
+            theData.My_MEDICALPROGCODE = MobileDbmlDataAccess.Get_AllMEDICALPROGCODE(ref ClassfunctionName);
+            theData.My_MEDICALPROGCLASS = MobileDbmlDataAccess.Get_AllMEDICALPROGCLASS(ref ClassfunctionName);
+            if (ClassfunctionName != "") throw new Exception(ClassfunctionName);
             Result.My_Result = theData;
             Result.ExceptionMsg = "";
             return Result;
@@ -381,8 +391,6 @@ public partial class Service : IService
         string currentFunction = string.Empty;
         MedicalContainerClassData theData = new MedicalContainerClassData();
 
-        theData.My_MEDICALPROGCODE = MobileDbmlDataAccess.Get_AllMEDICALPROGCODE(ref ClassfunctionName);
-        theData.My_MEDICALPROGCLASS = MobileDbmlDataAccess.Get_AllAjialPROGCLASS(ref ClassfunctionName);
         ContainerClassObj<MedicalContainerClassData> Result = new ContainerClassObj<MedicalContainerClassData>();
 
         try
@@ -391,7 +399,7 @@ public partial class Service : IService
             {
                 if (System.Web.HttpContext.Current.Request.QueryString["Ticket"] != null && System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string theTicket = System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString();
+                    string theTicket = CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
 
                 }
                 else
@@ -401,6 +409,9 @@ public partial class Service : IService
                 }
             }
 
+            theData.My_MEDICALPROGCODE = MobileDbmlDataAccess.Get_AllMEDICALPROGCODE(ref ClassfunctionName);
+            theData.My_MEDICALPROGCLASS = MobileDbmlDataAccess.Get_AllAjialPROGCLASS(ref ClassfunctionName);
+            if (ClassfunctionName != "") throw new Exception(ClassfunctionName);
             Result.My_Result = theData;
             Result.ExceptionMsg = "";
             return Result;
@@ -426,7 +437,7 @@ public partial class Service : IService
             {
                 if (System.Web.HttpContext.Current.Request.QueryString["Ticket"] != null && System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string theTicket = System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString();
+                    string theTicket = CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
 
                 }
                 else
@@ -437,6 +448,7 @@ public partial class Service : IService
             }
 
             Result.My_Result = MobileDbmlDataAccess.GetMedicalClassesByProgCode(t.OFFER_MEDICALPROGCODE_ID, ref ClassfunctionName);
+            if (ClassfunctionName != "") throw new Exception(ClassfunctionName);
             Result.ExceptionMsg = "";
             return Result;
         }
@@ -461,7 +473,7 @@ public partial class Service : IService
             {
                 if (System.Web.HttpContext.Current.Request.QueryString["Ticket"] != null && System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string theTicket = System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString();
+                    string theTicket = CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
 
                 }
                 else
@@ -471,6 +483,7 @@ public partial class Service : IService
                 }
             }
             Result.My_Result = MobileDbmlDataAccess.GetMedicalTarifByUserCriteria(t.OFFER_MEDICALPROGCODE_ID, t.ProgClassDesc, t.CNSSCode, int.Parse(t.InsNo), t.DOB1, t.DOB2, t.DOB3, t.DOB4, t.DOB5, t.DOB6, t.DOB7, ref ClassfunctionName);
+            if (ClassfunctionName != "") throw new Exception(ClassfunctionName);
             Result.ExceptionMsg = "";
             return Result;
         }
@@ -495,7 +508,7 @@ public partial class Service : IService
             {
                 if (System.Web.HttpContext.Current.Request.QueryString["Ticket"] != null && System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string theTicket = System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString();
+                    string theTicket = CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
 
                 }
                 else
@@ -506,6 +519,7 @@ public partial class Service : IService
             }
 
             Result.My_Result = MobileDbmlDataAccess.RetrieveAllOfficesDetails(ref ClassfunctionName).ToList();
+            if (ClassfunctionName != "") throw new Exception(ClassfunctionName);
             Result.ExceptionMsg = "";
             return Result;
         }
@@ -537,6 +551,7 @@ public partial class Service : IService
         string Ticket = String.Format("USER_ID:{0}[~!@]OWNER_ID:{1}[~!@]START_DATE:{2}[~!@]START_MINUTE:{3}[~!@]SESSION_PERIOD:{4}", 
               "1983", "1", m_Tools.GetDateString(DateTime.Today), TodayAsMinuts.ToString(), SessionPeriod.ToString());
         EncryptedTicket = cr.Encrypt(Ticket, KeyTicket);
+        MobileDbmlDataAccess.SaveTicket(EncryptedTicket, DateTime.Today.AddMinutes((double)(TodayAsMinuts + SessionPeriod)));
 
         WebConfigData.My_UserInfo = new UserInfo();
         WebConfigData.My_UserInfo.Ticket = EncryptedTicket;
@@ -573,7 +588,7 @@ public partial class Service : IService
             {
                 if (System.Web.HttpContext.Current.Request.QueryString["Ticket"] != null && System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string theTicket = System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString();
+                    string theTicket = CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
 
                 }
                 else

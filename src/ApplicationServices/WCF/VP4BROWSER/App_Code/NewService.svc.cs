@@ -13,20 +13,6 @@ public partial class Service : IService
         string ERR_MSG = "";
         GetStatementOfAccount cls = new GetStatementOfAccount();
 
-        string FromDate = t.FromDate.ToString().Split('/', '-')[2] + '-' + t.FromDate.ToString().Split('/', '-')[1] + '-' + t.FromDate.ToString().Split('/', '-')[0];
-        string ToDate = t.ToDate.ToString().Split('/', '-')[2] + '-' + t.ToDate.ToString().Split('/', '-')[1] + '-' + t.ToDate.ToString().Split('/', '-')[0];
-
-        cls.My_StatementOfAccount = CobolDataDataAccess.GetStatementOfAccount(
-                                                                        DateTime.Parse(FromDate), DateTime.Parse(ToDate),
-                                                                        long.Parse(t.ACCOUNTNUMBER.ToString()), t.BROKERCODE, t.ACCOUNTNAME, ref ERR_MSG).ToList();
-
-        cls.My_SummaryStatementOfAccount = CobolDataDataAccess.GetSummaryStatementByAccountNo(
-                                                                        DateTime.Parse(FromDate), DateTime.Parse(ToDate),
-                                                                        long.Parse(t.ACCOUNTNUMBER.ToString()), t.BROKERCODE, t.ACCOUNTNAME, ref ERR_MSG).ToList();
-
-        cls.My_PreviousSummaryStatementOfAccount = CobolDataDataAccess.GetPreviousSummaryStatementOfAccount(
-                                                                        DateTime.Parse(FromDate), DateTime.Parse(ToDate),
-                                                                        long.Parse(t.ACCOUNTNUMBER.ToString()), t.BROKERCODE, t.ACCOUNTNAME, ref ERR_MSG).ToList();
         // Poopulate ret
         ContainerClassObj<GetStatementOfAccount> ret = new ContainerClassObj<GetStatementOfAccount>();
         try
@@ -36,13 +22,28 @@ public partial class Service : IService
                 if (HttpContext.Current.Request.QueryString["Ticket"] != null
                            && HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string _Ticket = HttpContext.Current.Request.QueryString["Ticket"].ToString();
+                    string _Ticket = CheckTicket(HttpContext.Current.Request.QueryString["Ticket"].ToString());
                 }
                 else
                 {
                     throw new System.Exception("Invalid Ticket");
                 }
             }                
+            string FromDate = t.FromDate.ToString().Split('/', '-')[2] + '-' + t.FromDate.ToString().Split('/', '-')[1] + '-' + t.FromDate.ToString().Split('/', '-')[0];
+            string ToDate = t.ToDate.ToString().Split('/', '-')[2] + '-' + t.ToDate.ToString().Split('/', '-')[1] + '-' + t.ToDate.ToString().Split('/', '-')[0];
+
+            cls.My_StatementOfAccount = CobolDataDataAccess.GetStatementOfAccount(
+                                                                            DateTime.Parse(FromDate), DateTime.Parse(ToDate),
+                                                                            long.Parse(t.ACCOUNTNUMBER.ToString()), t.BROKERCODE, t.ACCOUNTNAME, ref ERR_MSG).ToList();
+
+            cls.My_SummaryStatementOfAccount = CobolDataDataAccess.GetSummaryStatementByAccountNo(
+                                                                            DateTime.Parse(FromDate), DateTime.Parse(ToDate),
+                                                                            long.Parse(t.ACCOUNTNUMBER.ToString()), t.BROKERCODE, t.ACCOUNTNAME, ref ERR_MSG).ToList();
+
+            cls.My_PreviousSummaryStatementOfAccount = CobolDataDataAccess.GetPreviousSummaryStatementOfAccount(
+                                                                            DateTime.Parse(FromDate), DateTime.Parse(ToDate),
+                                                                            long.Parse(t.ACCOUNTNUMBER.ToString()), t.BROKERCODE, t.ACCOUNTNAME, ref ERR_MSG).ToList();
+            if (ERR_MSG != "") throw new Exception(ERR_MSG);
             ret.My_Result = cls;
             ret.ExceptionMsg = "";
         }
@@ -56,14 +57,6 @@ public partial class Service : IService
     {
         GetStatementOfAccountForPrinting cls = new GetStatementOfAccountForPrinting();
 
-        string FromDate = t.FromDate.ToString().Split('/', '-')[2] + '-' + t.FromDate.ToString().Split('/', '-')[1] + '-' + t.FromDate.ToString().Split('/', '-')[0];
-        string ToDate = t.ToDate.ToString().Split('/', '-')[2] + '-' + t.ToDate.ToString().Split('/', '-')[1] + '-' + t.ToDate.ToString().Split('/', '-')[0];
-
-
-        cls.My_StatementOfAccount = CobolDataDataAccess.GetStatementOfAccountForPrinting(
-                                                                        DateTime.Parse(FromDate.ToString()), DateTime.Parse(ToDate.ToString()),
-                                                                        long.Parse(t.ACCOUNTNUMBER.ToString()), t.BROKERCODE, t.ACCOUNTNAME, t.Email);
-
         // Poopulate ret
         ContainerClassObj<GetStatementOfAccountForPrinting> ret = new ContainerClassObj<GetStatementOfAccountForPrinting>();
         try
@@ -73,13 +66,20 @@ public partial class Service : IService
                 if (HttpContext.Current.Request.QueryString["Ticket"] != null
                            && HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string _Ticket = HttpContext.Current.Request.QueryString["Ticket"].ToString();
+                    string _Ticket = CheckTicket(HttpContext.Current.Request.QueryString["Ticket"].ToString());
                 }
                 else
                 {
                     throw new System.Exception("Invalid Ticket");
                 }
             }
+            string FromDate = t.FromDate.ToString().Split('/', '-')[2] + '-' + t.FromDate.ToString().Split('/', '-')[1] + '-' + t.FromDate.ToString().Split('/', '-')[0];
+            string ToDate = t.ToDate.ToString().Split('/', '-')[2] + '-' + t.ToDate.ToString().Split('/', '-')[1] + '-' + t.ToDate.ToString().Split('/', '-')[0];
+
+
+            cls.My_StatementOfAccount = CobolDataDataAccess.GetStatementOfAccountForPrinting(
+                                                                            DateTime.Parse(FromDate.ToString()), DateTime.Parse(ToDate.ToString()),
+                                                                            long.Parse(t.ACCOUNTNUMBER.ToString()), t.BROKERCODE, t.ACCOUNTNAME, t.Email);
             ret.My_Result = cls;
             ret.ExceptionMsg = "";
         }
@@ -94,13 +94,6 @@ public partial class Service : IService
     {
         GetStatementOfAccountForPrinting cls = new GetStatementOfAccountForPrinting();
 
-        string FromDate = t.FromDate.ToString().Split('/', '-')[2] + '-' + t.FromDate.ToString().Split('/', '-')[1] + '-' + t.FromDate.ToString().Split('/', '-')[0];
-        string ToDate = t.ToDate.ToString().Split('/', '-')[2] + '-' + t.ToDate.ToString().Split('/', '-')[1] + '-' + t.ToDate.ToString().Split('/', '-')[0];
-
-        cls.My_StatementOfAccount = CobolDataDataAccess.GetStatementOfAccountForShowing(
-                                                                        DateTime.Parse(FromDate.ToString()), DateTime.Parse(ToDate.ToString()),
-                                                                        long.Parse(t.ACCOUNTNUMBER.ToString()), t.BROKERCODE, t.ACCOUNTNAME, t.Email);
-
         // Poopulate ret
         ContainerClassObj<GetStatementOfAccountForPrinting> ret = new ContainerClassObj<GetStatementOfAccountForPrinting>();
         try
@@ -110,13 +103,19 @@ public partial class Service : IService
                 if (HttpContext.Current.Request.QueryString["Ticket"] != null
                            && HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string _Ticket = HttpContext.Current.Request.QueryString["Ticket"].ToString();
+                    string _Ticket = CheckTicket(HttpContext.Current.Request.QueryString["Ticket"].ToString());
                 }
                 else
                 {
                     throw new System.Exception("Invalid Ticket");
                 }
             }
+            string FromDate = t.FromDate.ToString().Split('/', '-')[2] + '-' + t.FromDate.ToString().Split('/', '-')[1] + '-' + t.FromDate.ToString().Split('/', '-')[0];
+            string ToDate = t.ToDate.ToString().Split('/', '-')[2] + '-' + t.ToDate.ToString().Split('/', '-')[1] + '-' + t.ToDate.ToString().Split('/', '-')[0];
+
+            cls.My_StatementOfAccount = CobolDataDataAccess.GetStatementOfAccountForShowing(
+                                                                            DateTime.Parse(FromDate.ToString()), DateTime.Parse(ToDate.ToString()),
+                                                                            long.Parse(t.ACCOUNTNUMBER.ToString()), t.BROKERCODE, t.ACCOUNTNAME, t.Email);
             ret.My_Result = cls;
             ret.ExceptionMsg = "";
         }
@@ -131,13 +130,6 @@ public partial class Service : IService
     {
         GetStatementOfAccountForPrinting cls = new GetStatementOfAccountForPrinting();
 
-        string FromDate = t.FromDate.ToString().Split('/', '-')[2] + '-' + t.FromDate.ToString().Split('/', '-')[1] + '-' + t.FromDate.ToString().Split('/', '-')[0];
-        string ToDate = t.ToDate.ToString().Split('/', '-')[2] + '-' + t.ToDate.ToString().Split('/', '-')[1] + '-' + t.ToDate.ToString().Split('/', '-')[0];
-
-        cls.My_StatementOfAccount = CobolDataDataAccess.GetStatementOfAccountForShowing(
-                                                                        DateTime.Parse(FromDate.ToString()), DateTime.Parse(ToDate.ToString()),
-                                                                        long.Parse(t.ACCOUNTNUMBER.ToString()), t.BROKERCODE, t.ACCOUNTNAME, t.Email);
-
         // Poopulate ret
         ContainerClassObj<GetStatementOfAccountForPrinting> ret = new ContainerClassObj<GetStatementOfAccountForPrinting>();
         try
@@ -147,13 +139,19 @@ public partial class Service : IService
                 if (HttpContext.Current.Request.QueryString["Ticket"] != null
                            && HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string _Ticket = HttpContext.Current.Request.QueryString["Ticket"].ToString();
+                    string _Ticket = CheckTicket(HttpContext.Current.Request.QueryString["Ticket"].ToString());
                 }
                 else
                 {
                     throw new System.Exception("Invalid Ticket");
                 }
             }
+            string FromDate = t.FromDate.ToString().Split('/', '-')[2] + '-' + t.FromDate.ToString().Split('/', '-')[1] + '-' + t.FromDate.ToString().Split('/', '-')[0];
+            string ToDate = t.ToDate.ToString().Split('/', '-')[2] + '-' + t.ToDate.ToString().Split('/', '-')[1] + '-' + t.ToDate.ToString().Split('/', '-')[0];
+
+            cls.My_StatementOfAccount = CobolDataDataAccess.GetStatementOfAccountForShowing(
+                                                                            DateTime.Parse(FromDate.ToString()), DateTime.Parse(ToDate.ToString()),
+                                                                            long.Parse(t.ACCOUNTNUMBER.ToString()), t.BROKERCODE, t.ACCOUNTNAME, t.Email);
             ret.My_Result = cls;
             ret.ExceptionMsg = "";
         }
@@ -169,17 +167,6 @@ public partial class Service : IService
         string ERR_MSG = "";
         GetProduction cls = new GetProduction();
 
-        string FromDate = t.FromDate.ToString().Split('/', '-')[2] + '-' + t.FromDate.ToString().Split('/', '-')[1] + '-' + t.FromDate.ToString().Split('/', '-')[0];
-        string ToDate = t.ToDate.ToString().Split('/', '-')[2] + '-' + t.ToDate.ToString().Split('/', '-')[1] + '-' + t.ToDate.ToString().Split('/', '-')[0];
-
-        cls.My_Production = CobolDataDataAccess.GetProduction(
-                                                                        DateTime.Parse(FromDate), DateTime.Parse(ToDate),
-                                                                        t.ACCOUNTNUMBER, long.Parse(t.BROKERCODE.ToString()), t.ACCOUNTNAME, ref ERR_MSG).ToList();
-
-        cls.My_SummaryProduction = CobolDataDataAccess.GetSummaryProduction(
-                                                                        DateTime.Parse(FromDate), DateTime.Parse(ToDate),
-                                                                        t.ACCOUNTNUMBER, long.Parse(t.BROKERCODE.ToString()), t.ACCOUNTNAME, ref ERR_MSG).ToList();
-
         // Poopulate ret
         ContainerClassObj<GetProduction> ret = new ContainerClassObj<GetProduction>();
         try
@@ -189,13 +176,24 @@ public partial class Service : IService
                 if (HttpContext.Current.Request.QueryString["Ticket"] != null
                            && HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string _Ticket = HttpContext.Current.Request.QueryString["Ticket"].ToString();
+                    string _Ticket = CheckTicket(HttpContext.Current.Request.QueryString["Ticket"].ToString());
                 }
                 else
                 {
                     throw new System.Exception("Invalid Ticket");
                 }
             }
+            string FromDate = t.FromDate.ToString().Split('/', '-')[2] + '-' + t.FromDate.ToString().Split('/', '-')[1] + '-' + t.FromDate.ToString().Split('/', '-')[0];
+            string ToDate = t.ToDate.ToString().Split('/', '-')[2] + '-' + t.ToDate.ToString().Split('/', '-')[1] + '-' + t.ToDate.ToString().Split('/', '-')[0];
+
+            cls.My_Production = CobolDataDataAccess.GetProduction(
+                                                                            DateTime.Parse(FromDate), DateTime.Parse(ToDate),
+                                                                            t.ACCOUNTNUMBER, long.Parse(t.BROKERCODE.ToString()), t.ACCOUNTNAME, ref ERR_MSG).ToList();
+
+            cls.My_SummaryProduction = CobolDataDataAccess.GetSummaryProduction(
+                                                                            DateTime.Parse(FromDate), DateTime.Parse(ToDate),
+                                                                            t.ACCOUNTNUMBER, long.Parse(t.BROKERCODE.ToString()), t.ACCOUNTNAME, ref ERR_MSG).ToList();
+            if (ERR_MSG != "") throw new Exception(ERR_MSG);
             ret.My_Result = cls;
             ret.ExceptionMsg = "";
         }
@@ -209,15 +207,6 @@ public partial class Service : IService
     {
         GetProductionForPrinting cls = new GetProductionForPrinting();
 
-        string FromDate = t.FromDate.ToString().Split('/', '-')[2] + '-' + t.FromDate.ToString().Split('/', '-')[1] + '-' + t.FromDate.ToString().Split('/', '-')[0];
-        string ToDate = t.ToDate.ToString().Split('/', '-')[2] + '-' + t.ToDate.ToString().Split('/', '-')[1] + '-' + t.ToDate.ToString().Split('/', '-')[0];
-
-
-        cls.My_Production = CobolDataDataAccess.GetProductionForPrinting(
-                                                                        DateTime.Parse(FromDate.ToString()), DateTime.Parse(ToDate.ToString()),
-                                                                        t.ACCOUNTNUMBER, long.Parse(t.BROKERCODE.ToString()), t.ACCOUNTNAME, t.Email);
-
-
         // Poopulate ret
         ContainerClassObj<GetProductionForPrinting> ret = new ContainerClassObj<GetProductionForPrinting>();
         try
@@ -227,13 +216,20 @@ public partial class Service : IService
                 if (HttpContext.Current.Request.QueryString["Ticket"] != null
                            && HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string _Ticket = HttpContext.Current.Request.QueryString["Ticket"].ToString();
+                    string _Ticket = CheckTicket(HttpContext.Current.Request.QueryString["Ticket"].ToString());
                 }
                 else
                 {
                     throw new System.Exception("Invalid Ticket");
                 }
             }
+            string FromDate = t.FromDate.ToString().Split('/', '-')[2] + '-' + t.FromDate.ToString().Split('/', '-')[1] + '-' + t.FromDate.ToString().Split('/', '-')[0];
+            string ToDate = t.ToDate.ToString().Split('/', '-')[2] + '-' + t.ToDate.ToString().Split('/', '-')[1] + '-' + t.ToDate.ToString().Split('/', '-')[0];
+
+
+            cls.My_Production = CobolDataDataAccess.GetProductionForPrinting(
+                                                                            DateTime.Parse(FromDate.ToString()), DateTime.Parse(ToDate.ToString()),
+                                                                            t.ACCOUNTNUMBER, long.Parse(t.BROKERCODE.ToString()), t.ACCOUNTNAME, t.Email);
             ret.My_Result = cls;
             ret.ExceptionMsg = "";
         }
@@ -247,14 +243,6 @@ public partial class Service : IService
     {
         GetProductionForPrinting cls = new GetProductionForPrinting();
 
-        string FromDate = t.FromDate.ToString().Split('/', '-')[2] + '-' + t.FromDate.ToString().Split('/', '-')[1] + '-' + t.FromDate.ToString().Split('/', '-')[0];
-        string ToDate = t.ToDate.ToString().Split('/', '-')[2] + '-' + t.ToDate.ToString().Split('/', '-')[1] + '-' + t.ToDate.ToString().Split('/', '-')[0];
-
-        cls.My_Production = CobolDataDataAccess.GetProductionForShowing(
-                                                                        DateTime.Parse(FromDate.ToString()), DateTime.Parse(ToDate.ToString()),
-                                                                        t.ACCOUNTNUMBER, long.Parse(t.BROKERCODE.ToString()), t.ACCOUNTNAME, t.Email);
-
-
         // Poopulate ret
         ContainerClassObj<GetProductionForPrinting> ret = new ContainerClassObj<GetProductionForPrinting>();
         try
@@ -264,13 +252,19 @@ public partial class Service : IService
                 if (HttpContext.Current.Request.QueryString["Ticket"] != null
                            && HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string _Ticket = HttpContext.Current.Request.QueryString["Ticket"].ToString();
+                    string _Ticket = CheckTicket(HttpContext.Current.Request.QueryString["Ticket"].ToString());
                 }
                 else
                 {
                     throw new System.Exception("Invalid Ticket");
                 }
             }
+            string FromDate = t.FromDate.ToString().Split('/', '-')[2] + '-' + t.FromDate.ToString().Split('/', '-')[1] + '-' + t.FromDate.ToString().Split('/', '-')[0];
+            string ToDate = t.ToDate.ToString().Split('/', '-')[2] + '-' + t.ToDate.ToString().Split('/', '-')[1] + '-' + t.ToDate.ToString().Split('/', '-')[0];
+
+            cls.My_Production = CobolDataDataAccess.GetProductionForShowing(
+                                                                            DateTime.Parse(FromDate.ToString()), DateTime.Parse(ToDate.ToString()),
+                                                                            t.ACCOUNTNUMBER, long.Parse(t.BROKERCODE.ToString()), t.ACCOUNTNAME, t.Email);
             ret.My_Result = cls;
             ret.ExceptionMsg = "";
         }
@@ -285,14 +279,6 @@ public partial class Service : IService
     {
         GetProductionForPrinting cls = new GetProductionForPrinting();
 
-        string FromDate = t.FromDate.ToString().Split('/', '-')[2] + '-' + t.FromDate.ToString().Split('/', '-')[1] + '-' + t.FromDate.ToString().Split('/', '-')[0];
-        string ToDate = t.ToDate.ToString().Split('/', '-')[2] + '-' + t.ToDate.ToString().Split('/', '-')[1] + '-' + t.ToDate.ToString().Split('/', '-')[0];
-
-        cls.My_Production = CobolDataDataAccess.GetProductionForShowing(
-                                                                        DateTime.Parse(FromDate.ToString()), DateTime.Parse(ToDate.ToString()),
-                                                                        t.ACCOUNTNUMBER, long.Parse(t.BROKERCODE.ToString()), t.ACCOUNTNAME, t.Email);
-
-
         // Poopulate ret
         ContainerClassObj<GetProductionForPrinting> ret = new ContainerClassObj<GetProductionForPrinting>();
         try
@@ -302,13 +288,19 @@ public partial class Service : IService
                 if (HttpContext.Current.Request.QueryString["Ticket"] != null
                            && HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string _Ticket = HttpContext.Current.Request.QueryString["Ticket"].ToString();
+                    string _Ticket = CheckTicket(HttpContext.Current.Request.QueryString["Ticket"].ToString());
                 }
                 else
                 {
                     throw new System.Exception("Invalid Ticket");
                 }
             }
+            string FromDate = t.FromDate.ToString().Split('/', '-')[2] + '-' + t.FromDate.ToString().Split('/', '-')[1] + '-' + t.FromDate.ToString().Split('/', '-')[0];
+            string ToDate = t.ToDate.ToString().Split('/', '-')[2] + '-' + t.ToDate.ToString().Split('/', '-')[1] + '-' + t.ToDate.ToString().Split('/', '-')[0];
+
+            cls.My_Production = CobolDataDataAccess.GetProductionForShowing(
+                                                                            DateTime.Parse(FromDate.ToString()), DateTime.Parse(ToDate.ToString()),
+                                                                            t.ACCOUNTNUMBER, long.Parse(t.BROKERCODE.ToString()), t.ACCOUNTNAME, t.Email);
             ret.My_Result = cls;
             ret.ExceptionMsg = "";
         }
@@ -323,10 +315,6 @@ public partial class Service : IService
     {
         GetDueDatesPolicies cls = new GetDueDatesPolicies();
 
-        cls.My_DueDates = PolicyCoverageDataAccess.GetDueDatesPolicies(
-                                                                     int.Parse(t.FromMonth), int.Parse(t.FromYear),
-                                                                     t.ACCOUNTNUMBER, long.Parse(t.BROKERCODE.ToString()), t.ACCOUNTNAME);
-
         // Poopulate ret
         ContainerClassObj<GetDueDatesPolicies> ret = new ContainerClassObj<GetDueDatesPolicies>();
         try
@@ -336,13 +324,16 @@ public partial class Service : IService
                 if (HttpContext.Current.Request.QueryString["Ticket"] != null
                            && HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string _Ticket = HttpContext.Current.Request.QueryString["Ticket"].ToString();
+                    string _Ticket = CheckTicket(HttpContext.Current.Request.QueryString["Ticket"].ToString());
                 }
                 else
                 {
                     throw new System.Exception("Invalid Ticket");
                 }
             }
+            cls.My_DueDates = PolicyCoverageDataAccess.GetDueDatesPolicies(
+                                                                         int.Parse(t.FromMonth), int.Parse(t.FromYear),
+                                                                         t.ACCOUNTNUMBER, long.Parse(t.BROKERCODE.ToString()), t.ACCOUNTNAME);
             ret.My_Result = cls;
             ret.ExceptionMsg = "";
         }
