@@ -71,9 +71,15 @@ namespace MobileDataAccess
                 return Convert.ToBase64String(salt) + ":" + Convert.ToBase64String(kdf.GetBytes(20));
         }
 
+        // Whether the password is the one stored hashed.
+        static bool PasswordMatches(string password, string stored)
+        {
+            return stored != null && HashPassword(password, stored) == stored;
+        }
+
         public static TBL_USER VerifyUser(string userName, string password, ref string userId)
         {
-            var user = Query<TBL_USER>("SELECT * FROM TBL_USER WHERE USERNAME=@userName", new { userName }).FirstOrDefault(u => u.PASSWORD != null && HashPassword(password, u.PASSWORD) == u.PASSWORD);
+            var user = Query<TBL_USER>("SELECT * FROM TBL_USER WHERE USERNAME=@userName", new { userName }).FirstOrDefault(u => PasswordMatches(password, u.PASSWORD));
             if (user != null)
                 userId = user.USER_ID.ToString();
             return user;
@@ -81,7 +87,7 @@ namespace MobileDataAccess
 
         public static TBL_GARAGE VerifyGarage(string userName, string password, ref string userId)
         {
-            var garage = Query<TBL_GARAGE>("SELECT * FROM TBL_GARAGE WHERE USERNAME=@userName", new { userName }).FirstOrDefault(g => g.PASSWORD != null && HashPassword(password, g.PASSWORD) == g.PASSWORD);
+            var garage = Query<TBL_GARAGE>("SELECT * FROM TBL_GARAGE WHERE USERNAME=@userName", new { userName }).FirstOrDefault(g => PasswordMatches(password, g.PASSWORD));
             if (garage != null)
                 userId = garage.GARAGE_ID.ToString();
             return garage;
