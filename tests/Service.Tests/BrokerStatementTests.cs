@@ -3,8 +3,8 @@ using System.Linq;
 using MobileDataAccess.ContainerClass;
 using Xunit;
 
-// Brokers' statements, production, due dates, score card and the payment check (src/App_Code/Service.cs and
-// src/ApplicationServices/WCF/VP4BROWSER/App_Code/NewService.svc.cs), against account 1001 of broker 501 in db/seed.sql.
+// Brokers' statements, production, due dates, score card and the payment check (src/Service.BrokerReports.cs and
+// src/Service.DueDatesScoreCardPayment.cs), against account 1001 of broker 501 in db/seed.sql.
 public class BrokerStatementTests
 {
     readonly Service service = new Service();

@@ -6,7 +6,7 @@ using MobileDataAccess.ContainerClass;
 using MobileDataAccess.OfferFire;
 using Xunit;
 
-// Fire and personal accident offers (src/Service.2.svc.cs, src/AppCode/Service.cs), against db/seed.sql.
+// Fire and personal accident offers (src/Service.Fire.cs, src/Service.FireShareAndPA.cs), against db/seed.sql.
 public class FireAndPATests
 {
     readonly Service service = new Service();

@@ -3,7 +3,7 @@ using System.Linq;
 using MobileDataAccess.ContainerClass;
 using Xunit;
 
-// Motor, directories, medical look-ups, app start and claims (src/mobileapp/WCF/Service.svc.cs), against db/seed.sql
+// Motor, directories, medical look-ups, app start and claims (src/Service.MotorDirectoryMedicalClaim.cs), against db/seed.sql
 // and the mail receiver.
 public class MotorDirectoryMedicalClaimTests
 {

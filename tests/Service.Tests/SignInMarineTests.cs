@@ -2,8 +2,8 @@ using System;
 using MobileDataAccess.ContainerClass;
 using Xunit;
 
-// Sign-in, forgotten password, registration and marine (src/WCF-NewPolicy/App_Code/Service.cs), against db/seed.sql.
-public class NewPolicyTests
+// Sign-in, forgotten password, registration and marine (src/Service.SignInMarine.cs), against db/seed.sql.
+public class SignInMarineTests
 {
     readonly Service service = new Service();
 
