@@ -5,10 +5,9 @@ using MobileDataAccess;
 // its session period.
 public partial class Service
 {
-    static string CheckTicket(string ticket)
+    static void CheckTicket(string ticket)
     {
         if (!MobileDbmlDataAccess.IsTicketValid(ticket))
             throw new Exception("Invalid Ticket");
-        return ticket;
     }
 }

@@ -22,7 +22,7 @@ public partial class Service : IService
                 if (HttpContext.Current.Request.QueryString["Ticket"] != null
                            && HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string _Ticket = CheckTicket(HttpContext.Current.Request.QueryString["Ticket"].ToString());
+                    CheckTicket(HttpContext.Current.Request.QueryString["Ticket"].ToString());
                 }
                 else
                 {
@@ -66,7 +66,7 @@ public partial class Service : IService
                 if (HttpContext.Current.Request.QueryString["Ticket"] != null
                            && HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string _Ticket = CheckTicket(HttpContext.Current.Request.QueryString["Ticket"].ToString());
+                    CheckTicket(HttpContext.Current.Request.QueryString["Ticket"].ToString());
                 }
                 else
                 {
@@ -103,7 +103,7 @@ public partial class Service : IService
                 if (HttpContext.Current.Request.QueryString["Ticket"] != null
                            && HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string _Ticket = CheckTicket(HttpContext.Current.Request.QueryString["Ticket"].ToString());
+                    CheckTicket(HttpContext.Current.Request.QueryString["Ticket"].ToString());
                 }
                 else
                 {
@@ -139,7 +139,7 @@ public partial class Service : IService
                 if (HttpContext.Current.Request.QueryString["Ticket"] != null
                            && HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string _Ticket = CheckTicket(HttpContext.Current.Request.QueryString["Ticket"].ToString());
+                    CheckTicket(HttpContext.Current.Request.QueryString["Ticket"].ToString());
                 }
                 else
                 {
@@ -176,7 +176,7 @@ public partial class Service : IService
                 if (HttpContext.Current.Request.QueryString["Ticket"] != null
                            && HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string _Ticket = CheckTicket(HttpContext.Current.Request.QueryString["Ticket"].ToString());
+                    CheckTicket(HttpContext.Current.Request.QueryString["Ticket"].ToString());
                 }
                 else
                 {
@@ -216,7 +216,7 @@ public partial class Service : IService
                 if (HttpContext.Current.Request.QueryString["Ticket"] != null
                            && HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string _Ticket = CheckTicket(HttpContext.Current.Request.QueryString["Ticket"].ToString());
+                    CheckTicket(HttpContext.Current.Request.QueryString["Ticket"].ToString());
                 }
                 else
                 {
@@ -252,7 +252,7 @@ public partial class Service : IService
                 if (HttpContext.Current.Request.QueryString["Ticket"] != null
                            && HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string _Ticket = CheckTicket(HttpContext.Current.Request.QueryString["Ticket"].ToString());
+                    CheckTicket(HttpContext.Current.Request.QueryString["Ticket"].ToString());
                 }
                 else
                 {
@@ -288,7 +288,7 @@ public partial class Service : IService
                 if (HttpContext.Current.Request.QueryString["Ticket"] != null
                            && HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string _Ticket = CheckTicket(HttpContext.Current.Request.QueryString["Ticket"].ToString());
+                    CheckTicket(HttpContext.Current.Request.QueryString["Ticket"].ToString());
                 }
                 else
                 {
@@ -324,7 +324,7 @@ public partial class Service : IService
                 if (HttpContext.Current.Request.QueryString["Ticket"] != null
                            && HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string _Ticket = CheckTicket(HttpContext.Current.Request.QueryString["Ticket"].ToString());
+                    CheckTicket(HttpContext.Current.Request.QueryString["Ticket"].ToString());
                 }
                 else
                 {

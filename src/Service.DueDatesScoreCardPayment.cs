@@ -21,14 +21,13 @@ public partial class Service : IService
     public ContainerClassObj<ContainerClass.SaveDueDatesPolicies> SaveDueDatesPolicies(ContainerClass.SaveDueDatesPolicies c)
     {
         ContainerClassObj<ContainerClass.SaveDueDatesPolicies> retObj = new ContainerClassObj<ContainerClass.SaveDueDatesPolicies>();
-        string ticket = string.Empty;
         try
         {
             if (ConfigurationManager.AppSettings["ENABLE_TICKET"] != null && ConfigurationManager.AppSettings["ENABLE_TICKET"] == "1")
             {
                 if (HttpContext.Current.Request.QueryString["Ticket"] != null && HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    ticket = CheckTicket(HttpContext.Current.Request.QueryString["Ticket"].ToString());
+                    CheckTicket(HttpContext.Current.Request.QueryString["Ticket"].ToString());
                 }
                 else
                 {
@@ -70,14 +69,13 @@ public partial class Service : IService
     {
         ContainerClass.GetScoreCardResult _ContainerClass_GetScoreCardResult1 = new ContainerClass.GetScoreCardResult();
         ContainerClassObj<ContainerClass.GetScoreCardResult> retObj = new ContainerClassObj<ContainerClass.GetScoreCardResult>();
-        string ticket = string.Empty;
         try
         {
             if (ConfigurationManager.AppSettings["ENABLE_TICKET"] != null && ConfigurationManager.AppSettings["ENABLE_TICKET"] == "1")
             {
                 if (HttpContext.Current.Request.QueryString["Ticket"] != null && HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    ticket = CheckTicket(HttpContext.Current.Request.QueryString["Ticket"].ToString());
+                    CheckTicket(HttpContext.Current.Request.QueryString["Ticket"].ToString());
                 }
                 else
                 {
@@ -103,14 +101,13 @@ public partial class Service : IService
     {
         string msg = "";
         ContainerClass<ValidatePayment> retObj = new ContainerClass<ValidatePayment>();
-        string ticket = string.Empty;
         try
         {
             if (ConfigurationManager.AppSettings["ENABLE_TICKET"] != null && ConfigurationManager.AppSettings["ENABLE_TICKET"] == "1")
             {
                 if (HttpContext.Current.Request.QueryString["Ticket"] != null && HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    ticket = CheckTicket(HttpContext.Current.Request.QueryString["Ticket"].ToString());
+                    CheckTicket(HttpContext.Current.Request.QueryString["Ticket"].ToString());
                 }
                 else
                 {

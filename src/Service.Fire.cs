@@ -21,7 +21,7 @@ public partial class Service : IService {
             {
                 if (HttpContext.Current.Request.QueryString["Ticket"] != null && HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string zTicket = CheckTicket(HttpContext.Current.Request.QueryString["Ticket"].ToString());
+                    CheckTicket(HttpContext.Current.Request.QueryString["Ticket"].ToString());
                 }
                 else
                     throw new Exception("Invalid Ticket");
@@ -57,7 +57,7 @@ public partial class Service : IService {
             {
                 if (HttpContext.Current.Request.QueryString["Ticket"] != null && HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string zTicket = CheckTicket(HttpContext.Current.Request.QueryString["Ticket"].ToString());
+                    CheckTicket(HttpContext.Current.Request.QueryString["Ticket"].ToString());
                 }
                 else
                     throw new Exception("Invalid Ticket");
@@ -86,7 +86,7 @@ public partial class Service : IService {
             {
                 if (HttpContext.Current.Request.QueryString["Ticket"] != null && HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string zTicket = CheckTicket(HttpContext.Current.Request.QueryString["Ticket"].ToString());
+                    CheckTicket(HttpContext.Current.Request.QueryString["Ticket"].ToString());
                 }
                 else
                     throw new Exception("Invalid Ticket");

@@ -34,7 +34,7 @@ public partial class Service : IService
             {
                 if (System.Web.HttpContext.Current.Request.QueryString["Ticket"] != null && System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string TicketPlain = CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
+                    CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
                 }
                 else
                 {
@@ -255,7 +255,7 @@ public partial class Service : IService
             {
                 if (System.Web.HttpContext.Current.Request.QueryString["Ticket"] != null && System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string TicketPlain = CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
+                    CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
                 }
                 else
                 {
@@ -293,7 +293,7 @@ public partial class Service : IService
             {
                 if (System.Web.HttpContext.Current.Request.QueryString["Ticket"] != null && System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string TicketPlain = CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
+                    CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
                 }
                 else
                 {
@@ -370,7 +370,7 @@ public partial class Service : IService
             {
                 if (System.Web.HttpContext.Current.Request.QueryString["Ticket"] != null && System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string TicketPlain = CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
+                    CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
                 }
                 else
                 {

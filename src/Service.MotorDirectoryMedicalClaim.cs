@@ -28,7 +28,7 @@ public partial class Service : IService
             {
                 if (System.Web.HttpContext.Current.Request.QueryString["Ticket"] != null && System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string theTicket = CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
+                    CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
 
                 }
                 else
@@ -62,7 +62,7 @@ public partial class Service : IService
             {
                 if (System.Web.HttpContext.Current.Request.QueryString["Ticket"] != null && System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string theTicket = CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
+                    CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
 
                 }
                 else
@@ -96,7 +96,7 @@ public partial class Service : IService
             {
                 if (System.Web.HttpContext.Current.Request.QueryString["Ticket"] != null && System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string theTicket = CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
+                    CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
 
                 }
                 else
@@ -132,7 +132,7 @@ public partial class Service : IService
             {
                 if (System.Web.HttpContext.Current.Request.QueryString["Ticket"] != null && System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string theTicket = CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
+                    CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
 
                 }
                 else
@@ -167,7 +167,7 @@ public partial class Service : IService
             {
                 if (System.Web.HttpContext.Current.Request.QueryString["Ticket"] != null && System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string theTicket = CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
+                    CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
 
                 }
                 else
@@ -203,7 +203,7 @@ public partial class Service : IService
             {
                 if (System.Web.HttpContext.Current.Request.QueryString["Ticket"] != null && System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string theTicket = CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
+                    CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
 
                 }
                 else
@@ -238,7 +238,7 @@ public partial class Service : IService
             {
                 if (System.Web.HttpContext.Current.Request.QueryString["Ticket"] != null && System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string theTicket = CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
+                    CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
 
                 }
                 else
@@ -274,7 +274,7 @@ public partial class Service : IService
             {
                 if (System.Web.HttpContext.Current.Request.QueryString["Ticket"] != null && System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string theTicket = CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
+                    CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
 
                 }
                 else
@@ -316,7 +316,7 @@ public partial class Service : IService
             {
                 if (System.Web.HttpContext.Current.Request.QueryString["Ticket"] != null && System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string theTicket = CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
+                    CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
 
                 }
                 else
@@ -354,7 +354,7 @@ public partial class Service : IService
             {
                 if (System.Web.HttpContext.Current.Request.QueryString["Ticket"] != null && System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string theTicket = CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
+                    CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
 
                 }
                 else
@@ -399,7 +399,7 @@ public partial class Service : IService
             {
                 if (System.Web.HttpContext.Current.Request.QueryString["Ticket"] != null && System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string theTicket = CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
+                    CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
 
                 }
                 else
@@ -437,7 +437,7 @@ public partial class Service : IService
             {
                 if (System.Web.HttpContext.Current.Request.QueryString["Ticket"] != null && System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string theTicket = CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
+                    CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
 
                 }
                 else
@@ -473,7 +473,7 @@ public partial class Service : IService
             {
                 if (System.Web.HttpContext.Current.Request.QueryString["Ticket"] != null && System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string theTicket = CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
+                    CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
 
                 }
                 else
@@ -508,7 +508,7 @@ public partial class Service : IService
             {
                 if (System.Web.HttpContext.Current.Request.QueryString["Ticket"] != null && System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string theTicket = CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
+                    CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
 
                 }
                 else
@@ -588,7 +588,7 @@ public partial class Service : IService
             {
                 if (System.Web.HttpContext.Current.Request.QueryString["Ticket"] != null && System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string theTicket = CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
+                    CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
 
                 }
                 else

@@ -17,7 +17,7 @@ public partial class Service : IService
             {
                 if (System.Web.HttpContext.Current.Request.QueryString["Ticket"] != null && System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string ticket = CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
+                    CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
                 }
                 else
                     throw new Exception("Invalid Ticket");
@@ -45,7 +45,7 @@ public partial class Service : IService
             {
                 if (System.Web.HttpContext.Current.Request.QueryString["Ticket"] != null && System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string ticket = CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
+                    CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
                 }
                 else
                     throw new Exception("Invalid Ticket");
@@ -72,7 +72,7 @@ public partial class Service : IService
             {
                 if (System.Web.HttpContext.Current.Request.QueryString["Ticket"] != null && System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string ticket = CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
+                    CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
                 }
                 else
                     throw new Exception("Invalid Ticket");
@@ -101,7 +101,7 @@ public partial class Service : IService
             {
                 if (System.Web.HttpContext.Current.Request.QueryString["Ticket"] != null && System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string ticket = CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
+                    CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
                 }
                 else
                     throw new Exception("Invalid Ticket");
@@ -135,7 +135,7 @@ public partial class Service : IService
             {
                 if (System.Web.HttpContext.Current.Request.QueryString["Ticket"] != null && System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string ticket = CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
+                    CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
                 }
                 else
                     throw new Exception("Invalid Ticket");
@@ -164,7 +164,7 @@ public partial class Service : IService
             {
                 if (System.Web.HttpContext.Current.Request.QueryString["Ticket"] != null && System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string ticket = CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
+                    CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
                 }
                 else
                     throw new Exception("Invalid Ticket");
@@ -193,7 +193,7 @@ public partial class Service : IService
             {
                 if (System.Web.HttpContext.Current.Request.QueryString["Ticket"] != null && System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string ticket = CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
+                    CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
                 }
                 else
                     throw new Exception("Invalid Ticket");
@@ -261,7 +261,7 @@ public partial class Service : IService
             {
                 if (System.Web.HttpContext.Current.Request.QueryString["Ticket"] != null && System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string ticket = CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
+                    CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
                 }
                 else
                     throw new Exception("Invalid Ticket");
@@ -385,7 +385,7 @@ public partial class Service : IService
             {
                 if (System.Web.HttpContext.Current.Request.QueryString["Ticket"] != null && System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string ticket = CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
+                    CheckTicket(System.Web.HttpContext.Current.Request.QueryString["Ticket"].ToString());
                 }
                 else
                     throw new Exception("Invalid Ticket");

@@ -30,7 +30,7 @@ public partial class Service : IService
             {
                 if (HttpContext.Current.Request.QueryString["Ticket"] != null && HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string ticketId = CheckTicket(HttpContext.Current.Request.QueryString["Ticket"].ToString());
+                    CheckTicket(HttpContext.Current.Request.QueryString["Ticket"].ToString());
                 }
                 else
                 {
@@ -261,7 +261,7 @@ public partial class Service : IService
             {
                 if (HttpContext.Current.Request.QueryString["Ticket"] != null && HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string ticketId = CheckTicket(HttpContext.Current.Request.QueryString["Ticket"].ToString());
+                    CheckTicket(HttpContext.Current.Request.QueryString["Ticket"].ToString());
                 }
                 else
                 {
@@ -411,7 +411,7 @@ public partial class Service : IService
             {
                 if (HttpContext.Current.Request.QueryString["Ticket"] != null && HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string ticketId = CheckTicket(HttpContext.Current.Request.QueryString["Ticket"].ToString());
+                    CheckTicket(HttpContext.Current.Request.QueryString["Ticket"].ToString());
                 }
                 else
                 {
@@ -514,7 +514,7 @@ public partial class Service : IService
             {
                 if (HttpContext.Current.Request.QueryString["Ticket"] != null && HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string ticketId = CheckTicket(HttpContext.Current.Request.QueryString["Ticket"].ToString());
+                    CheckTicket(HttpContext.Current.Request.QueryString["Ticket"].ToString());
                 }
                 else
                 {
@@ -619,7 +619,7 @@ public partial class Service : IService
             {
                 if (HttpContext.Current.Request.QueryString["Ticket"] != null && HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    string ticketId = CheckTicket(HttpContext.Current.Request.QueryString["Ticket"].ToString());
+                    CheckTicket(HttpContext.Current.Request.QueryString["Ticket"].ToString());
                 }
                 else
                 {

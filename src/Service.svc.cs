@@ -34,7 +34,7 @@ public partial class Service : IService
             {
                 if (HttpContext.Current.Request.QueryString["Ticket"] != null && HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                   var TransactionID2 = CheckTicket(HttpContext.Current.Request.QueryString["Ticket"].ToString());
+                    CheckTicket(HttpContext.Current.Request.QueryString["Ticket"].ToString());
                 }
                 else
                 {
@@ -262,7 +262,7 @@ public partial class Service : IService
             {
                 if (HttpContext.Current.Request.QueryString["Ticket"] != null && HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    var TransactionID2 = CheckTicket(HttpContext.Current.Request.QueryString["Ticket"].ToString());
+                    CheckTicket(HttpContext.Current.Request.QueryString["Ticket"].ToString());
                 }
                 else
                 {
@@ -303,7 +303,7 @@ public partial class Service : IService
             {
                 if (HttpContext.Current.Request.QueryString["Ticket"] != null && HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    var TransactionID2 = CheckTicket(HttpContext.Current.Request.QueryString["Ticket"].ToString());
+                    CheckTicket(HttpContext.Current.Request.QueryString["Ticket"].ToString());
                 }
                 else
                 {
@@ -342,7 +342,7 @@ public partial class Service : IService
             {
                 if (HttpContext.Current.Request.QueryString["Ticket"] != null && HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                  var TransactionID2 = CheckTicket(HttpContext.Current.Request.QueryString["Ticket"].ToString());
+                    CheckTicket(HttpContext.Current.Request.QueryString["Ticket"].ToString());
                 }
                 else
                 {
@@ -374,7 +374,7 @@ public partial class Service : IService
             {
                 if (HttpContext.Current.Request.QueryString["Ticket"] != null && HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    var TransactionID2 = CheckTicket(HttpContext.Current.Request.QueryString["Ticket"].ToString());
+                    CheckTicket(HttpContext.Current.Request.QueryString["Ticket"].ToString());
                 }
                 else
                 {
@@ -405,7 +405,7 @@ public partial class Service : IService
             {
                 if (HttpContext.Current.Request.QueryString["Ticket"] != null && HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    var TransactionID2 = CheckTicket(HttpContext.Current.Request.QueryString["Ticket"].ToString());
+                    CheckTicket(HttpContext.Current.Request.QueryString["Ticket"].ToString());
                 }
                 else
                 {
@@ -561,7 +561,7 @@ public partial class Service : IService
             {
                 if (HttpContext.Current.Request.QueryString["Ticket"] != null && HttpContext.Current.Request.QueryString["Ticket"].ToString() != "")
                 {
-                    var TransactionID2 = CheckTicket(HttpContext.Current.Request.QueryString["Ticket"].ToString());
+                    CheckTicket(HttpContext.Current.Request.QueryString["Ticket"].ToString());
                 }
                 else
                 {
