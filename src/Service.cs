@@ -274,46 +274,46 @@ public partial class Service : IService
             TBL_POLICy MPolicy = new TBL_POLICy();
             MPolicy.POLICIES_ID = c.POLICIES_ID;
             MPolicy.POLICY_CODE = c.POLICY_CODE;
-            MPolicy.POLICY_NO = (long?)c.POLICY_NO;
-            MPolicy.ENDORSEMENT = (int?)c.ENDORSEMENT;
+            MPolicy.POLICY_NO = c.POLICY_NO;
+            MPolicy.ENDORSEMENT = c.ENDORSEMENT;
             MPolicy.POLICY_DESC = c.POLICY_DESC;
-            MPolicy.SHEET_NO = (long?)c.SHEET_NO;
-            MPolicy.MPLANS_ID = (int?)c.MPLANS_ID;
+            MPolicy.SHEET_NO = c.SHEET_NO;
+            MPolicy.MPLANS_ID = c.MPLANS_ID;
             MPolicy.PLANSTYPE = c.PLANSTYPE;
-            MPolicy.ENTRY_USER_ID = (long?)c.ENTRY_USER_ID;
-            MPolicy.INSURED_ID = (int?)c.INSURED_ID;
+            MPolicy.ENTRY_USER_ID = c.ENTRY_USER_ID;
+            MPolicy.INSURED_ID = c.INSURED_ID;
             MPolicy.SUBJECTASSURED_ID = c.SUBJECTASSURED_ID;
             MPolicy.OPRDATE = c.OPRDATE;
             MPolicy.STARTDATE = c.STARTDATE;
             MPolicy.EXPIRYDATE = c.EXPIRYDATE;
-            MPolicy.CURRENCY_ID = (int?)c.CURRENCY_ID;
-            MPolicy.RATE = (decimal?)c.RATE;
-            MPolicy.SUMINSURED = (decimal?)c.SUMINSURED;
-            MPolicy.NETPREMIUM = (decimal?)c.NETPREMIUM;
-            MPolicy.RECEIVEDPREMIUM = (decimal?)c.RECEIVEDPREMIUM;
-            MPolicy.ACCESSORIES = (decimal?)c.ACCESSORIES;
-            MPolicy.POLICY_COST = (decimal?)c.POLICY_COST;
-            MPolicy.FIXEDSTAMPS = (decimal?)c.FIXEDSTAMPS;
-            MPolicy.PROPSTAMPS = (decimal?)c.PROPSTAMPS;
-            MPolicy.MUNITAX = (decimal?)c.MUNITAX;
-            MPolicy.TOTALPREMIUM = (decimal?)c.TOTALPREMIUM;
-            MPolicy.PRINTCOUNT = (int?)c.PRINTCOUNT;
+            MPolicy.CURRENCY_ID = c.CURRENCY_ID;
+            MPolicy.RATE = c.RATE;
+            MPolicy.SUMINSURED = c.SUMINSURED;
+            MPolicy.NETPREMIUM = c.NETPREMIUM;
+            MPolicy.RECEIVEDPREMIUM = c.RECEIVEDPREMIUM;
+            MPolicy.ACCESSORIES = c.ACCESSORIES;
+            MPolicy.POLICY_COST = c.POLICY_COST;
+            MPolicy.FIXEDSTAMPS = c.FIXEDSTAMPS;
+            MPolicy.PROPSTAMPS = c.PROPSTAMPS;
+            MPolicy.MUNITAX = c.MUNITAX;
+            MPolicy.TOTALPREMIUM = c.TOTALPREMIUM;
+            MPolicy.PRINTCOUNT = c.PRINTCOUNT;
             MPolicy.CREATIONDATE = c.CREATIONDATE;
             MPolicy.MODIFICATIONDATE = c.MODIFICATIONDATE;
-            MPolicy.SYNCED = (bool?)c.SYNCED;
+            MPolicy.SYNCED = c.SYNCED;
             MPolicy.SUBUSERS_ID = null;
             MPolicy.CANCELLATIONDATE = c.CANCELLATIONDATE;
             MPolicy.CANCELLATIONREASON = c.CANCELLATIONREASON;
-            MPolicy.OWNER_ID = (int?)c.OWNER_ID;
+            MPolicy.OWNER_ID = c.OWNER_ID;
             MPolicy.ISCANCELLED = false;
 
             TBL_INSUREDTRAVEL MITRAVEL = new TBL_INSUREDTRAVEL();
             MITRAVEL.INSUREDTRAVEL_ID = c.Travel_INSURED.INSUREDTRAVEL_ID;
-            MITRAVEL.ENTRY_USER_ID = (long?)c.Travel_INSURED.ENTRY_USER_ID;
+            MITRAVEL.ENTRY_USER_ID = c.Travel_INSURED.ENTRY_USER_ID;
             MITRAVEL.INSURED_NAME = c.Travel_INSURED.INSURED_NAME;
             MITRAVEL.INSURED_ADDRESS = c.Travel_INSURED.INSURED_ADDRESS;
-            MITRAVEL.COUNTRIES_ID = (int?)int.Parse(c.Travel_INSURED.COUNTRIES_ID.ToString());
-            MITRAVEL.WORKERSNATIONALITY_ID = (int?)c.Travel_INSURED.WORKERSNATIONALITY_ID;
+            MITRAVEL.COUNTRIES_ID = int.Parse(c.Travel_INSURED.COUNTRIES_ID.ToString());
+            MITRAVEL.WORKERSNATIONALITY_ID = c.Travel_INSURED.WORKERSNATIONALITY_ID;
             MITRAVEL.TELEPHONE = c.Travel_INSURED.TELEPHONE;
             MITRAVEL.POBOX = c.Travel_INSURED.POBOX;
             MITRAVEL.EMAIL = c.Travel_INSURED.EMAIL;
@@ -323,13 +323,13 @@ public partial class Service : IService
             MITRAVEL.TITLE = c.Travel_INSURED.TITLE;
             MITRAVEL.OWNER_ID = c.Travel_INSURED.OWNER_ID;
             
-            MITRAVEL.INSURED_NETPREMIUM = (decimal?)c.NETPREMIUM;
-            MITRAVEL.INSURED_ACCESSORIES = (decimal?)c.ACCESSORIES;
-            MITRAVEL.INSURED_POLICY_COST = (decimal?)c.POLICY_COST;
-            MITRAVEL.INSURED_FIXEDSTAMPS = (decimal?)c.FIXEDSTAMPS;
-            MITRAVEL.INSURED_PROPSTAMPS = (decimal?)c.PROPSTAMPS;
-            MITRAVEL.INSURED_MUNITAX = (decimal?)c.MUNITAX;
-            MITRAVEL.INSURED_TOTALPREMIUM = (decimal?)c.TOTALPREMIUM;
+            MITRAVEL.INSURED_NETPREMIUM = c.NETPREMIUM;
+            MITRAVEL.INSURED_ACCESSORIES = c.ACCESSORIES;
+            MITRAVEL.INSURED_POLICY_COST = c.POLICY_COST;
+            MITRAVEL.INSURED_FIXEDSTAMPS = c.FIXEDSTAMPS;
+            MITRAVEL.INSURED_PROPSTAMPS = c.PROPSTAMPS;
+            MITRAVEL.INSURED_MUNITAX = c.MUNITAX;
+            MITRAVEL.INSURED_TOTALPREMIUM = c.TOTALPREMIUM;
 
             List<TBL_INSUREDTRAVEL_MEMBER> MTMEMBERS = new List<TBL_INSUREDTRAVEL_MEMBER>();
             TBL_INSUREDTRAVEL_MEMBER MITRAVELMEMBER;
@@ -342,17 +342,17 @@ public partial class Service : IService
                 MITRAVELMEMBER.MEMBER_BIRTHDATE = AITRAVEL.MEMBER_BIRTHDATE;
                 MITRAVELMEMBER.MEMBER_GENDER = AITRAVEL.MEMBER_GENDER;
                 MITRAVELMEMBER.MEMBER_PASSPORT = AITRAVEL.MEMBER_PASSPORT;
-                MITRAVELMEMBER.MEMBER_PREMIUM = (decimal?)AITRAVEL.MEMBER_PREMIUM;
+                MITRAVELMEMBER.MEMBER_PREMIUM = AITRAVEL.MEMBER_PREMIUM;
                 MITRAVELMEMBER.INSUREDTRAVEL_ID = AITRAVEL.INSUREDTRAVEL_ID;
                 MITRAVELMEMBER.POLICIES_ID = AITRAVEL.POLICIES_ID;
-                MITRAVELMEMBER.MEMBER_PREMIUM = (decimal?)AITRAVEL.MEMBER_PREMIUM;
+                MITRAVELMEMBER.MEMBER_PREMIUM = AITRAVEL.MEMBER_PREMIUM;
 
-                MITRAVELMEMBER.MEMBER_NETPREMIUM = (decimal?)AITRAVEL.MEMBER_NETPREMIUM;
-                MITRAVELMEMBER.MEMBER_ACCESSORIES = (decimal?)AITRAVEL.MEMBER_ACCESSORIES;
-                MITRAVELMEMBER.MEMBER_POLICY_COST = (decimal?)AITRAVEL.MEMBER_POLICY_COST;
-                MITRAVELMEMBER.MEMBER_FIXEDSTAMPS = (decimal?)AITRAVEL.MEMBER_FIXEDSTAMPS;
-                MITRAVELMEMBER.MEMBER_PROPSTAMPS = (decimal?)AITRAVEL.MEMBER_PROPSTAMPS;
-                MITRAVELMEMBER.MEMBER_MUNITAX = (decimal?)AITRAVEL.MEMBER_MUNITAX;
+                MITRAVELMEMBER.MEMBER_NETPREMIUM = AITRAVEL.MEMBER_NETPREMIUM;
+                MITRAVELMEMBER.MEMBER_ACCESSORIES = AITRAVEL.MEMBER_ACCESSORIES;
+                MITRAVELMEMBER.MEMBER_POLICY_COST = AITRAVEL.MEMBER_POLICY_COST;
+                MITRAVELMEMBER.MEMBER_FIXEDSTAMPS = AITRAVEL.MEMBER_FIXEDSTAMPS;
+                MITRAVELMEMBER.MEMBER_PROPSTAMPS = AITRAVEL.MEMBER_PROPSTAMPS;
+                MITRAVELMEMBER.MEMBER_MUNITAX = AITRAVEL.MEMBER_MUNITAX;
                 MTMEMBERS.Add(MITRAVELMEMBER);
             }
 
@@ -424,11 +424,11 @@ public partial class Service : IService
             TBL_OFFER_MEDICALOFFER MMEDICALOFFER = new TBL_OFFER_MEDICALOFFER();
             MMEDICALOFFER.OFFER_MEDICALOFFER_ID = c.OFFER_MEDICALOFFER_ID;
             MMEDICALOFFER.OfferCode = c.OfferCode;
-            MMEDICALOFFER.OfferSerial = (int?)c.OfferSerial;
+            MMEDICALOFFER.OfferSerial = c.OfferSerial;
             MMEDICALOFFER.ProposerName = c.ProposerName;
-            MMEDICALOFFER.OFFER_MEDICALPROGCODE_ID = (int?)c.OFFER_MEDICALPROGCODE_ID;
+            MMEDICALOFFER.OFFER_MEDICALPROGCODE_ID = c.OFFER_MEDICALPROGCODE_ID;
             MMEDICALOFFER.classDesc = c.Class;
-            MMEDICALOFFER.NbPersons = (int?)c.NbPersons;
+            MMEDICALOFFER.NbPersons = c.NbPersons;
             MMEDICALOFFER.Cnss = c.Cnss;
             MMEDICALOFFER.BrokerCode = c.BrokerCode;
             MMEDICALOFFER.AgentCode = c.AgentCode;
@@ -436,9 +436,9 @@ public partial class Service : IService
             MMEDICALOFFER.Address = c.Address;
             MMEDICALOFFER.Phone = c.Phone;
             MMEDICALOFFER.Email = c.Email;
-            MMEDICALOFFER.ENTRY_USER_ID = (long?)c.ENTRY_USER_ID;
-            MMEDICALOFFER.SUBUSERS_ID = (int?)c.SUBUSERS_ID;
-            MMEDICALOFFER.OFFER_MEDICALPROGCLASS_ID = (int?)c.OFFER_MEDICALPROGCLASS_ID;
+            MMEDICALOFFER.ENTRY_USER_ID = c.ENTRY_USER_ID;
+            MMEDICALOFFER.SUBUSERS_ID = c.SUBUSERS_ID;
+            MMEDICALOFFER.OFFER_MEDICALPROGCLASS_ID = c.OFFER_MEDICALPROGCLASS_ID;
 
             List<TBL_OFFER_MEDICALOFFER_DETAIL> MMEMBERS = new List<TBL_OFFER_MEDICALOFFER_DETAIL>();
             TBL_OFFER_MEDICALOFFER_DETAIL MMEMBER ;
@@ -448,18 +448,18 @@ public partial class Service : IService
 
                 MMEMBER.OFFER_MEDICALOFFER_DETAILS_ID = AMember.OFFER_MEDICALOFFER_DETAILS_ID;
                 MMEMBER.MEMBER_NAME = AMember.MEMBER_NAME;
-                MMEMBER.MEMBER_BIRTHDATE = (int?)AMember.MEMBER_BIRTHDATE;
+                MMEMBER.MEMBER_BIRTHDATE = AMember.MEMBER_BIRTHDATE;
                 MMEMBER.MEMBER_GENDER = AMember.MEMBER_GENDER;
                 MMEMBER.MEMBER_RELATION = AMember.MEMBER_RELATION;
-                MMEMBER.OFFER_MEDICALOFFER_ID = (int?)AMember.OFFER_MEDICALOFFER_ID;
-                MMEMBER.Premium = (decimal?)AMember.Premium;
-                MMEMBER.Deduct300 = (decimal?)AMember.Deduct300;
-                MMEMBER.Deduct500 = (decimal?)AMember.Deduct500;
-                MMEMBER.Deduct1000 = (decimal?)AMember.Deduct1000;
-                MMEMBER.Ambulatory = (decimal?)AMember.Ambulatory;
-                MMEMBER.Medecine = (decimal?)AMember.Medecine;
-                MMEMBER.DoctorVisit = (decimal?)AMember.DoctorVisit;
-                MMEMBER.AmbulatoryLimited = (decimal?)AMember.AmbulatoryLimited;
+                MMEMBER.OFFER_MEDICALOFFER_ID = AMember.OFFER_MEDICALOFFER_ID;
+                MMEMBER.Premium = AMember.Premium;
+                MMEMBER.Deduct300 = AMember.Deduct300;
+                MMEMBER.Deduct500 = AMember.Deduct500;
+                MMEMBER.Deduct1000 = AMember.Deduct1000;
+                MMEMBER.Ambulatory = AMember.Ambulatory;
+                MMEMBER.Medecine = AMember.Medecine;
+                MMEMBER.DoctorVisit = AMember.DoctorVisit;
+                MMEMBER.AmbulatoryLimited = AMember.AmbulatoryLimited;
 
                 MMEMBERS.Add(MMEMBER);
             }
@@ -527,11 +527,11 @@ public partial class Service : IService
             TBL_OFFER_MEDICALOFFER MMEDICALOFFER = new TBL_OFFER_MEDICALOFFER();
             MMEDICALOFFER.OFFER_MEDICALOFFER_ID = c.OFFER_MEDICALOFFER_ID;
             MMEDICALOFFER.OfferCode = c.OfferCode;
-            MMEDICALOFFER.OfferSerial = (int?)c.OfferSerial;
+            MMEDICALOFFER.OfferSerial = c.OfferSerial;
             MMEDICALOFFER.ProposerName = c.ProposerName;
-            MMEDICALOFFER.OFFER_MEDICALPROGCODE_ID = (int?)c.OFFER_MEDICALPROGCODE_ID;
+            MMEDICALOFFER.OFFER_MEDICALPROGCODE_ID = c.OFFER_MEDICALPROGCODE_ID;
             MMEDICALOFFER.classDesc = c.Class;
-            MMEDICALOFFER.NbPersons = (int?)c.NbPersons;
+            MMEDICALOFFER.NbPersons = c.NbPersons;
             MMEDICALOFFER.Cnss = c.Cnss;
             MMEDICALOFFER.BrokerCode = c.BrokerCode;
             MMEDICALOFFER.AgentCode = c.AgentCode;
@@ -539,9 +539,9 @@ public partial class Service : IService
             MMEDICALOFFER.Address = c.Address;
             MMEDICALOFFER.Phone = c.Phone;
             MMEDICALOFFER.Email = c.Email;
-            MMEDICALOFFER.ENTRY_USER_ID = (long?)c.ENTRY_USER_ID;
-            MMEDICALOFFER.SUBUSERS_ID = (int?)c.SUBUSERS_ID;
-            MMEDICALOFFER.OFFER_MEDICALPROGCLASS_ID = (int?)c.OFFER_MEDICALPROGCLASS_ID;
+            MMEDICALOFFER.ENTRY_USER_ID = c.ENTRY_USER_ID;
+            MMEDICALOFFER.SUBUSERS_ID = c.SUBUSERS_ID;
+            MMEDICALOFFER.OFFER_MEDICALPROGCLASS_ID = c.OFFER_MEDICALPROGCLASS_ID;
 
             List<TBL_OFFER_MEDICALOFFER_DETAIL> MMEMBERS = new List<TBL_OFFER_MEDICALOFFER_DETAIL>();
             TBL_OFFER_MEDICALOFFER_DETAIL MMEMBER;
@@ -551,18 +551,18 @@ public partial class Service : IService
 
                 MMEMBER.OFFER_MEDICALOFFER_DETAILS_ID = AMember.OFFER_MEDICALOFFER_DETAILS_ID;
                 MMEMBER.MEMBER_NAME = AMember.MEMBER_NAME;
-                MMEMBER.MEMBER_BIRTHDATE = (int?)AMember.MEMBER_BIRTHDATE;
+                MMEMBER.MEMBER_BIRTHDATE = AMember.MEMBER_BIRTHDATE;
                 MMEMBER.MEMBER_GENDER = AMember.MEMBER_GENDER;
                 MMEMBER.MEMBER_RELATION = AMember.MEMBER_RELATION;
-                MMEMBER.OFFER_MEDICALOFFER_ID = (int?)AMember.OFFER_MEDICALOFFER_ID;
-                MMEMBER.Premium = (decimal?)AMember.Premium;
-                MMEMBER.Deduct300 = (decimal?)AMember.Deduct300;
-                MMEMBER.Deduct500 = (decimal?)AMember.Deduct500;
-                MMEMBER.Deduct1000 = (decimal?)AMember.Deduct1000;
-                MMEMBER.Ambulatory = (decimal?)AMember.Ambulatory;
-                MMEMBER.Medecine = (decimal?)AMember.Medecine;
-                MMEMBER.DoctorVisit = (decimal?)AMember.DoctorVisit;
-                MMEMBER.AmbulatoryLimited = (decimal?)AMember.AmbulatoryLimited;
+                MMEMBER.OFFER_MEDICALOFFER_ID = AMember.OFFER_MEDICALOFFER_ID;
+                MMEMBER.Premium = AMember.Premium;
+                MMEMBER.Deduct300 = AMember.Deduct300;
+                MMEMBER.Deduct500 = AMember.Deduct500;
+                MMEMBER.Deduct1000 = AMember.Deduct1000;
+                MMEMBER.Ambulatory = AMember.Ambulatory;
+                MMEMBER.Medecine = AMember.Medecine;
+                MMEMBER.DoctorVisit = AMember.DoctorVisit;
+                MMEMBER.AmbulatoryLimited = AMember.AmbulatoryLimited;
                  
                 MMEMBERS.Add(MMEMBER);
             }
@@ -632,10 +632,10 @@ public partial class Service : IService
             TBL_RECEIPT MRECEIPT = new TBL_RECEIPT();
 
             MRECEIPT.RECEIPTS_ID = c.RECEIPTS_ID;
-            MRECEIPT.POLICY_NO = (long?)c.POLICY_NO;
+            MRECEIPT.POLICY_NO = c.POLICY_NO;
             MRECEIPT.POLICY_CODE = c.POLICY_CODE;
-            MRECEIPT.ENDORSEMENT = (int?)c.ENDORSEMENT;
-            MRECEIPT.POLICIES_ID = (int?)c.POLICIES_ID;
+            MRECEIPT.ENDORSEMENT = c.ENDORSEMENT;
+            MRECEIPT.POLICIES_ID = c.POLICIES_ID;
             MRECEIPT.INSUREDNAME = c.INSUREDNAME;
 
             MRECEIPT.PAYER_NAME = c.PAYER_NAME;
@@ -649,7 +649,7 @@ public partial class Service : IService
             MRECEIPT.DESIGNATION = "NetCommerce";
             MRECEIPT.REFERENCE = "RC/";
             MRECEIPT.ISPAID = false;
-            MRECEIPT.ACCOUNTNUMBER = (long?)c.ACCOUNTNUMBER;
+            MRECEIPT.ACCOUNTNUMBER = c.ACCOUNTNUMBER;
 
 
             if (c.CURRID.ToString() == "840")
