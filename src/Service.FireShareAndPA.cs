@@ -25,7 +25,6 @@ public partial class Service : IService
     public ContainerClass.ContainerClassObj<ContainerClass.TLM7OfferData> Edit_FireOfferShare(ContainerClass.TLM7OfferData c)
     {
         ContainerClass.ContainerClassObj<ContainerClass.TLM7OfferData> returnResponse = new ContainerClass.ContainerClassObj<ContainerClass.TLM7OfferData>();
-        string strGetDecryptResult = string.Empty;
         try
         {
 
@@ -241,12 +240,11 @@ public partial class Service : IService
 
     public ContainerClass.ContainerClassObj<ContainerClass.Get_PAOffer_Startup_Data> Get_PAOffer_Startup_Data(ContainerClass.Get_PAOffer_Startup_Data t)
     {
-        string strGetDecryptResult = "";
+        string errorMessage = "";
         ContainerClass.Get_PAOffer_Startup_Data conFinal = new ContainerClass.Get_PAOffer_Startup_Data();
 
 
         ContainerClass.ContainerClassObj<ContainerClass.Get_PAOffer_Startup_Data> returnResponse = new ContainerClass.ContainerClassObj<ContainerClass.Get_PAOffer_Startup_Data>();
-        string strGetDecryptResult2 = string.Empty;
         try
         {
 
@@ -264,13 +262,13 @@ public partial class Service : IService
 
             }
 
-            conFinal.My_Nationalities = MobileDataAccess.OfferPA.OfferPADataAccess.Get_WorkersNationalities(ref strGetDecryptResult).ToList();
-            conFinal.My_Professions = MobileDataAccess.OfferPA.OfferPADataAccess.Get_PAProfessions(ref strGetDecryptResult).ToList();
-            conFinal.My_PACovers = MobileDataAccess.OfferPA.OfferPADataAccess.Get_AllPACovers(ref strGetDecryptResult).ToList();
-            conFinal.My_PACOVERAGESUMINSURED = MobileDataAccess.OfferPA.OfferPADataAccess.Get_AllPACoverageSumInsured(ref strGetDecryptResult).ToList();
-            conFinal.My_PATARIF = MobileDataAccess.OfferPA.OfferPADataAccess.Get_AllPATarif(ref strGetDecryptResult).ToList();
-            conFinal.My_PACLASSES = MobileDataAccess.OfferPA.OfferPADataAccess.Get_AllPAClasses(ref strGetDecryptResult).ToList();
-            if (strGetDecryptResult != "") throw new Exception(strGetDecryptResult);
+            conFinal.My_Nationalities = MobileDataAccess.OfferPA.OfferPADataAccess.Get_WorkersNationalities(ref errorMessage).ToList();
+            conFinal.My_Professions = MobileDataAccess.OfferPA.OfferPADataAccess.Get_PAProfessions(ref errorMessage).ToList();
+            conFinal.My_PACovers = MobileDataAccess.OfferPA.OfferPADataAccess.Get_AllPACovers(ref errorMessage).ToList();
+            conFinal.My_PACOVERAGESUMINSURED = MobileDataAccess.OfferPA.OfferPADataAccess.Get_AllPACoverageSumInsured(ref errorMessage).ToList();
+            conFinal.My_PATARIF = MobileDataAccess.OfferPA.OfferPADataAccess.Get_AllPATarif(ref errorMessage).ToList();
+            conFinal.My_PACLASSES = MobileDataAccess.OfferPA.OfferPADataAccess.Get_AllPAClasses(ref errorMessage).ToList();
+            if (errorMessage != "") throw new Exception(errorMessage);
             returnResponse.My_Result = conFinal;
             returnResponse.ExceptionMsg = "";
 
@@ -284,7 +282,6 @@ public partial class Service : IService
     public ContainerClass.ContainerClassObj<ContainerClass.OFFER_PAOFFERS> Edit_PAOffer(ContainerClass.OFFER_PAOFFERS c)
     {
         ContainerClass.ContainerClassObj<ContainerClass.OFFER_PAOFFERS> returnResponse = new ContainerClass.ContainerClassObj<ContainerClass.OFFER_PAOFFERS>();
-        string strGetDecryptResult = string.Empty;
         try
         {
 
@@ -361,7 +358,6 @@ public partial class Service : IService
     public ContainerClass.ContainerClassObj<ContainerClass.OFFER_PAOFFERS> Edit_PAOfferSharing(ContainerClass.OFFER_PAOFFERS c)
     {
         ContainerClass.ContainerClassObj<ContainerClass.OFFER_PAOFFERS> returnResponse = new ContainerClass.ContainerClassObj<ContainerClass.OFFER_PAOFFERS>();
-        string strGetDecryptResult = string.Empty;
         try
         {
 

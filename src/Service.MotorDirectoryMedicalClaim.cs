@@ -18,7 +18,7 @@ public partial class Service : IService
     public ContainerClass<TPlansH> GetPlansHFromBodyType(TBodyType t)
     {
 
-        string ClassfunctionName = "";
+        string errorMessage = "";
         ContainerClass<TPlansH> Result = new ContainerClass<TPlansH>();
         string currentFunction = string.Empty;
 
@@ -38,8 +38,8 @@ public partial class Service : IService
                 }
             }
 
-            Result.My_Result = PLansHDetailsDataAccess.GetPlansHFromBodyType(5, t.Code, ref ClassfunctionName).ToList();
-            if (ClassfunctionName != "") throw new Exception(ClassfunctionName);
+            Result.My_Result = PLansHDetailsDataAccess.GetPlansHFromBodyType(5, t.Code, ref errorMessage).ToList();
+            if (errorMessage != "") throw new Exception(errorMessage);
             Result.ExceptionMsg = "";
             return Result;
         }
@@ -52,7 +52,7 @@ public partial class Service : IService
 
     public ContainerClass<TPlansH> GetXPLATPlansHUserCriteria(TXpatPLansH t)
     {
-        string ClassfunctionName = "";
+        string errorMessage = "";
         ContainerClass<TPlansH> Result = new ContainerClass<TPlansH>();
         string currentFunction = string.Empty;
 
@@ -71,8 +71,8 @@ public partial class Service : IService
                     throw (new Exception("Invalid Ticket"));
                 }
             }
-            Result.My_Result = PLansHDetailsDataAccess.GetXPLATPlansHUserCriteria(t.GenderID, t.YearDOBID, ref ClassfunctionName);
-            if (ClassfunctionName != "") throw new Exception(ClassfunctionName);
+            Result.My_Result = PLansHDetailsDataAccess.GetXPLATPlansHUserCriteria(t.GenderID, t.YearDOBID, ref errorMessage);
+            if (errorMessage != "") throw new Exception(errorMessage);
 
             Result.ExceptionMsg = "";
             return Result;
@@ -86,7 +86,7 @@ public partial class Service : IService
 
     public ContainerClass<TExpertRegion> GetExpertListCriteria()
     {
-        string ClassfunctionName = "";
+        string errorMessage = "";
         ContainerClass<TExpertRegion> Result = new ContainerClass<TExpertRegion>();
         string currentFunction = string.Empty;
 
@@ -106,8 +106,8 @@ public partial class Service : IService
                 }
             }
 
-            Result.My_Result = ExpertDetailsDataAccess.GetExpertListCriteria(ref ClassfunctionName);
-            if (ClassfunctionName != "") throw new Exception(ClassfunctionName);
+            Result.My_Result = ExpertDetailsDataAccess.GetExpertListCriteria(ref errorMessage);
+            if (errorMessage != "") throw new Exception(errorMessage);
 
             Result.ExceptionMsg = "";
             return Result;
@@ -122,7 +122,7 @@ public partial class Service : IService
     public ContainerClass<THospitalRegion> GetHospitalListCriteria()
     {
 
-        string ClassfunctionName = "";
+        string errorMessage = "";
         ContainerClass<THospitalRegion> Result = new ContainerClass<THospitalRegion>();
         string currentFunction = string.Empty;
 
@@ -142,8 +142,8 @@ public partial class Service : IService
                 }
             }
 
-            Result.My_Result = HospitalDetailsDataAccess.GetHospitalListCriteria(ref ClassfunctionName);
-            if (ClassfunctionName != "") throw new Exception(ClassfunctionName);
+            Result.My_Result = HospitalDetailsDataAccess.GetHospitalListCriteria(ref errorMessage);
+            if (errorMessage != "") throw new Exception(errorMessage);
 
             Result.ExceptionMsg = "";
             return Result;
@@ -157,7 +157,7 @@ public partial class Service : IService
 
     public ContainerClass<TProduct> GetProdutsListCriteria()
     {
-        string ClassfunctionName = "";
+        string errorMessage = "";
         ContainerClass<TProduct> Result = new ContainerClass<TProduct>();
         string currentFunction = string.Empty;
 
@@ -177,8 +177,8 @@ public partial class Service : IService
                 }
             }
 
-            Result.My_Result = ProductsDetailsDataAccess.GetProdutsListCriteria(ref ClassfunctionName);
-            if (ClassfunctionName != "") throw new Exception(ClassfunctionName);
+            Result.My_Result = ProductsDetailsDataAccess.GetProdutsListCriteria(ref errorMessage);
+            if (errorMessage != "") throw new Exception(errorMessage);
 
             Result.ExceptionMsg = "";
             return Result;
@@ -193,7 +193,7 @@ public partial class Service : IService
     public ContainerClass<TBodyType> RetrieveAllBodyType()
     {
 
-        string ClassfunctionName = "";
+        string errorMessage = "";
         ContainerClass<TBodyType> Result = new ContainerClass<TBodyType>();
         string currentFunction = string.Empty;
 
@@ -213,8 +213,8 @@ public partial class Service : IService
                 }
             }
 
-            Result.My_Result = MobileDbmlDataAccess.RetrieveAllBodyType(ref ClassfunctionName).ToList();
-            if (ClassfunctionName != "") throw new Exception(ClassfunctionName);
+            Result.My_Result = MobileDbmlDataAccess.RetrieveAllBodyType(ref errorMessage).ToList();
+            if (errorMessage != "") throw new Exception(errorMessage);
             Result.ExceptionMsg = "";
             return Result;
         }
@@ -228,7 +228,7 @@ public partial class Service : IService
 
     public ContainerClass<TCarsMake> RetrieveAllCarMarks()
     {
-        string ClassfunctionName = ""; 
+        string errorMessage = ""; 
         ContainerClass<TCarsMake> Result = new ContainerClass<TCarsMake>();
         string currentFunction = string.Empty;
 
@@ -248,8 +248,8 @@ public partial class Service : IService
                 }
             }
 
-            Result.My_Result = MobileDbmlDataAccess.RetrieveAllCarMarks(ref ClassfunctionName).ToList();
-            if (ClassfunctionName != "") throw new Exception(ClassfunctionName);
+            Result.My_Result = MobileDbmlDataAccess.RetrieveAllCarMarks(ref errorMessage).ToList();
+            if (errorMessage != "") throw new Exception(errorMessage);
             Result.ExceptionMsg = "";
             return Result;
         }
@@ -264,7 +264,7 @@ public partial class Service : IService
 
     public ContainerClass<TBranch> GetBranchesListCriteria()
     {
-        string ClassfunctionName = ""; 
+        string errorMessage = ""; 
         ContainerClass<TBranch> Result = new ContainerClass<TBranch>();
         string currentFunction = string.Empty;
 
@@ -284,8 +284,8 @@ public partial class Service : IService
                 }
             }
 
-            Result.My_Result = MobileDbmlDataAccess.GetBranchesListCriteria(ref ClassfunctionName).ToList();
-            if (ClassfunctionName != "") throw new Exception(ClassfunctionName);
+            Result.My_Result = MobileDbmlDataAccess.GetBranchesListCriteria(ref errorMessage).ToList();
+            if (errorMessage != "") throw new Exception(errorMessage);
             Result.ExceptionMsg = "";
             return Result;
         }
@@ -299,7 +299,7 @@ public partial class Service : IService
     }
     public ContainerClass<TAllRisksRate> GetPlansHToAllRisk(AllRiskContainerClass t)
     {
-        string ClassfunctionName = "";
+        string errorMessage = "";
         ContainerClass<TAllRisksRate> Result = new ContainerClass<TAllRisksRate>();
         string currentFunction = string.Empty;
         switch (t.AllRiskFranchise)
@@ -326,8 +326,8 @@ public partial class Service : IService
                 }
             }
 
-            Result.My_Result = MobileDbmlDataAccess.GetPlansHToAllRisk(t.YearID, t.pkCarsMakeID, t.CarValue, t.Franchise100_AllRisk, t.Franchise150_AllRisk, t.HoldUp_AllRisk, t.Replacement_AllRisk, t.Reparation_AllRisk, ref ClassfunctionName);
-            if (ClassfunctionName != "") throw new Exception(ClassfunctionName);
+            Result.My_Result = MobileDbmlDataAccess.GetPlansHToAllRisk(t.YearID, t.pkCarsMakeID, t.CarValue, t.Franchise100_AllRisk, t.Franchise150_AllRisk, t.HoldUp_AllRisk, t.Replacement_AllRisk, t.Reparation_AllRisk, ref errorMessage);
+            if (errorMessage != "") throw new Exception(errorMessage);
             Result.ExceptionMsg = "";
             return Result;
         }
@@ -342,7 +342,7 @@ public partial class Service : IService
 
     public ContainerClassObj<MedicalContainerClassData> Get_Medical_Startup_Data()
     {
-        string ClassfunctionName = "";
+        string errorMessage = "";
         string currentFunction = string.Empty;
         MedicalContainerClassData theData = new MedicalContainerClassData();
 
@@ -364,9 +364,9 @@ public partial class Service : IService
                 }
             }
 
-            theData.My_MEDICALPROGCODE = MobileDbmlDataAccess.Get_AllMEDICALPROGCODE(ref ClassfunctionName);
-            theData.My_MEDICALPROGCLASS = MobileDbmlDataAccess.Get_AllMEDICALPROGCLASS(ref ClassfunctionName);
-            if (ClassfunctionName != "") throw new Exception(ClassfunctionName);
+            theData.My_MEDICALPROGCODE = MobileDbmlDataAccess.Get_AllMEDICALPROGCODE(ref errorMessage);
+            theData.My_MEDICALPROGCLASS = MobileDbmlDataAccess.Get_AllMEDICALPROGCLASS(ref errorMessage);
+            if (errorMessage != "") throw new Exception(errorMessage);
             Result.My_Result = theData;
             Result.ExceptionMsg = "";
             return Result;
@@ -387,7 +387,7 @@ public partial class Service : IService
     public ContainerClassObj<MedicalContainerClassData> Get_Ajial_Startup_Data()
     {
 
-        string ClassfunctionName = "";
+        string errorMessage = "";
         string currentFunction = string.Empty;
         MedicalContainerClassData theData = new MedicalContainerClassData();
 
@@ -409,9 +409,9 @@ public partial class Service : IService
                 }
             }
 
-            theData.My_MEDICALPROGCODE = MobileDbmlDataAccess.Get_AllMEDICALPROGCODE(ref ClassfunctionName);
-            theData.My_MEDICALPROGCLASS = MobileDbmlDataAccess.Get_AllAjialPROGCLASS(ref ClassfunctionName);
-            if (ClassfunctionName != "") throw new Exception(ClassfunctionName);
+            theData.My_MEDICALPROGCODE = MobileDbmlDataAccess.Get_AllMEDICALPROGCODE(ref errorMessage);
+            theData.My_MEDICALPROGCLASS = MobileDbmlDataAccess.Get_AllAjialPROGCLASS(ref errorMessage);
+            if (errorMessage != "") throw new Exception(errorMessage);
             Result.My_Result = theData;
             Result.ExceptionMsg = "";
             return Result;
@@ -427,7 +427,7 @@ public partial class Service : IService
 
     public ContainerClass<TBL_OFFER_MEDICALPROGCLASS> GetMedicalClassesByProgCode(MedicalContainerClass t)
     {
-        string ClassfunctionName = "";
+        string errorMessage = "";
         ContainerClass<TBL_OFFER_MEDICALPROGCLASS> Result = new ContainerClass<TBL_OFFER_MEDICALPROGCLASS>();
         string currentFunction = string.Empty;
 
@@ -447,8 +447,8 @@ public partial class Service : IService
                 }
             }
 
-            Result.My_Result = MobileDbmlDataAccess.GetMedicalClassesByProgCode(t.OFFER_MEDICALPROGCODE_ID, ref ClassfunctionName);
-            if (ClassfunctionName != "") throw new Exception(ClassfunctionName);
+            Result.My_Result = MobileDbmlDataAccess.GetMedicalClassesByProgCode(t.OFFER_MEDICALPROGCODE_ID, ref errorMessage);
+            if (errorMessage != "") throw new Exception(errorMessage);
             Result.ExceptionMsg = "";
             return Result;
         }
@@ -463,7 +463,7 @@ public partial class Service : IService
 
     public ContainerClass<TMedicalTarif> GetMedicalTarifByUserCriteria(MedicalContainerClass t)
     {
-        string ClassfunctionName = "";
+        string errorMessage = "";
         ContainerClass<TMedicalTarif> Result = new ContainerClass<TMedicalTarif>();
         string currentFunction = string.Empty;
 
@@ -482,8 +482,8 @@ public partial class Service : IService
                     throw (new Exception("Invalid Ticket"));
                 }
             }
-            Result.My_Result = MobileDbmlDataAccess.GetMedicalTarifByUserCriteria(t.OFFER_MEDICALPROGCODE_ID, t.ProgClassDesc, t.CNSSCode, int.Parse(t.InsNo), t.DOB1, t.DOB2, t.DOB3, t.DOB4, t.DOB5, t.DOB6, t.DOB7, ref ClassfunctionName);
-            if (ClassfunctionName != "") throw new Exception(ClassfunctionName);
+            Result.My_Result = MobileDbmlDataAccess.GetMedicalTarifByUserCriteria(t.OFFER_MEDICALPROGCODE_ID, t.ProgClassDesc, t.CNSSCode, int.Parse(t.InsNo), t.DOB1, t.DOB2, t.DOB3, t.DOB4, t.DOB5, t.DOB6, t.DOB7, ref errorMessage);
+            if (errorMessage != "") throw new Exception(errorMessage);
             Result.ExceptionMsg = "";
             return Result;
         }
@@ -498,7 +498,7 @@ public partial class Service : IService
 
     public ContainerClass<TMapLocation> Get_Ac_By_Map()
     {
-        string ClassfunctionName = "";
+        string errorMessage = "";
         ContainerClass<TMapLocation> Result = new ContainerClass<TMapLocation>();
         string currentFunction = string.Empty;
 
@@ -518,8 +518,8 @@ public partial class Service : IService
                 }
             }
 
-            Result.My_Result = MobileDbmlDataAccess.RetrieveAllOfficesDetails(ref ClassfunctionName).ToList();
-            if (ClassfunctionName != "") throw new Exception(ClassfunctionName);
+            Result.My_Result = MobileDbmlDataAccess.RetrieveAllOfficesDetails(ref errorMessage).ToList();
+            if (errorMessage != "") throw new Exception(errorMessage);
             Result.ExceptionMsg = "";
             return Result;
         }
@@ -534,7 +534,7 @@ public partial class Service : IService
     public ContainerClassObj<StartUPContainerClass> GetVersionNo()
     {
 
-        string ClassfunctionName = "";
+        string errorMessage = "";
         Crypto.Crypto cr = new Crypto.Crypto();
         string EncryptedTicket = string.Empty;
         string KeyTicket = "<RSAKeyValue><Modulus>0PE6HLPJlIVvooImhzW2DRTCfg43ImHBtc1JlfxhbONYJ2T8mEqGs/v3uhiRV4uEw64aZ0J4BduuEAnJaiXudFPlFNQb9BQBpmxL8WFMcEJ6rhmKtsr3mohd8zf3jdygXrU44Qkga4vxmxPyTETaIW/0JMeXm6EOSAQwbXdkwzYlBPG5Z8HYUlX4Kvfhfx/DOzZPWBdEbeuPBPOyaGZtQTHPL56vriDKH1D3FYpCqK+tNuiiN9ym8Hx77NzfdpxluLOVzaINL79AAh4E2qBImFSetI4f0zJlqwtOeQc+M/l/R6GFAnUbqFp1NyCtZ1UOF2Krh79ZC+QRqPDQuA31wQ==</Modulus><Exponent>AQAB</Exponent></RSAKeyValue>";
@@ -543,7 +543,7 @@ public partial class Service : IService
         Tools.Tools m_Tools = new Tools.Tools();
 
         StartUPContainerClass WebConfigData = new StartUPContainerClass();
-        WebConfigData.My_MobileVersion = MobileDbmlDataAccess.GetVersionNo(ref ClassfunctionName);
+        WebConfigData.My_MobileVersion = MobileDbmlDataAccess.GetVersionNo(ref errorMessage);
         ContainerClassObj<StartUPContainerClass> Result = new ContainerClassObj<StartUPContainerClass>();
         TimeSpan DiffDate = DateTime.Now - DateTime.Today;
         TodayAsMinuts = (long)DiffDate.TotalMinutes;
